@@ -1,0 +1,66 @@
+using System;
+
+namespace ASP {
+    using System.Runtime.CompilerServices;
+
+    [ CompilerGlobalScopeAttribute() ]
+    public class global_asax : System.Web.HttpApplication {
+        private void Application_Start(Object sender, EventArgs e) {
+
+            int SiteHitCounter =  100;
+            int CurrentUsers =  10;
+            RecruitVietnam Repository = new RecruitVietnam();
+
+            SiteHitCounter = Repository.ReadHitCounterFromDatabase();
+            Application["SiteHitCounter"] = SiteHitCounter;
+            Application["CurrentUsers"] = CurrentUsers; 
+        }
+        private void Application_End(Object sender, EventArgs e) { 
+            RecruitVietnam Repository = new RecruitVietnam();
+
+            Repository.WriteHitCounterToDatabase(((int)Application["SiteHitCounter"]));           
+        }
+        private void Application_Error(Object sender, EventArgs e) { }
+        private void Session_Start(Object sender, EventArgs e) {
+
+            Application["SiteHitCounter"] = (int)Application["SiteHitCounter"] + 1;
+            Application["CurrentUsers"] = (int)Application["CurrentUsers"] + 1;
+        
+        }
+        private void Session_End(Object sender, EventArgs e) {
+
+            Application["CurrentUsers"] = (int)Application["CurrentUsers"] - 1;
+
+        }
+
+        protected System.Web.Profile.DefaultProfile Profile {
+            get {
+                return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
+            }
+        }
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public global_asax() {
+            if ((global_asax.__initialized == false)) {
+                global_asax.__initialized = true;
+            }
+        }
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        private static bool __initialized;
+    }
+}
+
+namespace __ASP {
+    using System;
+
+    // FastObjectFactory for ASP.global_asax
+    internal class FastObjectFactory_app_global_asax {
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        private FastObjectFactory_app_global_asax() {
+        }
+
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        private static Object Create_ASP_global_asax() {
+            return new ASP.global_asax();
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.Profile;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Data.SqlClient;
+
+public partial class JobSeekers_jsTop : System.Web.UI.UserControl
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (Session["jsuserid"]==null)
+        {
+            lblAccount.Text="Hi, Guest";
+        }
+        else
+        {
+            lblAccount.Text="Hi, "+Session["jsfullname"];
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System.IO;
+
+namespace UploadData
+{
+    class FileProvider
+    {
+        private string folderPath = @"D:\ObvoVio\ExceFiles";
+
+        //========public methods============
+        public FileProvider()
+        {
+        }
+       
+        //========internal methods============
+        internal string FolderPath
+        {
+            get { return folderPath; }
+            set { folderPath = value; }
+        }
+
+        internal string[] GetFileNames()
+        {
+            string[] strReturn = Directory.GetFiles(folderPath);
+            return strReturn;
+        }
+
+        internal void DeleteFile(string fileName)
+        {
+            File.Delete(fileName);
+        }
+    }
+}
