@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Net;
-using BELDAVO.BLL.SqlServerProvider;
 
 namespace AlertMail
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using BELDAVO.BLL.SqlServerProvider;
 
 namespace AlertMail
 {

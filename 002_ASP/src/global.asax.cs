@@ -44,7 +44,6 @@ namespace ASP {
                 global_asax.__initialized = true;
             }
         }
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private static bool __initialized;
     }
 }

@@ -1,16 +1,13 @@
 using System;
-using RCV.SqlServerProvider;
 using System.Data;
-using RCV.SecurityProvider;
-using RCV.Mail;
 
-public class ObvoVio
+public class RecruitVietnam
 {
 	private string connectionString = "";
 	private string errorMessage = "";
 	private int errorCode = 0;
 
-	public ObvoVio()
+	public RecruitVietnam()
 	{
 	}
 	public string ConnectionString

@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using RCV.SqlServerProvider;
 
 /// <summary>
 /// This is a common class which will be use by other classes for executing query on DB which is independent of database.

@@ -1,0 +1,35 @@
+using System;
+using System.Net.Mail;
+using System.Text.RegularExpressions;
+
+/// <summary>
+/// MailProvider: sends a mail as the config's system.net/mailSettings says.
+/// </summary>
+public class MailProvider
+{
+	public bool SendMail(string emailTo, string subject, string body)
+	{
+		try
+		{
+			using (MailMessage message = new MailMessage())
+			using (SmtpClient client = new SmtpClient())
+			{
+				message.To.Add(emailTo);
+				message.Subject = subject;
+				message.Body = body;
+				message.IsBodyHtml = true;
+				client.Send(message);
+			}
+			return true;
+		}
+		catch (Exception)
+		{
+			return false;
+		}
+	}
+
+	public bool IsEmail(string email)
+	{
+		return email != null && Regex.IsMatch(email, @"^[^@\s]+@[^@\s]+\.[^@\s]+$");
+	}
+}
