@@ -1,4 +1,6 @@
 using System;
+using System.Configuration;
+using System.Net.Configuration;
 using System.Net.Mail;
 using System.Text.RegularExpressions;
 
@@ -18,6 +20,13 @@ public class MailProvider
 				message.Subject = subject;
 				message.Body = body;
 				message.IsBodyHtml = true;
+				// Mono's SmtpClient takes host and from from the config but not deliveryMethod: set it as .NET would
+				SmtpSection smtp = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
+				if (smtp != null && smtp.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory)
+				{
+					client.DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory;
+					client.PickupDirectoryLocation = smtp.SpecifiedPickupDirectory.PickupDirectoryLocation;
+				}
 				client.Send(message);
 			}
 			return true;

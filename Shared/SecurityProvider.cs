@@ -19,6 +19,7 @@ public class SecurityProvider
 
 	public string RCVDecPwd(string encryptedPassword)
 	{
+		if (string.IsNullOrEmpty(encryptedPassword)) return "";
 		using (ICryptoTransform decryptor = CreateAes().CreateDecryptor())
 		{
 			byte[] data = Convert.FromBase64String(encryptedPassword);

@@ -66,6 +66,7 @@ namespace AlertMail
                 {
                     dbProvider.ParameterCollection = emailIDParameters.ToArray();
                     dbProvider.ValueCollection = emailIDValues.ToArray();
+                    dbProvider.CommandType = CommandType.Text;
                     dbProvider.CommandText = "delete from tblEmails where EmailID in (" + string.Join(",", emailIDParameters.ToArray()) + ")";
                     dbProvider.ExecuteNonQuery();
                 }

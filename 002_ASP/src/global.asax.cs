@@ -10,6 +10,7 @@ namespace ASP {
             int SiteHitCounter =  100;
             int CurrentUsers =  10;
             RecruitVietnam Repository = new RecruitVietnam();
+            Repository.ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["RecruitVietnam"].ConnectionString;
 
             SiteHitCounter = Repository.ReadHitCounterFromDatabase();
             Application["SiteHitCounter"] = SiteHitCounter;
@@ -17,6 +18,7 @@ namespace ASP {
         }
         private void Application_End(Object sender, EventArgs e) { 
             RecruitVietnam Repository = new RecruitVietnam();
+            Repository.ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["RecruitVietnam"].ConnectionString;
 
             Repository.WriteHitCounterToDatabase(((int)Application["SiteHitCounter"]));           
         }

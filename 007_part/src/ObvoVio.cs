@@ -111,6 +111,7 @@ public class RecruitVietnam
 		catch(Exception ex)
 		{
 			errorMessage = ex.Message;
+			if (ex is System.Data.SqlClient.SqlException) errorCode = ((System.Data.SqlClient.SqlException)ex).Number;
 		}
 
 		return success;
@@ -519,7 +520,7 @@ public class RecruitVietnam
 		{
 			string text = "Hi, " + receiverName + "<br><br>[";
 			MailProvider mailProvider;
-			text += senderName + "] has been sent email to intro [<a href=\"http://www.obvovio.example/jobseekers/JobDetails.aspx?JobID=" + jobID + "&page=JobResult.aspx\">" + jobName + "</a>] job at ObvoVio.example of [" + jobCompany + "]to you.";
+			text += senderName + "] has been sent email to intro [<a href=\"http://www.obvovio.example/jobseekers/jobdetails.aspx?JobID=" + jobID + "&page=jobresult.aspx\">" + jobName + "</a>] job at ObvoVio.example of [" + jobCompany + "]to you.";
 			text += bodyContent;
 			text += "<br>Thanks for using our services.<br>ObvoVio Marketing Team.";
 			mailProvider = new MailProvider();
@@ -925,7 +926,7 @@ public void WritePageHitCounterToDatabase(string pageHitCounter,string jobSeeker
 			data = provider.GetStrings();
 			provider.CloseConnection();
 			
-			if (data != null)
+			if (data != null && data[0] != null)
 			{
 				SecurityProvider securityProvider = new SecurityProvider();
 				if (data[0] == securityProvider.RCVEncPwd(password))

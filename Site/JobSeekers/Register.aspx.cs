@@ -135,7 +135,7 @@ public partial class JobSeekers_register : System.Web.UI.Page, System.Web.Sessio
                     chkNewLetter.Checked ? "1" : "0", chkJobAlert.Checked ? "1" : "0", chkCompanyInfo.Checked ? "1" : "0");
                 Session["jsfullname"] = txtFirstName.Text + " " + txtLastName.Text;
             }
-            Response.Redirect("personal.aspx");
+            if (recruit.ErrorMessage == "") Response.Redirect("personal.aspx");
         }
         else
         {

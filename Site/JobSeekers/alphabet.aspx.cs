@@ -52,8 +52,8 @@ public partial class JobSeekers_alphabet : System.Web.UI.Page
     #region GridView1_PageIndexChanging
     protected void GridView1_PageIndexChanging(object sender, GridViewPageEventArgs e)
     {
-        ShowData();
         GridView1.PageIndex = e.NewPageIndex;
+        ShowData();
     }
     #endregion
 }

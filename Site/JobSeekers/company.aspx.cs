@@ -22,9 +22,9 @@ public partial class JobSeekers_company : System.Web.UI.Page
     }
     protected void GridView1_PageIndexChanging(object sender, GridViewPageEventArgs e)
     {
-        ShowData(txtKeyword.Text);
-
         GridView1.PageIndex = e.NewPageIndex;
+
+        ShowData(txtKeyword.Text);
     }
     private void ShowData(string keyword)
     {

@@ -62,7 +62,7 @@ public partial class JobSeekers_jobdetails : System.Web.UI.Page
                 }
                 else
                 {
-                    Response.Redirect("Search.aspx");
+                    Response.Redirect("search.aspx");
                 }
 
             }

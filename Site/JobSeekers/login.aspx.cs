@@ -34,7 +34,7 @@ public partial class JobSeekers_login : System.Web.UI.Page
             TextBox email = ((TextBox)previousPage.FindControl("txtEmail"));
             TextBox password = ((TextBox)previousPage.FindControl("txtPassword"));
             txtEmail.Text = email.Text;
-            Login(email.Text,password.Text);
+            if (password != null) Login(email.Text,password.Text);
         }
         if (Convert.ToInt32(Session["JSLogin"]) >= 3)
         {

@@ -8,9 +8,10 @@ using System.Web.UI.HtmlControls;
 
 public partial class JobSeekers_sendtofriend : System.Web.UI.Page
 {
-    private string jobID="";
-    private string jobName = "";
-    private string jobCompany = "";
+    // kept in ViewState: set on the post from jobdetails, read when btnSend posts back
+    private string jobID { get { return Convert.ToString(ViewState["jobID"]); } set { ViewState["jobID"] = value; } }
+    private string jobName { get { return Convert.ToString(ViewState["jobName"]); } set { ViewState["jobName"] = value; } }
+    private string jobCompany { get { return Convert.ToString(ViewState["jobCompany"]); } set { ViewState["jobCompany"] = value; } }
 
     #region Handle Events
     protected void Page_Load(object sender, EventArgs e)
@@ -36,7 +37,7 @@ public partial class JobSeekers_sendtofriend : System.Web.UI.Page
                         txtSubject.Text = dvwEmailer.Rows[3].Cells[1].Text;
                         jobName = dvwEmailer.Rows[3].Cells[1].Text;
                         jobCompany = dvwEmailer.Rows[0].Cells[1].Text;
-                        jobID = dvwEmailer.Rows[3].Cells[1].Text;
+                        jobID = dvwEmailer.Rows[1].Cells[1].Text;
                         hiddenFieldFrom.Value = "Job";
                         break;
                     default:

@@ -65,7 +65,7 @@ public partial class Management_ResumeDetails : System.Web.UI.Page
                 if (!rcvDb.ExecuteSQL(strSQL))
                     litError.Text = rcvDb.ErrorMessage;
                 else
-                    Response.Redirect("ResumeManagers.aspx");
+                    Response.Redirect("resumemanager.aspx");
             }
         }
         catch (Exception ex)

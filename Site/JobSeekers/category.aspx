@@ -1,0 +1,24 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeFile="category.aspx.cs" Inherits="JobSeekers_category" %>
+<%@ Register Src="jsTop.ascx" TagName="jsTop" TagPrefix="uc1" %>
+<%@ Register Src="jsBanner.ascx" TagName="jsBanner" TagPrefix="uc1" %>
+<%@ Register Src="jsMenu.ascx" TagName="jsMenu" TagPrefix="uc1" %>
+<%@ Register Src="jsLeftSearch.ascx" TagName="jsLeftSearch" TagPrefix="uc1" %>
+<%@ Register Src="jsRight.ascx" TagName="jsRight" TagPrefix="uc1" %>
+<%@ Register Src="jsBottom.ascx" TagName="jsBottom" TagPrefix="uc1" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server"><title>::Search job by Category</title></head>
+<body><form id="form1" runat="server">
+<uc1:jsTop ID="RcvTop1" runat="server" /> <uc1:jsBanner ID="JsBanner1" runat="server" /> <uc1:jsMenu ID="JsMenu1" runat="server" />
+<table><tr><td valign="top"><uc1:jsLeftSearch ID="RcvLeft1" runat="server" /></td><td valign="top">
+<h2>Jobs by Category</h2>
+<asp:GridView ID="GridView1" runat="server" AutoGenerateColumns="False">
+<Columns>
+<asp:TemplateField HeaderText="Category"><ItemTemplate><asp:HyperLink ID="lnkJobs" runat="server" Text='<%# HttpUtility.HtmlEncode(Eval("JobCategoryName")) %>'
+  NavigateUrl='<%# "JobResults.aspx?ID=" + Eval("JobCategoryID") + "&type=Category&value=" + HttpUtility.UrlEncode(Eval("JobCategoryName").ToString()) + "&page=category.aspx" %>' /></ItemTemplate></asp:TemplateField>
+<asp:BoundField DataField="TotalJobs" HeaderText="Jobs" />
+</Columns>
+</asp:GridView>
+</td><td valign="top"><uc1:jsRight ID="RcvRight1" runat="server" /></td></tr></table>
+<uc1:jsBottom ID="RcvBottom1" runat="server" /></form></body>
+</html>
