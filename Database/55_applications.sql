@@ -18,12 +18,16 @@ BEGIN
   SELECT R.ResumeID, R.ResumeTitle FROM tblJSResumes R WHERE R.UserID = UserID ORDER BY R.ResumeID;
 END //
 
--- RecruitVietnam.ApplyJob: one application of a resume (with a letter, 0 = none) to an open job.
+-- RecruitVietnam.ApplyJob: one application of a resume (with a letter, 0 = none) to an open job; the page
+-- shows the message of a refusal.
 CREATE OR REPLACE PROCEDURE SPApplyJob(IN JobID VARCHAR(20), IN ResumeID VARCHAR(20), IN CoverLetterID VARCHAR(20))
 BEGIN
   IF NOT EXISTS (SELECT 1 FROM tblRCJobPostings J WHERE J.JobID = CAST(NULLIF(JobID, '') AS INT) AND J.Activate = 1
                  AND (J.ClosedDate IS NULL OR J.ClosedDate >= CURDATE())) THEN
     SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'This job is closed.';
+  END IF;
+  IF NOT EXISTS (SELECT 1 FROM tblJSResumes R WHERE R.ResumeID = CAST(NULLIF(ResumeID, '') AS INT)) THEN
+    SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Choose a resume to apply with.';
   END IF;
   IF EXISTS (SELECT 1 FROM tblJSAppliedJobs P WHERE P.JobID = CAST(JobID AS INT) AND P.ResumeID = CAST(NULLIF(ResumeID, '') AS INT)) THEN
     SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'You have already applied for this job with this resume.';

@@ -40,8 +40,8 @@ public partial class JobSeekers_blocksearch : System.Web.UI.Page
     }
     protected void GridView1_PageIndexChanging(object sender, GridViewPageEventArgs e)
     {
-        ShowData();
         GridView1.PageIndex = e.NewPageIndex;
+        ShowData();
     }
     private void ShowData()
     {
@@ -81,7 +81,7 @@ public partial class JobSeekers_blocksearch : System.Web.UI.Page
                 sql1.ValueCollection = parameterValues.ToArray();
                 if (sql1.ExecuteNonQuery() > 0)
                 {
-                    Response.Redirect("blocksearchs.aspx");
+                    Response.Redirect("BlockSearchs.aspx");
                 }
             }
         }

@@ -94,6 +94,7 @@ public partial class JobSeekers_jobresult : System.Web.UI.Page
             location = ""; 
         
         }
+        if (keyWord == "&nbsp;") keyWord = "";
         jobRange = "0";
         postedJob = "0";
         sortOrder = "JobTitle";

@@ -26,8 +26,8 @@ public partial class savedjobs : System.Web.UI.Page
     #region ShowData
     protected void GridView1_PageIndexChanging(object sender, GridViewPageEventArgs e)
     {
-        ShowData();
         GridView1.PageIndex = e.NewPageIndex;
+        ShowData();
     }
     #region Show result 
     /// <summary>

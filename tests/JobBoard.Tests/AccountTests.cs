@@ -1,6 +1,5 @@
 using System;
 using System.Net.Http;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -20,19 +19,10 @@ namespace JobBoard.Tests
             return Data.Scalar("select " + column + " from tblJSAccounts where Email=@Email", "@Email", email);
         }
 
-        /// <summary>A browser that says it is Chrome, so that the pages render their validators' client script.</summary>
-        private static Browser Chrome()
-        {
-            Browser b = new Browser();
-            HttpClient client = (HttpClient)typeof(Browser).GetField("client", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(b);
-            client.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/120.0 Safari/537.36");
-            return b;
-        }
-
         [Fact]
         public void NewUserRegistersIsRestrictedAfterThreeFailuresLogsInChangesAndRecoversPassword()
         {
-            Browser b = Chrome();
+            Browser b = new Browser();
             string email = Accounts.RegisterJobSeeker(b, "First123");
             Assert.Contains("Subject: New Registration", Data.MailTo(email));
             b.Get("/JobSeekers/myaccount.aspx");

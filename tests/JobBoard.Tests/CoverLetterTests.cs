@@ -32,7 +32,7 @@ namespace JobBoard.Tests
         private static string Disabled(string button) { return "name=\"" + button + "\"[^>]*disabled=\"disabled\""; }
 
         /// <summary>A new letter through the list's New button; returns its id.</summary>
-        private static string Write(Browser b, string subject, string body)
+        internal static string Write(Browser b, string subject, string body)
         {
             b.Get("/JobSeekers/coverletters.aspx");
             b.Click("btnNew");

@@ -147,8 +147,7 @@ namespace JobBoard.Tests
             Assert.True(rv.SaveContactCandidate(rc, job, js[1], "Ms Lan", "Interview", "Come on Monday"), rv.ErrorMessage);
             Assert.Equal("1 1", Q("select concat(SavedNo, ' ', ContactedNo) from vwActivateResume where ResumeID=@r", "@r", js[1]));
             DataRow contact = Sp("SPViewContacts", "@UserID", js[0], "@ResumeID", js[1]).Rows.Cast<DataRow>().Single();
-            Assert.Equal(job, contact[1].ToString());
-            Assert.Equal("New", contact[6]);
+            Assert.Equal(job + " New Interview", contact["JobID"] + " " + contact["Status"] + " " + contact["Subject"]);
 
             Assert.True(rv.SaveResponse(rc, "0", "Thank you", "We got your resume.", "Ms Lan"), rv.ErrorMessage);
             string letter = Q("select ResponseID from tblRCResponseLetters where RecruiterID=@r", "@r", rc);

@@ -59,7 +59,7 @@ namespace JobBoard.Tests
         }
 
         /// <summary>Both steps of a new resume; returns its id.</summary>
-        private static string NewResume(Browser b, string email, string title)
+        internal static string NewResume(Browser b, string email, string title)
         {
             b.Get("/JobSeekers/resume.aspx");
             b.Click("btnNext", F("txtJob", title, "txtObjective", "Build " + title, "txtSkills", "C#, SQL", "ddlExperienceYear", "3",

@@ -60,19 +60,11 @@ namespace JobBoard.Tests
         }
 
         /// <summary>What WebForm_DoPostback does in the browser for a control with a PostBackUrl: the form goes to that page.</summary>
-        static void CrossPost(Browser b, string control, Dictionary<string, string> fields, bool linkButton = false)
-        {
-            string target = WebUtility.HtmlDecode(Regex.Match(b.Html, "WebForm_DoPostback\\(&quot;" + control + "&quot;,&quot;&quot;,&quot;(.*?)&quot;").Groups[1].Value);
-            Assert.NotEqual("", target);
-            typeof(Browser).GetProperty("Html").SetValue(b, Regex.Replace(b.Html, "(<form[^>]*action=\")[^\"]*", m => m.Groups[1].Value + WebUtility.HtmlEncode(target)));
-            if (linkButton) b.Post(fields, control); else b.Click(control, fields);
-        }
-
         Browser Search(params string[] fields)
         {
             Browser b = new Browser();
             b.Get("/JobSeekers/search.aspx");
-            CrossPost(b, "btnSearch", Browser.Fields(fields));
+            b.Click("btnSearch", Browser.Fields(fields));
             Assert.EndsWith("/JobSeekers/jobresult.aspx", b.Url.AbsolutePath);
             return b;
         }
@@ -158,7 +150,7 @@ namespace JobBoard.Tests
             Browser user = new Browser();
             string email = Accounts.RegisterJobSeeker(user);
             user.Get("/JobSeekers/search.aspx");
-            CrossPost(user, "btnSearch", Browser.Fields("searchKeyword", token, "workLocation", "Ho Chi Minh", "jobCategory", "11"));
+            user.Click("btnSearch", Browser.Fields("searchKeyword", token, "workLocation", "Ho Chi Minh", "jobCategory", "11"));
             user.Click("btnSaveJobSearch");
             Assert.Equal("1", Data.Scalar("SELECT COUNT(*) FROM tblJSSavedSearchs S JOIN tblJSAccounts A ON A.UserID = S.UserID" +
                 " WHERE A.Email = @e AND S.KeyWord = @k AND S.WorkLocation = 'Ho Chi Minh' AND S.JobCategoryID = 11", "@e", email, "@k", token).ToString());
@@ -274,7 +266,7 @@ namespace JobBoard.Tests
         {
             Browser b = new Browser();
             b.Get("/JobSeekers/jobdetails.aspx?JobID=" + data.JobID + "&page=jobresult.aspx");
-            CrossPost(b, "lbnSendToFriend", new Dictionary<string, string>(), true);
+            b.Post(new Dictionary<string, string>(), "lbnSendToFriend");
             Assert.EndsWith("/JobSeekers/sendtofriend.aspx", b.Url.AbsolutePath);
             Assert.Contains("value=\"" + token + " Developer 17\"", Regex.Match(b.Html, "<input[^>]*name=\"txtSubject\"[^>]*>").Value);
 

@@ -23,6 +23,8 @@ namespace JobBoard.Tests
         {
             client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = true });
             client.Timeout = TimeSpan.FromMinutes(5);
+            // a browser's user agent, so that the pages render their validators' and cross-page posts' client script
+            client.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/120.0 Safari/537.36");
         }
 
         public string Get(string path)
@@ -30,19 +32,27 @@ namespace JobBoard.Tests
             return Read(client.GetAsync(Root + path).Result);
         }
 
-        /// <summary>Posts the current page's form back: its inputs as they are, then the given fields.</summary>
+        /// <summary>Posts the current page's form back (or to the page of the target's PostBackUrl):
+        /// its inputs as they are, then the given fields.</summary>
         public string Post(IDictionary<string, string> fields, string eventTarget = null, string eventArgument = null)
+        {
+            return Send(fields, eventTarget, eventArgument);
+        }
+
+        private string Send(IDictionary<string, string> fields, string control, string eventArgument, bool isButton = false)
         {
             Dictionary<string, string> form = FormFields();
             foreach (KeyValuePair<string, string> field in fields)
                 form[field.Key] = field.Value;
-            if (eventTarget != null)
+            if (control != null && !isButton)
             {
-                form["__EVENTTARGET"] = eventTarget;
+                form["__EVENTTARGET"] = control;
                 form["__EVENTARGUMENT"] = eventArgument ?? "";
             }
+            Match crossPage = Regex.Match(Html, "WebForm_DoPostback\\(&quot;" + Regex.Escape(control ?? "") + "&quot;,&quot;&quot;,&quot;(.*?)&quot;");
             Match action = Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase);
-            Uri target = new Uri(Url, WebUtility.HtmlDecode(action.Success ? action.Groups[1].Value : Url.PathAndQuery));
+            string url = control != null && crossPage.Success ? crossPage.Groups[1].Value : action.Success ? action.Groups[1].Value : Url.PathAndQuery;
+            Uri target = new Uri(Url, WebUtility.HtmlDecode(url));
             return Read(client.PostAsync(target, new FormUrlEncodedContent(form)).Result);
         }
 
@@ -53,7 +63,7 @@ namespace JobBoard.Tests
             Match button = Regex.Match(Html, "<input[^>]*name=\"" + Regex.Escape(buttonName) + "\"[^>]*>");
             Assert.True(button.Success, "no button " + buttonName + " on " + Url + "\n" + Text());
             all[buttonName] = WebUtility.HtmlDecode(Attribute(button.Value, "value") ?? "");
-            return Post(all);
+            return Send(all, buttonName, null, true);
         }
 
         /// <summary>The form's inputs, checked boxes and selected options, as the browser would send them.</summary>
