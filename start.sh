@@ -51,9 +51,9 @@ http {
 }
 EOF
 if ! (exec 3<>/dev/tcp/127.0.0.1/9000) 2>/dev/null; then
-  (cd "$root/Site" && fastcgi-mono-server4 /applications=/:"$root/Site" /socket=tcp:127.0.0.1:9000 >"$run/fastcgi.log" 2>&1 &
-   echo $! >"$run/fastcgi.pid")
+  (cd "$root/Site" && exec fastcgi-mono-server4 /applications=/:"$root/Site" /socket=tcp:127.0.0.1:9000 >"$run/fastcgi.log" 2>&1) &
+  echo $! >"$run/fastcgi.pid"
 fi
-[ -f "$run/nginx.pid" ] && kill -0 "$(cat "$run/nginx.pid")" 2>/dev/null || nginx -c "$run/nginx.conf"
+[ -f "$run/nginx.pid" ] && kill -0 "$(cat "$run/nginx.pid")" 2>/dev/null || nginx -c "$run/nginx.conf" >>"$run/nginx-error.log" 2>&1
 for i in $(seq 60); do curl -s -o /dev/null http://127.0.0.1:8080/ && break; sleep 1; done
 echo "Site: http://127.0.0.1:8080/JobSeekers/login.aspx  Administration: http://127.0.0.1:8080/Management/login.aspx"
