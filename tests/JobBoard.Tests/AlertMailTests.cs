@@ -42,16 +42,15 @@ namespace JobBoard.Tests
         private const string Exe = "001_AlertMail/bin/AlertMail.exe";
         private readonly string token = "Zq" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        private static string Q(string sql, params string[] nameValues) { return Convert.ToString(Data.Scalar(sql, nameValues)); }
 
         [Fact]
         public void BulkMailFillsEachTemplateSendsAndDeletesTheSentRowsOnly()
         {
             string forgot = Data.UniqueEmail("forgot"), friend = Data.UniqueEmail("friend"), bad = "no-address-" + token;
             const string insert = "insert into tblEmails (ToAddress, Subject, EmailType, FullName, Password) values (@a, @s, @t, @f, @p)";
-            Q(insert, "@a", forgot, "@s", "Your password", "@t", "0", "@f", "Ann Tran", "@p", "pw-" + token);
-            Q(insert, "@a", friend, "@s", "A job for you", "@t", "3", "@f", "Binh Le", "@p", "");
-            Q(insert, "@a", bad, "@s", "Welcome", "@t", "1", "@f", "Chi", "@p", "x");
+            Data.Value(insert, "@a", forgot, "@s", "Your password", "@t", "0", "@f", "Ann Tran", "@p", "pw-" + token);
+            Data.Value(insert, "@a", friend, "@s", "A job for you", "@t", "3", "@f", "Binh Le", "@p", "");
+            Data.Value(insert, "@a", bad, "@s", "Welcome", "@t", "1", "@f", "Chi", "@p", "x");
             try
             {
                 ConsoleProgram.Run(Exe, "B Daily");
@@ -61,29 +60,29 @@ namespace JobBoard.Tests
                 Assert.Contains("E-mail: " + forgot, mail);
                 Assert.Contains("Password: pw-" + token, mail);
                 Assert.Contains("Your friend Binh Le found a job", Data.MailTo(friend));
-                Assert.Equal("0", Q("select count(*) from tblEmails where ToAddress in (@a, @b)", "@a", forgot, "@b", friend));
-                Assert.Equal("1", Q("select count(*) from tblEmails where ToAddress = @a", "@a", bad));
+                Assert.Equal("0", Data.Value("select count(*) from tblEmails where ToAddress in (@a, @b)", "@a", forgot, "@b", friend));
+                Assert.Equal("1", Data.Value("select count(*) from tblEmails where ToAddress = @a", "@a", bad));
             }
             finally
             {
-                Q("delete from tblEmails where ToAddress = @a", "@a", bad);
+                Data.Value("delete from tblEmails where ToAddress = @a", "@a", bad);
             }
         }
 
         [Fact]
         public void JobAlertsOfTheScheduleGetTheOpenJobsOfTheirKeywordPlaceCategoryAndIndustry()
         {
-            string recruiter = Q("insert into tblRCAccounts (Email, CompanyName) values (@e, 'Alert Co'); select last_insert_id()", "@e", Data.UniqueEmail("alertrc"));
+            string recruiter = Data.Value("insert into tblRCAccounts (Email, CompanyName) values (@e, 'Alert Co'); select last_insert_id()", "@e", Data.UniqueEmail("alertrc"));
             const string job = "insert into tblRCJobPostings (RecruiterID, JobTitle, JobCategoryID, JobIndustryID, WorkLocation, ProvinceID, ClosedDate) values (@r, @t, @c, 13, @w, @p, @d); select last_insert_id()";
-            string match = Q(job, "@r", recruiter, "@t", token + " Developer", "@c", "11", "@w", "District 1", "@p", "1", "@d", "2099-01-01");
-            Q(job, "@r", recruiter, "@t", token + " Accountant", "@c", "1", "@w", "District 1", "@p", "1", "@d", "2099-01-01");
-            Q(job, "@r", recruiter, "@t", token + " Ha Noi Developer", "@c", "11", "@w", "Hoan Kiem", "@p", "2", "@d", "2099-01-01");
-            Q(job, "@r", recruiter, "@t", token + " Closed Developer", "@c", "11", "@w", "District 1", "@p", "1", "@d", "2001-01-01");
+            string match = Data.Value(job, "@r", recruiter, "@t", token + " Developer", "@c", "11", "@w", "District 1", "@p", "1", "@d", "2099-01-01");
+            Data.Value(job, "@r", recruiter, "@t", token + " Accountant", "@c", "1", "@w", "District 1", "@p", "1", "@d", "2099-01-01");
+            Data.Value(job, "@r", recruiter, "@t", token + " Ha Noi Developer", "@c", "11", "@w", "Hoan Kiem", "@p", "2", "@d", "2099-01-01");
+            Data.Value(job, "@r", recruiter, "@t", token + " Closed Developer", "@c", "11", "@w", "District 1", "@p", "1", "@d", "2001-01-01");
             string schedule = "T" + token, active = Data.UniqueEmail("jobalert"), off = Data.UniqueEmail("alertoff"), other = Data.UniqueEmail("alertweekly");
             const string alert = "insert into tblJSJobAlerts (UserID, KeyWord, CityName, JobCategoryID, JobIndustryID, Email, Schedule, Activate) values (0, @k, 'Ho Chi Minh', 11, 13, @e, @s, @a)";
-            Q(alert, "@k", token, "@e", active, "@s", schedule, "@a", "1");
-            Q(alert, "@k", token, "@e", off, "@s", schedule, "@a", "0");
-            Q(alert, "@k", token, "@e", other, "@s", "Weekly", "@a", "1");
+            Data.Value(alert, "@k", token, "@e", active, "@s", schedule, "@a", "1");
+            Data.Value(alert, "@k", token, "@e", off, "@s", schedule, "@a", "0");
+            Data.Value(alert, "@k", token, "@e", other, "@s", "Weekly", "@a", "1");
             try
             {
                 ConsoleProgram.Run(Exe, "J " + schedule);
@@ -98,26 +97,26 @@ namespace JobBoard.Tests
             }
             finally
             {
-                Q("delete from tblJSJobAlerts where KeyWord = @k", "@k", token);
-                Q("delete from tblRCJobPostings where RecruiterID = @r", "@r", recruiter);
+                Data.Value("delete from tblJSJobAlerts where KeyWord = @k", "@k", token);
+                Data.Value("delete from tblRCJobPostings where RecruiterID = @r", "@r", recruiter);
             }
         }
 
         [Fact]
         public void ResumeAlertsOfTheScheduleGetTheMatchingActiveResumes()
         {
-            string user = Q("insert into tblJSAccounts (Email, FirstName, LastName) values (@e, 'Dung', @l); select last_insert_id()", "@e", Data.UniqueEmail("resumealert"), "@l", token);
+            string user = Data.Value("insert into tblJSAccounts (Email, FirstName, LastName) values (@e, 'Dung', @l); select last_insert_id()", "@e", Data.UniqueEmail("resumealert"), "@l", token);
             const string resume = "insert into tblJSResumes (UserID, ResumeTitle, HighestQualification, Activate) values (@u, @t, @q, @a); select last_insert_id()";
             const string details = "insert into tblJSResumeDetails (ResumeID, JobPosition, JobCategoryID, JobIndustryID, ProvinceID, City) values (@r, 'Team Lead', 11, 13, 1, 'Thu Duc')";
-            string match = Q(resume, "@u", user, "@t", token + " engineer", "@q", "4", "@a", "1");
-            string college = Q(resume, "@u", user, "@t", token + " engineer", "@q", "3", "@a", "1");
-            string hidden = Q(resume, "@u", user, "@t", token + " engineer", "@q", "4", "@a", "0");
+            string match = Data.Value(resume, "@u", user, "@t", token + " engineer", "@q", "4", "@a", "1");
+            string college = Data.Value(resume, "@u", user, "@t", token + " engineer", "@q", "3", "@a", "1");
+            string hidden = Data.Value(resume, "@u", user, "@t", token + " engineer", "@q", "4", "@a", "0");
             foreach (string id in new[] { match, college, hidden })
-                Q(details, "@r", id);
+                Data.Value(details, "@r", id);
             string schedule = "T" + token, active = Data.UniqueEmail("rcalert"), off = Data.UniqueEmail("rcalertoff");
             const string alert = "insert into tblResumeAlerts (RecruiterID, KeyWord, CityName, JobCategoryID, JobIndustryID, CertificateID, Email, Schedule, Activate) values (0, @k, 'Ho Chi Minh', 11, 13, 4, @e, @s, @a)";
-            Q(alert, "@k", token, "@e", active, "@s", schedule, "@a", "1");
-            Q(alert, "@k", token, "@e", off, "@s", schedule, "@a", "0");
+            Data.Value(alert, "@k", token, "@e", active, "@s", schedule, "@a", "1");
+            Data.Value(alert, "@k", token, "@e", off, "@s", schedule, "@a", "0");
             try
             {
                 ConsoleProgram.Run(Exe, "R " + schedule);
@@ -129,7 +128,7 @@ namespace JobBoard.Tests
             }
             finally
             {
-                Q("delete from tblResumeAlerts where KeyWord = @k", "@k", token);
+                Data.Value("delete from tblResumeAlerts where KeyWord = @k", "@k", token);
             }
         }
 
@@ -138,10 +137,10 @@ namespace JobBoard.Tests
         {
             string seeker = Data.UniqueEmail("news"), recruiter = Data.UniqueEmail("newsrc"), no = Data.UniqueEmail("nonews"), closed = Data.UniqueEmail("newsclosed");
             const string js = "insert into tblJSAccounts (Email, Newsletter, Activate) values (@e, @n, @a)";
-            Q(js, "@e", seeker, "@n", "1", "@a", "1");
-            Q(js, "@e", no, "@n", "0", "@a", "1");
-            Q(js, "@e", closed, "@n", "1", "@a", "0");
-            Q("insert into tblRCAccounts (Email, Newsletter) values (@e, 1)", "@e", recruiter);
+            Data.Value(js, "@e", seeker, "@n", "1", "@a", "1");
+            Data.Value(js, "@e", no, "@n", "0", "@a", "1");
+            Data.Value(js, "@e", closed, "@n", "1", "@a", "0");
+            Data.Value("insert into tblRCAccounts (Email, Newsletter) values (@e, 1)", "@e", recruiter);
             try
             {
                 ConsoleProgram.Run(Exe, "N Daily");
@@ -152,8 +151,8 @@ namespace JobBoard.Tests
             }
             finally
             {
-                Q("delete from tblJSAccounts where Email in (@a, @b, @c)", "@a", seeker, "@b", no, "@c", closed);
-                Q("delete from tblRCAccounts where Email = @e", "@e", recruiter);
+                Data.Value("delete from tblJSAccounts where Email in (@a, @b, @c)", "@a", seeker, "@b", no, "@c", closed);
+                Data.Value("delete from tblRCAccounts where Email = @e", "@e", recruiter);
             }
         }
 

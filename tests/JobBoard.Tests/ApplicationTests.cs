@@ -53,7 +53,6 @@ namespace JobBoard.Tests
 
         private static Dictionary<string, string> F(params string[] pairs) { return Browser.Fields(pairs); }
 
-        private static string Q(string sql, params string[] nameValues) { return Convert.ToString(Data.Scalar(sql, nameValues)); }
 
         private static void At(Browser b, string page) { Assert.True(b.Url.AbsolutePath.EndsWith("/JobSeekers/" + page), b.Url + "\n" + b.Text()); }
 
@@ -109,7 +108,7 @@ namespace JobBoard.Tests
             b.Click("btnApply", F("rdoCoverLetter", u[2]));
             Assert.Contains("You have applied job successful.", b.Text());
             Assert.Contains("\"" + token + " Corp\" will contact you soon.", b.Text());
-            Assert.Equal(u[2] + "|New", Q("select concat(CoverLetterID, '|', Status) from tblJSAppliedJobs where JobID=@j and ResumeID=@r", "@j", data.JobA, "@r", u[1]));
+            Assert.Equal(u[2] + "|New", Data.Value("select concat(CoverLetterID, '|', Status) from tblJSAppliedJobs where JobID=@j and ResumeID=@r", "@j", data.JobA, "@r", u[1]));
             string mail = Data.MailTo(u[0]);
             Assert.Contains("Subject: Apply Job", mail);
             Assert.Contains("You have applied job[" + token + " Developer] to company: " + token + " Corp", mail);
@@ -118,7 +117,7 @@ namespace JobBoard.Tests
             Assert.Contains("You have already applied for this job with this resume.", b.Text());
             Apply(b, data.Closed, "0", u[1]);
             Assert.Contains("This job is closed.", b.Text());
-            Assert.Equal("1", Q("select count(*) from tblJSAppliedJobs where ResumeID=@r", "@r", u[1]));
+            Assert.Equal("1", Data.Value("select count(*) from tblJSAppliedJobs where ResumeID=@r", "@r", u[1]));
         }
 
         [Fact]
@@ -129,8 +128,8 @@ namespace JobBoard.Tests
             string other = data.Job("Designer");
             Apply(b, data.JobB, "0", u[1]);
             Apply(b, other, u[2], u[1]);
-            Q("update tblJSAppliedJobs set Status='Done' where JobID=@j and ResumeID=@r", "@j", data.JobB, "@r", u[1]);
-            Q("update tblRCJobPostings set ClosedDate=CURDATE() - INTERVAL 1 DAY where JobID=@j", "@j", other);
+            Data.Value("update tblJSAppliedJobs set Status='Done' where JobID=@j and ResumeID=@r", "@j", data.JobB, "@r", u[1]);
+            Data.Value("update tblRCJobPostings set ClosedDate=CURDATE() - INTERVAL 1 DAY where JobID=@j", "@j", other);
 
             b.Get("/JobSeekers/jobapplied.aspx");
             string done = Row(b, token + " Tester"), expired = Row(b, token + " Designer");
@@ -144,7 +143,7 @@ namespace JobBoard.Tests
             b.Click("btnDelete", F(Name(done, "chkJobID"), "on", Name(expired, "chkJobID"), "on"));
             Assert.DoesNotContain(token + " Designer", b.Text());
             Assert.Contains(token + " Tester", b.Text());
-            Assert.Equal("1", Q("select count(*) from tblJSAppliedJobs where ResumeID=@r", "@r", u[1]));
+            Assert.Equal("1", Data.Value("select count(*) from tblJSAppliedJobs where ResumeID=@r", "@r", u[1]));
         }
 
         [Fact]
@@ -157,7 +156,7 @@ namespace JobBoard.Tests
                 b.Get("/JobSeekers/jobdetails.aspx?JobID=" + job + "&page=jobresult.aspx");
                 b.Click("btnSave");
             }
-            Q("update tblRCJobPostings set Activate=0 where JobID=@j", "@j", gone);
+            Data.Value("update tblRCJobPostings set Activate=0 where JobID=@j", "@j", gone);
             b.Get("/JobSeekers/savedjobs.aspx");
             Assert.Contains("href=\"jobdetails.aspx?JobID=" + data.JobA + "&amp;page=savedjobs.aspx\"", Row(b, token + " Developer"));
             string deleted = Row(b, "Deleted");
@@ -169,7 +168,7 @@ namespace JobBoard.Tests
 
             // ten older ones: the eleventh goes to page 2
             for (int i = 0; i < 10; i++)
-                Q("insert into tblJSSavedJobs (UserID, JobID, SavedDate) select UserID, @j, NOW() - INTERVAL 1 DAY from tblJSAccounts where Email=@e",
+                Data.Value("insert into tblJSSavedJobs (UserID, JobID, SavedDate) select UserID, @j, NOW() - INTERVAL 1 DAY from tblJSAccounts where Email=@e",
                     "@e", email, "@j", data.Job("Old " + i));
             b.Get("/JobSeekers/savedjobs.aspx");
             b.Post(F(), "GridView1", "Page$2");
@@ -211,23 +210,23 @@ namespace JobBoard.Tests
             Assert.Equal(email, b.FormFields()["txtEmail"]);
             b.Click("btnSave", F("txtKeyword", token, "txtCity", "", "ddlJobCategory", "1", "ddlJobIndustry", "3", "txtEmail", to, "ddlSchedule", "Daily"));
             At(b, "jobalerts.aspx");
-            string id = Q("select AlertID from tblJSJobAlerts where Email=@e", "@e", to);
+            string id = Data.Value("select AlertID from tblJSJobAlerts where Email=@e", "@e", to);
             string button = Name(Row(b, to), "ibnActviate");
             Assert.Contains("alt=\"On\"", Row(b, to));
 
             b.Post(F(button + ".x", "3", button + ".y", "4"));
             Assert.Contains("alt=\"Off\"", Row(b, to));
             Assert.Contains("/icons/lock.gif", Row(b, to));
-            Assert.Equal("False", Q("select Activate from tblJSJobAlerts where AlertID=@a", "@a", id));
+            Assert.Equal("False", Data.Value("select Activate from tblJSJobAlerts where AlertID=@a", "@a", id));
             b.Post(F(button + ".x", "3", button + ".y", "4"));
-            Assert.Equal("True", Q("select Activate from tblJSJobAlerts where AlertID=@a", "@a", id));
+            Assert.Equal("True", Data.Value("select Activate from tblJSJobAlerts where AlertID=@a", "@a", id));
 
             b.Get("/JobSeekers/jobalert.aspx?JobAlertID=" + id);
             Dictionary<string, string> f = b.FormFields();
             Assert.Equal(token + "|1|3|Daily", string.Join("|", f["txtKeyword"], f["ddlJobCategory"], f["ddlJobIndustry"], f["ddlSchedule"]));
             b.Click("btnSave", F("ddlJobCategory", "11", "ddlJobIndustry", "13", "ddlSchedule", "Weekly"));
-            Assert.Equal("11|13|Weekly", Q("select concat(JobCategoryID, '|', JobIndustryID, '|', Schedule) from tblJSJobAlerts where AlertID=@a", "@a", id));
-            Assert.Equal("1", Q("select count(*) from tblJSJobAlerts where Email=@e", "@e", to));
+            Assert.Equal("11|13|Weekly", Data.Value("select concat(JobCategoryID, '|', JobIndustryID, '|', Schedule) from tblJSJobAlerts where AlertID=@a", "@a", id));
+            Assert.Equal("1", Data.Value("select count(*) from tblJSJobAlerts where Email=@e", "@e", to));
 
             // AlertMail runs with the schedule the page stores
             ConsoleProgram.Run("001_AlertMail/bin/AlertMail.exe", "J Weekly");
@@ -236,7 +235,7 @@ namespace JobBoard.Tests
             b.Get("/JobSeekers/jobalerts.aspx");
             b.Click("btnDelete", F(Name(Row(b, to), "chkAlertID"), "on"));
             Assert.DoesNotContain(to, b.Text());
-            Assert.Equal("0", Q("select count(*) from tblJSJobAlerts where AlertID=@a", "@a", id));
+            Assert.Equal("0", Data.Value("select count(*) from tblJSJobAlerts where AlertID=@a", "@a", id));
         }
 
         [Fact]
@@ -261,7 +260,7 @@ namespace JobBoard.Tests
             At(b, "BlockSearchs.aspx");
             string row = Row(b, token + " Corp<");
             Assert.Contains(token + " Corp 01", b.Text());
-            Assert.Equal("2", Q("select count(*) from tblJSBlockSearchs B join tblJSAccounts A on A.UserID=B.UserID where A.Email=@e", "@e", email));
+            Assert.Equal("2", Data.Value("select count(*) from tblJSBlockSearchs B join tblJSAccounts A on A.UserID=B.UserID where A.Email=@e", "@e", email));
 
             b.Click("btnDelete", F(Name(row, "chkBlockSearchID"), "on"));
             Assert.DoesNotContain(token + " Corp<", b.Html);
@@ -277,7 +276,7 @@ namespace JobBoard.Tests
             rv.ConnectionString = "server=(local);database=ObvoVio;Integrated Security=SSPI;";
             Assert.True(rv.SaveContactCandidate(data.RecruiterID, data.JobA, u[1], "Mai Pham", "Interview", "Come on Monday."));
             Assert.True(rv.SaveContactCandidate(data.RecruiterID, data.JobB, u[1], "Mai Pham", "Second round", "Come on Friday."));
-            Q("update tblContactByRecruiters set Status='Done' where JobID=@j and ResumeID=@r", "@j", data.JobB, "@r", u[1]);
+            Data.Value("update tblContactByRecruiters set Status='Done' where JobID=@j and ResumeID=@r", "@j", data.JobB, "@r", u[1]);
 
             b.Get("/JobSeekers/recruiters.aspx?ResumeID=" + u[1]);
             string open = Row(b, "Interview"), done = Row(b, "Second round");

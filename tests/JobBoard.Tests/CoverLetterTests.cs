@@ -12,9 +12,8 @@ namespace JobBoard.Tests
     {
         private static Dictionary<string, string> F(params string[] pairs) { return Browser.Fields(pairs); }
 
-        private static string Value(string sql, params string[] nameValues) { return Convert.ToString(Data.Scalar(sql, nameValues)); }
 
-        private static string UserID(string email) { return Value("select UserID from tblJSAccounts where Email=@e", "@e", email); }
+        private static string UserID(string email) { return Data.Value("select UserID from tblJSAccounts where Email=@e", "@e", email); }
 
         private static void At(Browser b, string page) { Assert.True(b.Url.AbsolutePath.EndsWith("/JobSeekers/" + page), b.Url + "\n" + b.Text()); }
 
@@ -60,7 +59,7 @@ namespace JobBoard.Tests
             b.Click("btnSave", F("txtSubject", "To Acme Ltd", "txtBody", "Dear Acme Ltd"));
             At(b, "coverletters.aspx");
             Assert.Contains("To Acme Ltd", Row(b, first));
-            Assert.Equal("Dear Acme Ltd", Value("select Body from tblJSCoverLetters where LetterID=@l", "@l", first));
+            Assert.Equal("Dear Acme Ltd", Data.Value("select Body from tblJSCoverLetters where LetterID=@l", "@l", first));
 
             // saved again with nothing changed: still a success
             b.Get("/JobSeekers/coverletter.aspx?LetterID=" + first);
@@ -80,7 +79,7 @@ namespace JobBoard.Tests
             b.Post(F(button + ".x", "4", button + ".y", "5"));
             Assert.Contains("title=\"Default Cover Letter\"", Row(b, second));
             Assert.Contains("make default", Row(b, first));
-            Assert.Equal(second, Value("select CoverLetterID from tblJSAccounts where UserID=@u", "@u", UserID(email)));
+            Assert.Equal(second, Data.Value("select CoverLetterID from tblJSAccounts where UserID=@u", "@u", UserID(email)));
             Accounts.LogIn(b, email, "Secret123");
             b.Get("/JobSeekers/coverletters.aspx");
             Assert.Contains("src=\"/icons/check.gif\"", Row(b, second));
@@ -104,7 +103,7 @@ namespace JobBoard.Tests
             Assert.Equal("Copy of Sales letter", b.FormFields()["txtTitle"]);
             b.Click("btnNew", F("txtTitle", "Sales letter (shops)"));
             At(b, "coverletters.aspx");
-            string copy = Value("select LetterID from tblJSCoverLetters where UserID=@u and Subject='Sales letter (shops)'", "@u", UserID(email));
+            string copy = Data.Value("select LetterID from tblJSCoverLetters where UserID=@u and Subject='Sales letter (shops)'", "@u", UserID(email));
             Assert.Contains("Sales letter (shops)", Row(b, copy));
             Assert.Contains("Sales letter", Row(b, id));
 
@@ -127,7 +126,7 @@ namespace JobBoard.Tests
             Data.Scalar("insert into tblJSCoverLetters (UserID, Subject, Body) values (@u, 'Letter 5', 'Body')", "@u", user);
             b.Click("btnNew");
             At(b, "copyletter.aspx");
-            Assert.Equal("5", Value("select count(*) from tblJSCoverLetters where UserID=@u", "@u", user));
+            Assert.Equal("5", Data.Value("select count(*) from tblJSCoverLetters where UserID=@u", "@u", user));
 
             b.Get("/JobSeekers/copyletter.aspx?letterid=" + id + "&title=Letter 1");
             Assert.Matches(Disabled("btnNew"), b.Html);
@@ -152,8 +151,8 @@ namespace JobBoard.Tests
             Assert.Equal("", other.FormFields()["txtSubject"]);
             other.Click("btnSave", F("LetterID", id, "txtSubject", "Taken", "txtBody", "Mine now"));
             At(other, "coverletter.aspx");
-            Assert.Equal("0", Value("select count(*) from tblJSCoverLetters where UserID=@u", "@u", UserID(email)));
-            Assert.Equal("Private letter|Secret body", Value("select concat(Subject, '|', Body) from tblJSCoverLetters where LetterID=@l", "@l", id));
+            Assert.Equal("0", Data.Value("select count(*) from tblJSCoverLetters where UserID=@u", "@u", UserID(email)));
+            Assert.Equal("Private letter|Secret body", Data.Value("select concat(Subject, '|', Body) from tblJSCoverLetters where LetterID=@l", "@l", id));
         }
     }
 }

@@ -12,7 +12,7 @@ namespace JobBoard.Tests
 
         static string NewAccount(string email)
         {
-            return Convert.ToString(Data.Scalar("insert into tblJSAccounts(Email, Password, FirstName, LastName) values(@Email, '', 'Data', 'Test'); select last_insert_id()", "@Email", email));
+            return Data.Value("insert into tblJSAccounts(Email, Password, FirstName, LastName) values(@Email, '', 'Data', 'Test'); select last_insert_id()", "@Email", email);
         }
 
         [Fact]
@@ -35,7 +35,7 @@ namespace JobBoard.Tests
             provider.ValueCollection = new[] { "0", email, "x", "Data", "Test", "0", "0", "0" };
             provider.ReturnValueParameter = "@ReturnValue";
             provider.ExecuteNonQuery();
-            string userID = Convert.ToString(Data.Scalar("select UserID from tblJSAccounts where Email=@Email", "@Email", email));
+            string userID = Data.Value("select UserID from tblJSAccounts where Email=@Email", "@Email", email);
             Assert.Equal(userID, provider.ReturnValue.ToString());
 
             Data.Scalar("insert into tblJSCoverLetters(UserID, Subject, Body) values(@UserID, 'Letter A', 'a'); insert into tblJSResumes(UserID, ResumeTitle) values(@UserID, 'Resume A')", "@UserID", userID);

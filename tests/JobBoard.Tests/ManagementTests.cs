@@ -23,7 +23,7 @@ namespace JobBoard.Tests
 
         private static string Insert(string sql, params string[] nameValues)
         {
-            return Convert.ToString(Data.Scalar(sql + "; SELECT LAST_INSERT_ID()", nameValues));
+            return Data.Value(sql + "; SELECT LAST_INSERT_ID()", nameValues);
         }
 
         private static long Count(string table, string column, string id)
@@ -120,7 +120,7 @@ namespace JobBoard.Tests
         {
             string key = Key();
             string[] ids = Enumerable.Range(1, 6).Select(i => JobSeeker(key, "N" + i)).ToArray();
-            string[] emails = ids.Select(id => Convert.ToString(Data.Scalar("select Email from tblJSAccounts where UserID = @id", "@id", id))).ToArray();
+            string[] emails = ids.Select(id => Data.Value("select Email from tblJSAccounts where UserID = @id", "@id", id)).ToArray();
             Browser b = Admin();
             b.Get("/Management/JobSeekerAccounts.aspx");
             Assert.Contains("function openWindowGridView1", b.Html);
@@ -142,7 +142,7 @@ namespace JobBoard.Tests
 
             b.Post(F("ddlActivate", "1"), "ddlActivate");
             b.Click("btnActivate", F(Row(b, "UserID=" + ids[5] + "\"", "chkID"), "on"));
-            Assert.Equal("False", Convert.ToString(Data.Scalar("select Activate from tblJSAccounts where UserID = @id", "@id", ids[5])));
+            Assert.Equal("False", Data.Value("select Activate from tblJSAccounts where UserID = @id", "@id", ids[5]));
             Assert.DoesNotContain(emails[5], b.Html);
             Assert.Contains("Total: 5", b.Text());
             b.Post(F("ddlActivate", "0"), "ddlActivate");
@@ -171,7 +171,7 @@ namespace JobBoard.Tests
             Assert.Contains("Total: 2", b.Text());
             b.Post(F("ddlActivate", "1"), "ddlActivate");
             b.Click("btnActivate", F(Row(b, "RecruiterID=" + first + "\"", "chkID"), "on"));
-            Assert.Equal("False", Convert.ToString(Data.Scalar("select Activate from tblRCAccounts where RecruiterID = @id", "@id", first)));
+            Assert.Equal("False", Data.Value("select Activate from tblRCAccounts where RecruiterID = @id", "@id", first));
             Assert.DoesNotContain(key + " First", b.Html);
             Assert.Contains(key + " Second", b.Html);
 
@@ -238,7 +238,7 @@ namespace JobBoard.Tests
             Assert.DoesNotContain(key + " Open", b.Text());
             Assert.Contains(key + " Off", b.Text());
 
-            string off = Convert.ToString(Data.Scalar("select JobID from tblRCJobPostings where JobTitle = @t", "@t", key + " Off"));
+            string off = Data.Value("select JobID from tblRCJobPostings where JobTitle = @t", "@t", key + " Off");
             b.Get("/Management/JobDetails.aspx?JobID=" + off + "&RecruiterID=" + rc);
             Assert.Contains(key + " Co", b.Text());
             Assert.Contains(key + " Off", b.Text());
@@ -263,7 +263,7 @@ namespace JobBoard.Tests
             Assert.Equal(2, Regex.Matches(b.Html, ">" + key + " Co<").Count);
 
             b.Click("btnUpdate", F(Row(b, key + "P jobs", "ddlStatus"), "1"));
-            Assert.Equal("1", Convert.ToString(Data.Scalar("select PaidStatus from tblSalesPackage where SalesPackageID = @id", "@id", paid)));
+            Assert.Equal("1", Data.Value("select PaidStatus from tblSalesPackage where SalesPackageID = @id", "@id", paid));
             Assert.Equal(1L, Convert.ToInt64(Data.Scalar("select count(*) from tblSalesPackage where PaidDate is not null and SalesPackageID = @id", "@id", paid)));
             Assert.DoesNotContain(key + "P jobs", b.Text());
             b.Post(F("PaidStatus", "rdbPaid"), "rdbPaid");

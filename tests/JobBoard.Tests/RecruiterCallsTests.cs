@@ -13,7 +13,6 @@ namespace JobBoard.Tests
 
         private static RecruitVietnam Rv() { return new RecruitVietnam { ConnectionString = Site }; }
 
-        private static string Q(string sql, params string[] nameValues) { return Convert.ToString(Data.Scalar(sql, nameValues)); }
 
         /// <summary>A stored procedure's rows, as the pages read them.</summary>
         private static DataTable Sp(string name, params string[] nameValues)
@@ -40,14 +39,14 @@ namespace JobBoard.Tests
         private static string[] NewSeeker()
         {
             string email = Data.UniqueEmail("rcjs");
-            string user = Q("insert into tblJSAccounts (Email, Password, FirstName, LastName) values (@e, @p, 'Van', 'Nam'); select last_insert_id()",
+            string user = Data.Value("insert into tblJSAccounts (Email, Password, FirstName, LastName) values (@e, @p, 'Van', 'Nam'); select last_insert_id()",
                 "@e", email, "@p", new SecurityProvider().RCVEncPwd("Secret1"));
             return new[] { user, NewResume(user), email };
         }
 
         private static string NewResume(string user)
         {
-            return Q("insert into tblJSResumes (UserID, ResumeTitle) values (@u, 'Developer'); select last_insert_id()", "@u", user);
+            return Data.Value("insert into tblJSResumes (UserID, ResumeTitle) values (@u, 'Developer'); select last_insert_id()", "@u", user);
         }
 
         private static bool PostJob(RecruitVietnam rv, string jobID, string recruiter, string title, string folder = "0")
@@ -94,7 +93,7 @@ namespace JobBoard.Tests
             string email = Data.UniqueEmail("rc"), rc = NewRecruiter(email), other = NewRecruiter();
             Assert.Equal(0, rv.AddNewRCAccount(email.ToUpper(), "Other1", "Other", "Other", "1", "0", "0", "0"));
             Assert.Equal("", rv.ErrorMessage);
-            Assert.Equal(rc + " Cong Ty Sao Mai", Q("select concat(RecruiterID, ' ', CompanyName) from tblRCAccounts where Email=@e", "@e", email));
+            Assert.Equal(rc + " Cong Ty Sao Mai", Data.Value("select concat(RecruiterID, ' ', CompanyName) from tblRCAccounts where Email=@e", "@e", email));
             // nor can another account take it
             Assert.False(rv.UpdateRCAccount(other, email, "Other", "Other", "1", "0", "0", "0"));
         }
@@ -105,13 +104,13 @@ namespace JobBoard.Tests
             RecruitVietnam rv = Rv();
             string rc = NewRecruiter(), title = "Web developer " + Guid.NewGuid().ToString("N").Substring(0, 8);
             Assert.True(rv.SaveFolder(rc, "Saigon office", "Jobs in Saigon", "Ms Lan"), rv.ErrorMessage);
-            string folder = Q("select FolderID from tblRCFolders where RecruiterID=@r and FolderName='Saigon office'", "@r", rc);
+            string folder = Data.Value("select FolderID from tblRCFolders where RecruiterID=@r and FolderName='Saigon office'", "@r", rc);
 
             Assert.True(PostJob(rv, "0", rc, title, folder), rv.ErrorMessage);
-            string job = Q("select JobID from tblRCJobPostings where RecruiterID=@r", "@r", rc);
+            string job = Data.Value("select JobID from tblRCJobPostings where RecruiterID=@r", "@r", rc);
             Assert.True(PostJob(rv, job, rc, title + " senior", folder), rv.ErrorMessage);
             Assert.True(PostJob(rv, job, NewRecruiter(), "taken over"));   // another recruiter's change is not made
-            Assert.Equal("1 " + folder, Q("select concat(count(*), ' ', max(FolderID)) from tblRCJobPostings where RecruiterID=@r", "@r", rc));
+            Assert.Equal("1 " + folder, Data.Value("select concat(count(*), ' ', max(FolderID)) from tblRCJobPostings where RecruiterID=@r", "@r", rc));
 
             // jobresult.aspx's search finds the changed job
             DataRow found = Sp("SPSearchJob", "@keyWord", "%" + title + "%", "@workLocation", "%%", "@jobCategory", "11", "@jobIndustry", "13",
@@ -122,7 +121,7 @@ namespace JobBoard.Tests
             rv.InreaseJobView(job);
             rv.InreaseJobView(job);
             Assert.Equal("", rv.ErrorMessage);
-            Assert.Equal("2", Q("select ViewedNo from tblRCJobPostings where JobID=@j", "@j", job));
+            Assert.Equal("2", Data.Value("select ViewedNo from tblRCJobPostings where JobID=@j", "@j", job));
         }
 
         [Fact]
@@ -131,7 +130,7 @@ namespace JobBoard.Tests
             RecruitVietnam rv = Rv();
             string rc = NewRecruiter(), title = "Tester " + Guid.NewGuid().ToString("N").Substring(0, 8);
             Assert.True(PostJob(rv, "0", rc, title));
-            string job = Q("select JobID from tblRCJobPostings where RecruiterID=@r", "@r", rc);
+            string job = Data.Value("select JobID from tblRCJobPostings where RecruiterID=@r", "@r", rc);
             string[] js = NewSeeker();
             Data.Scalar("insert into tblJSAppliedJobs (JobID, ResumeID) values (@j, @r)", "@j", job, "@r", js[1]);
 
@@ -145,17 +144,17 @@ namespace JobBoard.Tests
             // saved and contacted: counted on myaccount.aspx, the message shown on recruiters.aspx
             Assert.True(rv.SaveResumes(rc, js[1], "Tester"), rv.ErrorMessage);
             Assert.True(rv.SaveContactCandidate(rc, job, js[1], "Ms Lan", "Interview", "Come on Monday"), rv.ErrorMessage);
-            Assert.Equal("1 1", Q("select concat(SavedNo, ' ', ContactedNo) from vwActivateResume where ResumeID=@r", "@r", js[1]));
+            Assert.Equal("1 1", Data.Value("select concat(SavedNo, ' ', ContactedNo) from vwActivateResume where ResumeID=@r", "@r", js[1]));
             DataRow contact = Sp("SPViewContacts", "@UserID", js[0], "@ResumeID", js[1]).Rows.Cast<DataRow>().Single();
             Assert.Equal(job + " New Interview", contact["JobID"] + " " + contact["Status"] + " " + contact["Subject"]);
 
             Assert.True(rv.SaveResponse(rc, "0", "Thank you", "We got your resume.", "Ms Lan"), rv.ErrorMessage);
-            string letter = Q("select ResponseID from tblRCResponseLetters where RecruiterID=@r", "@r", rc);
+            string letter = Data.Value("select ResponseID from tblRCResponseLetters where RecruiterID=@r", "@r", rc);
             Assert.True(rv.SaveResponse(rc, letter, "Thanks", "We read your resume.", "HR"), rv.ErrorMessage);
-            Assert.Equal("1 Thanks We read your resume. HR", Q("select concat(count(*), ' ', max(ResponseSubject), ' ', max(ResponseBody), ' ', max(ResponseSignature)) from tblRCResponseLetters where RecruiterID=@r", "@r", rc));
+            Assert.Equal("1 Thanks We read your resume. HR", Data.Value("select concat(count(*), ' ', max(ResponseSubject), ' ', max(ResponseBody), ' ', max(ResponseSignature)) from tblRCResponseLetters where RecruiterID=@r", "@r", rc));
 
             Assert.True(rv.SaveResumeSearch(rc, "java", "4", "11", "", "1", "3", "1", "", "2", "22", "35"), rv.ErrorMessage);
-            Assert.Equal("java 4 11 0 1 3 1 -1 2 22 35", Q("select concat_ws(' ', Keyword, Qualification, Category, Industry, Province, WorkingLevel, WorkingType, Gender, Available, MinAge, MaxAge) from tblRCResumeSearchs where RecruiterID=@r", "@r", rc));
+            Assert.Equal("java 4 11 0 1 3 1 -1 2 22 35", Data.Value("select concat_ws(' ', Keyword, Qualification, Category, Industry, Province, WorkingLevel, WorkingType, Gender, Available, MinAge, MaxAge) from tblRCResumeSearchs where RecruiterID=@r", "@r", rc));
         }
 
         [Fact]
@@ -173,7 +172,7 @@ namespace JobBoard.Tests
             Assert.True(rv.UpdateJobViewBalance(rc, "1"));
             Assert.True(rv.UpdateJobViewBalance(rc, "0"));
             Assert.Equal(1, rv.GetViewQuota(rc));
-            Assert.Equal("2", Q("select TotalJobs from tblRCAccounts where RecruiterID=@r", "@r", rc));
+            Assert.Equal("2", Data.Value("select TotalJobs from tblRCAccounts where RecruiterID=@r", "@r", rc));
         }
 
         [Fact]
@@ -183,7 +182,7 @@ namespace JobBoard.Tests
             string rc = NewRecruiter();
             Assert.False(rv.UpdateJobViewBalance(rc, "1"));
             Assert.False(rv.UpdateJobViewBalance(rc, "0"));
-            Assert.Equal("0 0", Q("select concat(TotalJobs, ' ', TotalViews) from tblRCAccounts where RecruiterID=@r", "@r", rc));
+            Assert.Equal("0 0", Data.Value("select concat(TotalJobs, ' ', TotalViews) from tblRCAccounts where RecruiterID=@r", "@r", rc));
         }
 
         [Fact]
@@ -204,12 +203,12 @@ namespace JobBoard.Tests
 
             Assert.True(rv.DeleteJSAccount(js[0]), rv.ErrorMessage);
             Assert.Equal("U", rv.LoginAuthentication(js[2], "Secret1", "0")[0]);
-            Assert.Equal("0", Q("select (select count(*) from tblJSResumes where UserID=@u) + (select count(*) from tblJSBlockSearchs where UserID=@u)", "@u", js[0]));
+            Assert.Equal("0", Data.Value("select (select count(*) from tblJSResumes where UserID=@u) + (select count(*) from tblJSBlockSearchs where UserID=@u)", "@u", js[0]));
 
             string page = "rc" + Guid.NewGuid().ToString("N").Substring(0, 8);
             Data.Scalar("insert into tblHitCounter (Name, HitCounter, Type) values (@n, 41, 1)", "@n", page);
             rv.WritePageHitCounterToDatabase(page, "1");
-            Assert.Equal("42 0", Q("select concat(HitCounter, ' ', Type) from tblHitCounter where Name=@n and LastUpdate is not null", "@n", page));
+            Assert.Equal("42 0", Data.Value("select concat(HitCounter, ' ', Type) from tblHitCounter where Name=@n and LastUpdate is not null", "@n", page));
 
             Assert.Equal("OK", rv.WindowsLoginAuthentication()[0]);
             RecruitVietnam nowhere = new RecruitVietnam { ConnectionString = "server=127.0.0.1,1;database=ObvoVio;Integrated Security=SSPI;Connect Timeout=5" };

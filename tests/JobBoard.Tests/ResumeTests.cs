@@ -11,9 +11,8 @@ namespace JobBoard.Tests
     {
         private static Dictionary<string, string> F(params string[] pairs) { return Browser.Fields(pairs); }
 
-        private static string Value(string sql, params string[] nameValues) { return Convert.ToString(Data.Scalar(sql, nameValues)); }
 
-        private static string UserID(string email) { return Value("select UserID from tblJSAccounts where Email=@e", "@e", email); }
+        private static string UserID(string email) { return Data.Value("select UserID from tblJSAccounts where Email=@e", "@e", email); }
 
         private static Dictionary<string, string> Form(Browser b, string path) { b.Get(path); return b.FormFields(); }
 
@@ -70,7 +69,7 @@ namespace JobBoard.Tests
                 "txtStartSalary", "1000", "txtEndSalary", "2000", "ddlCurrency", "USD", "chkNegotive", "on", "rblType", "2", "rblLevel", "3",
                 "ddlStatus", "4", "txtDescription", "Remote work welcome"));
             At(b, "thankyou.aspx");
-            return Value("select max(ResumeID) from tblJSResumes where UserID=@u and ResumeTitle=@t", "@u", UserID(email), "@t", title);
+            return Data.Value("select max(ResumeID) from tblJSResumes where UserID=@u and ResumeTitle=@t", "@u", UserID(email), "@t", title);
         }
 
         [Fact]
@@ -233,7 +232,7 @@ namespace JobBoard.Tests
             Match activate = Regex.Match(Row(b, second), "__doPostBack\\((?:'|&#39;)([^'&]*)(?:'|&#39;),(?:'|&#39;)([^'&]*)");
             b.Post(F(), activate.Groups[1].Value, activate.Groups[2].Value);
             Assert.Contains("alt='Activate Resume'", Row(b, second));
-            Assert.Equal(second, Value("select ResumeID from tblJSAccounts where UserID=@u", "@u", user));
+            Assert.Equal(second, Data.Value("select ResumeID from tblJSAccounts where UserID=@u", "@u", user));
 
             b.Click("btnDelete", F(Name(Row(b, first), "chkResumeID"), "on"));
             Assert.DoesNotContain("Sales Resume", b.Text());
@@ -243,9 +242,9 @@ namespace JobBoard.Tests
             RecruitVietnam rv = new RecruitVietnam();
             rv.ConnectionString = "server=(local);database=ObvoVio;Integrated Security=SSPI;";
             Assert.True(rv.ActivateResume(second, user, "0"));
-            Assert.Equal("False", Value("select Activate from vwJSResumes where ResumeID=@r", "@r", second));
+            Assert.Equal("False", Data.Value("select Activate from vwJSResumes where ResumeID=@r", "@r", second));
             Assert.True(rv.ActivateResume(second, user, "1"));
-            Assert.Equal("True", Value("select Activate from vwJSResumes where ResumeID=@r", "@r", second));
+            Assert.Equal("True", Data.Value("select Activate from vwJSResumes where ResumeID=@r", "@r", second));
         }
 
         [Fact]
@@ -268,7 +267,7 @@ namespace JobBoard.Tests
             Assert.Equal("Copy of QA Engineer", b.FormFields()["txtTitle"]);
             b.Click("btnCopy", F("txtTitle", "QA Engineer (banks)"));
             At(b, "resumes.aspx");
-            string copied = Value("select ResumeID from tblJSResumes where UserID=@u and ResumeTitle='QA Engineer (banks)'", "@u", UserID(email));
+            string copied = Data.Value("select ResumeID from tblJSResumes where UserID=@u and ResumeTitle='QA Engineer (banks)'", "@u", UserID(email));
             Assert.Contains("QA Engineer lead", Row(b, copied));
 
             b.Get("/JobSeekers/" + Regex.Match(Row(b, copied), "href=\"(viewresume.aspx[^\"]*)\"").Groups[1].Value);
@@ -284,7 +283,7 @@ namespace JobBoard.Tests
             b.Click("btnNew", F(Name(Row(b, copied), "ddlTemplate"), "3"));
             b.Get("/JobSeekers/resumesearch.aspx");
             b.Click("btnNew", F(Name(Row(b, copied), "ddlViewable"), "2"));
-            Assert.Equal("3|2", Value("select concat(TemplateResume, '|', Viewable) from tblJSResumes where ResumeID=@r", "@r", copied));
+            Assert.Equal("3|2", Data.Value("select concat(TemplateResume, '|', Viewable) from tblJSResumes where ResumeID=@r", "@r", copied));
             Assert.Equal("2", Form(b, "/JobSeekers/resumesearch.aspx")[Name(Row(b, copied), "ddlViewable")]);
             Assert.Equal("3", Form(b, "/JobSeekers/resumetemplate.aspx")[Name(Row(b, copied), "ddlTemplate")]);
             Assert.Equal("2", Form(b, "/JobSeekers/resumetemplate.aspx")[Name(Row(b, id), "ddlTemplate")]);
@@ -300,7 +299,7 @@ namespace JobBoard.Tests
             Assert.DoesNotContain("Build Private Plan", other.Text());
             other.Get("/JobSeekers/copyresume.aspx?resumeid=" + id + "&title=Private");
             other.Click("btnCopy");
-            Assert.Equal("0", Value("select count(*) from tblJSResumes where UserID=@u", "@u", UserID(email)));
+            Assert.Equal("0", Data.Value("select count(*) from tblJSResumes where UserID=@u", "@u", UserID(email)));
         }
     }
 }

@@ -134,6 +134,12 @@ namespace JobBoard.Tests
             return result;
         }
 
+        /// <summary>Scalar's value as text.</summary>
+        public static string Value(string sql, params string[] nameValues)
+        {
+            return Convert.ToString(Scalar(sql, nameValues));
+        }
+
         public static string UniqueEmail(string name)
         {
             return name + Guid.NewGuid().ToString("N").Substring(0, 8) + "@test.example";

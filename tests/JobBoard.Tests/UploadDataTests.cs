@@ -19,7 +19,6 @@ namespace JobBoard.Tests
             "ExperienceLevelID", "YearExperience", "SalaryFrom", "SalaryTo", "Currency", "ShowSalary", "SalaryNegotive" };
         private readonly string token = "Xl" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        private static string Q(string sql, params string[] nameValues) { return Convert.ToString(Data.Scalar(sql, nameValues)); }
 
         /// <summary>An Excel 97-2003 workbook with one sheet: a header row, then the rows (null = a blank row).</summary>
         private static string WriteXls(string name, string sheetName, params object[][] rows)
@@ -57,7 +56,7 @@ namespace JobBoard.Tests
         [Fact]
         public void TheJobsOfEachFileUpToABlankRowAreUploadedFoundByTheSearchAndTheFileDeleted()
         {
-            string recruiter = Q("insert into tblRCAccounts (Email, CompanyName) values (@e, 'Excel Co'); select last_insert_id()", "@e", Data.UniqueEmail("xls"));
+            string recruiter = Data.Value("insert into tblRCAccounts (Email, CompanyName) values (@e, 'Excel Co'); select last_insert_id()", "@e", Data.UniqueEmail("xls"));
             string jobs = WriteXls("jobs-" + token + ".xls", "JobPostings",
                 Job(recruiter, "Web Developer"), Job(recruiter, "Tester"), Job(recruiter, "Analyst"), null, Job(recruiter, "After Blank"));
             string more = WriteXls("more-" + token + ".xls", "JobPostings", Job(recruiter, "Designer"));
@@ -75,7 +74,7 @@ namespace JobBoard.Tests
             string[] found = search.GetDataTable().Rows.Cast<DataRow>().Select(r => r["JobTitle"].ToString()).OrderBy(t => t).ToArray();
             search.CloseConnection();
             Assert.Equal(new[] { "Analyst", "Designer", "Tester", "Web Developer" }.Select(t => token + " " + t), found);
-            Assert.Equal("4", Q("select count(*) from tblRCJobPostings where RecruiterID = @r and ClosedDate = '2099-12-31' and JobSkill = 'C#, SQL'" +
+            Assert.Equal("4", Data.Value("select count(*) from tblRCJobPostings where RecruiterID = @r and ClosedDate = '2099-12-31' and JobSkill = 'C#, SQL'" +
                 " and SalaryTo = 900.5 and ShowSalary = 1 and SalaryNegotive = 0 and CertificateID = 4 and YearExperience = 2", "@r", recruiter));
         }
 
@@ -89,7 +88,7 @@ namespace JobBoard.Tests
 
                 Assert.Contains("GetDataFromExcel::The Microsoft Jet database engine could not find the object 'JobPostings$'", output);
                 Assert.True(File.Exists(path), output);
-                Assert.Equal("0", Q("select count(*) from tblRCJobPostings where JobTitle like @t", "@t", token + "%"));
+                Assert.Equal("0", Data.Value("select count(*) from tblRCJobPostings where JobTitle like @t", "@t", token + "%"));
             }
             finally
             {
