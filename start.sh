@@ -40,6 +40,7 @@ http {
     listen 127.0.0.1:8080;
     root @SITE@;
     index Default.aspx default.aspx;
+    location = / { return 302 /JobSeekers/; }
     location ~ \.(aspx|ashx|asax|axd)$ {
       include /etc/nginx/fastcgi_params;
       fastcgi_param PATH_INFO "";
@@ -56,4 +57,4 @@ if ! (exec 3<>/dev/tcp/127.0.0.1/9000) 2>/dev/null; then
 fi
 [ -f "$run/nginx.pid" ] && kill -0 "$(cat "$run/nginx.pid")" 2>/dev/null || nginx -c "$run/nginx.conf" >>"$run/nginx-error.log" 2>&1
 for i in $(seq 60); do curl -s -o /dev/null http://127.0.0.1:8080/ && break; sleep 1; done
-echo "Site: http://127.0.0.1:8080/JobSeekers/login.aspx  Administration: http://127.0.0.1:8080/Management/login.aspx"
+echo "Site: http://127.0.0.1:8080/JobSeekers/  Administration: http://127.0.0.1:8080/Management/login.aspx"

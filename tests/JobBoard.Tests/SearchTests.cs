@@ -136,6 +136,20 @@ namespace JobBoard.Tests
         }
 
         [Fact]
+        public void HomePage_SearchesByKeywordAndCategory()
+        {
+            Browser b = new Browser();
+            b.Get("/");
+            Assert.Equal("/JobSeekers/", b.Url.AbsolutePath);
+            b.Click("btnSearch", Browser.Fields("searchKeyword", token, "jobCategory", "1"));
+            Assert.EndsWith("/JobSeekers/jobresult.aspx", b.Url.AbsolutePath);
+            List<string[]> rows = Rows(b);
+            Assert.Equal(2, rows.Count);
+            Assert.StartsWith(token + " Accountant", rows[0][1]);
+            Assert.StartsWith(token + " Auditor", rows[1][1]);
+        }
+
+        [Fact]
         public void Search_SortsThePageAndSavesTheSearch()
         {
             Browser b = Search("searchKeyword", token, "workLocation", "Ho Chi Minh");
