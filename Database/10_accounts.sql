@@ -1,7 +1,9 @@
 -- Procedures of the job seekers' account pages: register (SPJSAccount, SPJSActivateAccount),
 -- login (SPLogin), change and forgot password (SPChangePassword, SPForgotPassword) and
 -- my account (SPResetResume). @Type 0 = job seeker account (tblJSAccounts), the only type
--- the pages send. Passwords arrive and are stored encrypted by SecurityProvider.RCVEncPwd.
+-- the pages send; @Type 1 = recruiter account (tblRCAccounts) in SPLogin, SPChangePassword and
+-- SPForgotPassword, as RecruitVietnam's callers send it. Passwords arrive and are stored encrypted
+-- by SecurityProvider.RCVEncPwd.
 -- Parameters share names with columns: columns are always named through a table alias.
 USE ObvoVio;
 
@@ -36,12 +38,16 @@ BEGIN
 END //
 
 -- The account of an e-mail: encrypted password, UserID, full name, active resume and default
--- cover letter (no row: no such e-mail).
+-- cover letter; a recruiter's: encrypted password, RecruiterID, CompanyName (no row: no such e-mail).
 CREATE OR REPLACE PROCEDURE SPLogin(IN Type VARCHAR(5), IN Email VARCHAR(150))
 BEGIN
-  SELECT A.Password, A.UserID, CONCAT(A.FirstName, ' ', A.LastName) AS FullName, A.ResumeID, A.CoverLetterID
-  FROM tblJSAccounts A
-  WHERE A.Email = Email AND IFNULL(NULLIF(Type, ''), '0') = '0';
+  IF Type = '1' THEN
+    SELECT R.Password, R.RecruiterID, R.CompanyName FROM tblRCAccounts R WHERE R.Email = Email;
+  ELSE
+    SELECT A.Password, A.UserID, CONCAT(A.FirstName, ' ', A.LastName) AS FullName, A.ResumeID, A.CoverLetterID
+    FROM tblJSAccounts A
+    WHERE A.Email = Email AND IFNULL(NULLIF(Type, ''), '0') = '0';
+  END IF;
 END //
 
 -- @ReturnValue 1 when the e-mail and old password match and the new password is stored, else 0.
@@ -53,12 +59,17 @@ BEGIN
      AND EXISTS (SELECT 1 FROM tblJSAccounts A WHERE A.Email = Email AND A.Password = OldPassword) THEN
     SET ReturnValue = 1;
     UPDATE tblJSAccounts A SET A.Password = NewPassword WHERE A.Email = Email AND A.Password = OldPassword;
+  ELSEIF Type = '1' AND IFNULL(NewPassword, '') <> ''
+     AND EXISTS (SELECT 1 FROM tblRCAccounts R WHERE R.Email = Email AND R.Password = OldPassword) THEN
+    SET ReturnValue = 1;
+    UPDATE tblRCAccounts R SET R.Password = NewPassword WHERE R.Email = Email AND R.Password = OldPassword;
   END IF;
 END //
 
 -- The encrypted password of the account with this e-mail, full name ("First Last") and date of
 -- birth (yyyy-mm-dd, as personal.aspx shows it); an account with no date of birth on file
--- matches an empty date. No row when nothing matches.
+-- matches an empty date. A recruiter's: e-mail and Contact as the full name (no date of birth).
+-- No row when nothing matches.
 CREATE OR REPLACE PROCEDURE SPForgotPassword(IN Type VARCHAR(5), IN Email VARCHAR(150), IN FullName VARCHAR(210),
                                              IN DateOfBirth VARCHAR(30))
 BEGIN
@@ -67,7 +78,9 @@ BEGIN
   WHERE A.Email = Email AND IFNULL(NULLIF(Type, ''), '0') = '0'
     AND CONCAT(A.FirstName, ' ', A.LastName) = TRIM(FullName)
     AND (A.DOB IS NULL AND IFNULL(TRIM(DateOfBirth), '') = ''
-         OR DATE(A.DOB) = STR_TO_DATE(TRIM(DateOfBirth), '%Y-%m-%d'));
+         OR DATE(A.DOB) = STR_TO_DATE(TRIM(DateOfBirth), '%Y-%m-%d'))
+  UNION ALL
+  SELECT R.Password FROM tblRCAccounts R WHERE R.Email = Email AND Type = '1' AND R.Contact = TRIM(FullName);
 END //
 
 -- Sets the statistics of the user's active resume (viewed, saved, contacted) back to 0,

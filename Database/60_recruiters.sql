@@ -14,10 +14,16 @@ CREATE OR REPLACE FUNCTION rcflag(x VARCHAR(10)) RETURNS TINYINT(1) DETERMINISTI
   RETURN IF(TRIM(x) IN ('1', 'true', 'on', 'yes'), 1, 0) //
 
 -- A date as text (yyyy-mm-dd, or MM/dd/yyyy as DateTime.ToString() writes it) to a DATETIME; '' is NULL.
+-- Other text (or no such day: + INTERVAL 0 DAY makes 04/31 NULL) fails the call as SQL Server's conversion error does.
 CREATE OR REPLACE FUNCTION rcdate(x VARCHAR(50)) RETURNS DATETIME DETERMINISTIC
-  RETURN CASE WHEN x IS NULL OR TRIM(x) = '' THEN NULL
-              WHEN x LIKE '%/%' THEN STR_TO_DATE(SUBSTRING_INDEX(TRIM(x), ' ', 1), '%m/%d/%Y')
-              ELSE STR_TO_DATE(LEFT(TRIM(x), 10), '%Y-%m-%d') END //
+BEGIN
+  DECLARE d DATETIME DEFAULT IF(x LIKE '%/%', STR_TO_DATE(SUBSTRING_INDEX(TRIM(x), ' ', 1), '%m/%d/%Y'),
+                                STR_TO_DATE(LEFT(TRIM(x), 10), '%Y-%m-%d')) + INTERVAL 0 DAY;
+  IF d IS NULL AND TRIM(x) <> '' THEN
+    SIGNAL SQLSTATE '22007' SET MESSAGE_TEXT = 'Conversion failed when converting date and/or time from character string.';
+  END IF;
+  RETURN d;
+END //
 
 -- ---------------------------------------------------------------------------------------------
 -- Recruiter account and company

@@ -65,6 +65,7 @@ namespace JobBoard.Tests
             string company = "Cong Ty Sao Khue " + rc;
             Assert.True(rv.UpdateRCAccount(rc, email, company, "Sao Khue Co", "2", "0", "1", "0"), rv.ErrorMessage);
             Assert.True(rv.UpdateCompany(rc, "Ms Lan", "12 Le Loi", "Hue", "0234 111", "0234 222", "Vietnam", "57", "2001-05-20"), rv.ErrorMessage);
+            Assert.False(rv.UpdateCompany(rc, "Ms Lan", "12 Le Loi", "Hue", "0234 111", "0234 222", "Vietnam", "57", "20/05/2001"));   // kept: read below
             Assert.True(rv.UploadLogo(rc), rv.ErrorMessage);
 
             // RecruiterAccount.aspx's row: the password as SecurityProvider stores it, kept by the update
@@ -96,6 +97,17 @@ namespace JobBoard.Tests
             Assert.Equal(rc + " Cong Ty Sao Mai", Data.Value("select concat(RecruiterID, ' ', CompanyName) from tblRCAccounts where Email=@e", "@e", email));
             // nor can another account take it
             Assert.False(rv.UpdateRCAccount(other, email, "Other", "Other", "1", "0", "0", "0"));
+        }
+
+        [Fact]
+        public void RecruiterLogsInAndChangesPassword()
+        {
+            RecruitVietnam rv = Rv();
+            string email = Data.UniqueEmail("rc"), rc = NewRecruiter(email);
+            Assert.Equal(new[] { "OK", rc, "Cong Ty Sao Mai" }, rv.LoginAuthentication(email, "Secret1", "1"));
+            Assert.Equal("P", rv.LoginAuthentication(email, "Wrong1", "1")[0]);
+            Assert.True(rv.ChangePassword(email, "Secret1", "Secret2", "1"), rv.ErrorMessage);
+            Assert.Equal("OK", rv.LoginAuthentication(email, "Secret2", "1")[0]);
         }
 
         [Fact]
