@@ -70,7 +70,7 @@ namespace AlertMail
 
         private string CreateContentForJobSeeker(DataTable dataTable)
         {
-            string href = @"<a href=""http://www.obvovio.example/jobseekers/jobdetails.aspx?";
+            string href = @"<a href=""http://www.obvovio.example/JobSeekers/jobdetails.aspx?";
 
             string content = "Dear JobSeeker\n";
             content += "ObvoVio send alert jobs for you to reference. \n";

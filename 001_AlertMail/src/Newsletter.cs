@@ -54,7 +54,7 @@ namespace AlertMail
 
         private string CreateContentForNewsletter()
         {
-            string href = @"<a href=""http://www.obvovio.example/jobseekers/jobdetails.aspx?";
+            string href = @"<a href=""http://www.obvovio.example/JobSeekers/jobdetails.aspx?";
 
             string content = "Dear \n";
             content += "ObvoVio would like to announce new service open in Jan 1 2008 \n" + href;

@@ -520,7 +520,7 @@ public class RecruitVietnam
 		{
 			string text = "Hi, " + receiverName + "<br><br>[";
 			MailProvider mailProvider;
-			text += senderName + "] has been sent email to intro [<a href=\"http://www.obvovio.example/jobseekers/jobdetails.aspx?JobID=" + jobID + "&page=jobresult.aspx\">" + jobName + "</a>] job at ObvoVio.example of [" + jobCompany + "]to you.";
+			text += senderName + "] has been sent email to intro [<a href=\"http://www.obvovio.example/JobSeekers/jobdetails.aspx?JobID=" + jobID + "&page=jobresult.aspx\">" + jobName + "</a>] job at ObvoVio.example of [" + jobCompany + "]to you.";
 			text += bodyContent;
 			text += "<br>Thanks for using our services.<br>ObvoVio Marketing Team.";
 			mailProvider = new MailProvider();

@@ -73,7 +73,7 @@ public partial class JobSeekers_coverletters : System.Web.UI.Page
             
             if (enableCopy)
             {
-                hplStep.NavigateUrl = "copyletter.aspx?letterid=" + letterID + "&title=" + letterSubject;
+                hplStep.NavigateUrl = "copyletter.aspx?letterid=" + letterID + "&title=" + HttpUtility.UrlEncode(letterSubject);
                 hplStep.Text += "Click here to copy Cover Letter";
             }
             else

@@ -40,7 +40,7 @@ public partial class JobSeekers_jobdetails : System.Web.UI.Page
                         txtJobID.Text = jobID;
                         txtCompany.Text = DetailsView1.Rows[0].Cells[1].Text;
                         txtJobTitle.Text = DetailsView1.Rows[3].Cells[1].Text;
-                        hyperLinkJobs.NavigateUrl = "JobResults.aspx?ID="+ iCompanyID + "&value=" + this.txtCompany.Text + "&type=Company&page=company.aspx";
+                        hyperLinkJobs.NavigateUrl = "JobResults.aspx?ID="+ iCompanyID + "&value=" + HttpUtility.UrlEncode(HttpUtility.HtmlDecode(this.txtCompany.Text)) + "&type=Company&page=company.aspx";
                         if (DetailsView1.Rows[27].Cells[1].Text != "&nbsp;")
                         {
                             string partnerJobId = HttpUtility.UrlEncode(HttpUtility.HtmlDecode(DetailsView1.Rows[2].Cells[1].Text)).Replace("'", "%27");

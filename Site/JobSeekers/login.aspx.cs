@@ -17,7 +17,7 @@ public partial class JobSeekers_login : System.Web.UI.Page
             Response.Redirect("myaccount.aspx");
         }
 
-        if (Request.Cookies["Remember"] != null)
+        if (!IsPostBack && Request.Cookies["Remember"] != null)
         {
             //Retrive value of cookie
             HttpCookie cookieEmail = Request.Cookies["EmailAndTime"];

@@ -23,13 +23,13 @@ public partial class JobSeekers_resume : System.Web.UI.Page
             }
             else
             {
-                txtContactEmail.Text = Convert.ToString(Session["jsemail"]);
                 if (resumeID == null)
                 {
                     resumeID = "";
                 }
                 if (!IsPostBack)
                 {
+                    txtContactEmail.Text = Convert.ToString(Session["jsemail"]);
                     LoadDataForDropDownList();
                     EditResume(resumeID);
                 }

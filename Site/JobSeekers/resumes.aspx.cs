@@ -86,7 +86,7 @@ public partial class JobSeekers_resumes : System.Web.UI.Page
             HyperLink link=(HyperLink)row.Cells[6].FindControl("Copy");
             if(enableCopy)
             {
-                link.NavigateUrl="copyresume.aspx?resumeid="+strResumeId+"&title="+strTitle;
+                link.NavigateUrl="copyresume.aspx?resumeid="+strResumeId+"&title="+HttpUtility.UrlEncode(strTitle);
                 link.Text+="Click here to copy resume";
             }
             else

@@ -113,6 +113,7 @@ public partial class JobSeekers_resumesearch : System.Web.UI.Page
     protected void btnNew_Click(object sender, EventArgs e)
     {
         SetResumeSearch();
+        ShowResume();
     }
     #endregion
 }

@@ -121,5 +121,6 @@ public partial class JobSeekers_resumetemplate : System.Web.UI.Page
     protected void btnNew_Click(object sender, EventArgs e)
     {
         SetResumeTemplate();
+        ShowResume();
     }
 }

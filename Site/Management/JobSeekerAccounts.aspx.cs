@@ -180,6 +180,7 @@ public partial class Management_JobSeekerAccounts : System.Web.UI.Page
         sql.CommandType = CommandType.StoredProcedure;
         if (firstRecord == 0)
         {
+            literalCurrentPage.Text = "1";
             literalTotal.Text = sql.ExecuteScalar().ToString();
             ShowTotalPages(Convert.ToInt32(literalTotal.Text));
         }

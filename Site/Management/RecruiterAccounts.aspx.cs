@@ -182,6 +182,7 @@ public partial class Management_RecruiterAccounts : System.Web.UI.Page
 
         if (firstRecord == 0)
         {
+            literalCurrentPage.Text = "1";
             literalTotal.Text = obj.ExecuteScalar().ToString();
             ShowTotalPages(Convert.ToInt32(literalTotal.Text));
         }

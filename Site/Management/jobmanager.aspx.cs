@@ -179,6 +179,7 @@ public partial class Recruiters_jobmanager : System.Web.UI.Page
 
         if (firstRecord == 0)
         {
+            literalCurrentPage.Text = "1";
             literalTotal.Text = sqlServerProvider.ExecuteScalar().ToString();
             this.ShowTotalPages(Convert.ToInt32(literalTotal.Text));
         }

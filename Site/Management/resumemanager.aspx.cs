@@ -143,6 +143,7 @@ public partial class Management_resumemanager : System.Web.UI.Page
         // Lay tong so rows cua bang
         if (firstRecord == 0)
         {
+            literalCurrentPage.Text = "1";
             literalTotal.Text = sql.ExecuteScalar().ToString();
             ShowTotalPages(Convert.ToInt32(literalTotal.Text));
         }

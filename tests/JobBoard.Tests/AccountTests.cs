@@ -118,6 +118,8 @@ namespace JobBoard.Tests
             b.Get("/JobSeekers/logout.aspx");
             b.Get("/JobSeekers/login.aspx");
             Assert.Equal(email, b.FormFields()["txtEmail"]);
+            // another person on the same browser logs in with an e-mail of their own
+            Accounts.LogIn(b, Accounts.RegisterJobSeeker(new Browser(), "Other1234"), "Other1234");
         }
 
         [Fact]

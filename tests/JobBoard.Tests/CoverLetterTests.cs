@@ -97,15 +97,15 @@ namespace JobBoard.Tests
         {
             Browser b = new Browser();
             string email = Accounts.RegisterJobSeeker(b);
-            string id = Write(b, "Sales letter", "Dear Sir,\nI sell <well>.");
+            string id = Write(b, "Sales & Tax letter", "Dear Sir,\nI sell <well>.");
             b.Get("/JobSeekers/" + WebUtility.HtmlDecode(Regex.Match(Row(b, id), "href=\"(copyletter.aspx[^\"]*)\"").Groups[1].Value));
-            Assert.Contains("Cover letter: Sales letter", b.Text());
-            Assert.Equal("Copy of Sales letter", b.FormFields()["txtTitle"]);
+            Assert.Contains("Cover letter: Sales & Tax letter", b.Text());
+            Assert.Equal("Copy of Sales & Tax letter", b.FormFields()["txtTitle"]);
             b.Click("btnNew", F("txtTitle", "Sales letter (shops)"));
             At(b, "coverletters.aspx");
             string copy = Data.Value("select LetterID from tblJSCoverLetters where UserID=@u and Subject='Sales letter (shops)'", "@u", UserID(email));
             Assert.Contains("Sales letter (shops)", Row(b, copy));
-            Assert.Contains("Sales letter", Row(b, id));
+            Assert.Contains("Sales & Tax letter", Row(b, id));
 
             b.Get("/JobSeekers/" + Regex.Match(Row(b, copy), "href=\"(viewletter.aspx[^\"]*)\"").Groups[1].Value);
             Assert.Contains(">Dear Sir,\nI sell &lt;well&gt;.</div>", b.Html.Replace("\r", ""));

@@ -134,7 +134,8 @@ namespace JobBoard.Tests
             Assert.Contains(emails[0], b.Html);
             Assert.DoesNotContain(emails[5], b.Html);
 
-            b.Post(F(), "1");
+            b.Click("btnSearch");
+            Assert.Contains("Page 1 of 2 - Total: 6", b.Text());
             b.Post(F(), "GridView1", "Sort$Email");
             int[] at = emails.Skip(1).Select(e => b.Html.IndexOf(e)).ToArray();
             Assert.DoesNotContain(-1, at);

@@ -182,7 +182,7 @@ namespace JobBoard.Tests
             Assert.Equal("Java Developer|Build Java Developer|C#, SQL|3|4|Acme|1|2|rdbConfidential", Of(f,
                 "txtJob", "txtObjective", "txtSkills", "ddlExperienceYear", "ddlQualification", "txtCurrentCompany", "ddlViewable",
                 "ddlTemplate", "Confidential"));
-            b.Click("btnNext", F("txtJob", "Senior Java Developer", "Confidential", "rdbNotConfidential"));
+            b.Click("btnNext", F("txtJob", "Senior Java Developer", "Confidential", "rdbNotConfidential", "txtContactEmail", "jobs@test.example"));
             At(b, "resumedetails.aspx");
             Assert.Contains("Senior Java Developer", b.Text());
             Assert.Equal("Update", ButtonText(b, "btnNext"));
@@ -194,7 +194,7 @@ namespace JobBoard.Tests
             b.Click("btnNext", F("chkRalocate", "on", "txtPosition", "Architect"));
             At(b, "resumes.aspx");
             Assert.Contains("Architect", Row(b, id));
-            Assert.Equal("rdbNotConfidential", Form(b, "/JobSeekers/resume.aspx?ResumeID=" + id)["Confidential"]);
+            Assert.Equal("rdbNotConfidential|jobs@test.example", Of(Form(b, "/JobSeekers/resume.aspx?ResumeID=" + id), "Confidential", "txtContactEmail"));
             b.Click("btnNext");
             Assert.True(b.FormFields().ContainsKey("chkRalocate"));
         }
@@ -259,20 +259,20 @@ namespace JobBoard.Tests
             b.Click("btnSave", F("txtSpeed", "60 wpm", "rblENSpeaking", "Fair"));
             b.Get("/JobSeekers/other.aspx");
             b.Click("btnComplete", F("txtHobbies", "Chess"));
-            string id = NewResume(b, email, "QA Engineer");
+            string id = NewResume(b, email, "QA & Test Engineer");
 
             b.Get("/JobSeekers/resumes.aspx");
             string copy = Regex.Match(Row(b, id), "href=\"(copyresume.aspx[^\"]*)\"").Groups[1].Value;
             b.Get("/JobSeekers/" + System.Net.WebUtility.HtmlDecode(copy));
-            Assert.Equal("Copy of QA Engineer", b.FormFields()["txtTitle"]);
+            Assert.Equal("Copy of QA & Test Engineer", b.FormFields()["txtTitle"]);
             b.Click("btnCopy", F("txtTitle", "QA Engineer (banks)"));
             At(b, "resumes.aspx");
             string copied = Data.Value("select ResumeID from tblJSResumes where UserID=@u and ResumeTitle='QA Engineer (banks)'", "@u", UserID(email));
-            Assert.Contains("QA Engineer lead", Row(b, copied));
+            Assert.Contains("QA &amp; Test Engineer lead", Row(b, copied));
 
             b.Get("/JobSeekers/" + Regex.Match(Row(b, copied), "href=\"(viewresume.aspx[^\"]*)\"").Groups[1].Value);
             string text = b.Text();
-            foreach (string saved in new[] { "Build QA Engineer", "QA Engineer lead", "IT - Software", "Information Technology", "District 1",
+            foreach (string saved in new[] { "Build QA & Test Engineer", "QA & Test Engineer lead", "IT - Software", "Information Technology", "District 1",
                 "1000.00 - 2000.00 USD (negotiable)", "3-4 months", "Part-time", "Remote work welcome", "Test", "Seeker", "1990-05-06", "Female",
                 "Married", "Tay", email, "12 Le Loi", "Thua Thien Hue", "0909 222", "Hue University", "Master", "Acme Vietnam", "Singapore",
                 "Job Summary: Tested billing", "Job Description: Led three testers", "60 wpm", "Speaking: Fair", "Chess" })
@@ -287,6 +287,13 @@ namespace JobBoard.Tests
             Assert.Equal("2", Form(b, "/JobSeekers/resumesearch.aspx")[Name(Row(b, copied), "ddlViewable")]);
             Assert.Equal("3", Form(b, "/JobSeekers/resumetemplate.aspx")[Name(Row(b, copied), "ddlTemplate")]);
             Assert.Equal("2", Form(b, "/JobSeekers/resumetemplate.aspx")[Name(Row(b, id), "ddlTemplate")]);
+            // a second Save on the same page, back to the stored value, is kept too
+            b.Click("btnNew", F(Name(Row(b, copied), "ddlTemplate"), "1"));
+            b.Click("btnNew", F(Name(Row(b, copied), "ddlTemplate"), "3"));
+            Form(b, "/JobSeekers/resumesearch.aspx");
+            b.Click("btnNew", F(Name(Row(b, copied), "ddlViewable"), "1"));
+            b.Click("btnNew", F(Name(Row(b, copied), "ddlViewable"), "2"));
+            Assert.Equal("3|2", Data.Value("select concat(TemplateResume, '|', Viewable) from tblJSResumes where ResumeID=@r", "@r", copied));
         }
 
         [Fact]

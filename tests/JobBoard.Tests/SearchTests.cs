@@ -257,7 +257,7 @@ namespace JobBoard.Tests
             Assert.Equal(viewed + 1, Convert.ToInt32(Data.Scalar("SELECT ViewedNo FROM tblRCJobPostings WHERE JobID = @j", "@j", data.JobID)));
             Assert.Contains("openWindowDetailsView1('DetailsView1'", WebUtility.HtmlDecode(b.Html));
             Assert.Contains("&quot;applyjob.aspx&quot;", Regex.Match(b.Html, "<input[^>]*name=\"btnApply\"[^>]*>").Value);
-            Assert.Contains("JobResults.aspx?ID=" + data.EmployerID + "&amp;value=" + token + " Alpha&amp;type=Company", b.Html);
+            Assert.Contains("JobResults.aspx?ID=" + data.EmployerID + "&amp;value=" + token + "+Alpha&amp;type=Company", b.Html);
 
             b.Click("btnSave");
             Assert.EndsWith("/JobSeekers/login.aspx", b.Url.AbsolutePath);
@@ -293,6 +293,7 @@ namespace JobBoard.Tests
             Assert.Contains("Hi, Lan", mail);
             Assert.Contains("jobdetails.aspx?JobID=" + data.JobID + "&page=jobresult.aspx\">" + token + " Developer 17</a>", mail);
             Assert.Contains("of [" + token + " Alpha]", mail);
+            Assert.Contains(token + " Developer 17", new Browser().Get(Regex.Match(mail, "obvovio\\.example(/[^\"\\s]*)").Groups[1].Value));
         }
     }
 }
