@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Web.UI.WebControls;
 
 public partial class JobSeekers_Default : System.Web.UI.Page
 {

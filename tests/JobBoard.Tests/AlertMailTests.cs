@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace JobBoard.Tests
@@ -91,7 +90,7 @@ namespace JobBoard.Tests
                 Assert.Contains("Subject: " + token, mail);
                 Assert.Contains("JobID=" + match + "&RecruiterID=" + recruiter, mail);
                 Assert.Contains(token + " Developer</a></td><td>District 1</td><td>IT - Software", mail);
-                Assert.Contains(token + " Developer", new Browser().Get(Regex.Match(mail, "obvovio\\.example(/[^\"\\s]*)").Groups[1].Value));
+                Assert.Contains(token + " Developer", new Browser().Get(Data.MailedLink(mail)));
                 Assert.DoesNotContain("Accountant", mail);
                 Assert.DoesNotContain("Ha Noi Developer", mail);
                 Assert.DoesNotContain("Closed Developer", mail);
@@ -148,7 +147,7 @@ namespace JobBoard.Tests
                 ConsoleProgram.Run(Exe, "N Daily");
 
                 Assert.Contains("Subject: Newsletter", Data.MailTo(seeker));
-                Assert.Contains("::Search for Jobs", new Browser().Get(Regex.Match(Data.MailTo(seeker), "obvovio\\.example(/[^\"\\s]*)").Groups[1].Value));
+                Assert.Contains("::Search for Jobs", new Browser().Get(Data.MailedLink(Data.MailTo(seeker))));
                 Assert.Contains("Subject: Newsletter", Data.MailTo(recruiter));
                 Assert.Equal("", Data.MailTo(no) + Data.MailTo(closed));
             }

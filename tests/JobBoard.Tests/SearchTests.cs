@@ -293,7 +293,7 @@ namespace JobBoard.Tests
             Assert.Contains("Hi, Lan", mail);
             Assert.Contains("jobdetails.aspx?JobID=" + data.JobID + "&page=jobresult.aspx\">" + token + " Developer 17</a>", mail);
             Assert.Contains("of [" + token + " Alpha]", mail);
-            Assert.Contains(token + " Developer 17", new Browser().Get(Regex.Match(mail, "obvovio\\.example(/[^\"\\s]*)").Groups[1].Value));
+            Assert.Contains(token + " Developer 17", new Browser().Get(Data.MailedLink(mail)));
         }
     }
 }

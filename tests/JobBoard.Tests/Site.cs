@@ -151,5 +151,11 @@ namespace JobBoard.Tests
             return string.Join("\n", Directory.GetFiles(MailFolder, "*.eml").Select(File.ReadAllText)
                 .Where(m => m.Contains("To: " + address)));
         }
+
+        /// <summary>The path of the first link to the site in a mail, to open on the started site.</summary>
+        public static string MailedLink(string mail)
+        {
+            return Regex.Match(mail, "obvovio\\.example(/[^\"\\s]*)").Groups[1].Value;
+        }
     }
 }
