@@ -21,12 +21,12 @@ namespace AlertMail
 
         public void SendBulkEmailToUsers()
         {
+            List<string> emailIDParameters = new List<string>();
+            List<string> emailIDValues = new List<string>();
+            SqlServerProvider dbProvider = null;
             try
             {
-                List<string> emailIDParameters = new List<string>();
-                List<string> emailIDValues = new List<string>();
-
-                SqlServerProvider dbProvider = new SqlServerProvider();
+                dbProvider = new SqlServerProvider();
                 dbProvider.CommandText = "SPGetBulkEmails";
                 dbProvider.CommandType = CommandType.StoredProcedure;
 
@@ -61,7 +61,13 @@ namespace AlertMail
                     }
 
                 }
-
+            }
+            catch (Exception ex)
+            {
+                throw new ApplicationException("BulkEmail::SendEmails", ex);
+            }
+            finally
+            {
                 if (emailIDValues.Count > 0)
                 {
                     dbProvider.ParameterCollection = emailIDParameters.ToArray();
@@ -71,11 +77,8 @@ namespace AlertMail
                     dbProvider.ExecuteNonQuery();
                 }
 
-                dbProvider.CloseConnection();
-            }
-            catch (Exception ex)
-            {
-                throw new ApplicationException("BulkEmail::SendEmails", ex);
+                if (dbProvider != null)
+                    dbProvider.CloseConnection();
             }
         }
 

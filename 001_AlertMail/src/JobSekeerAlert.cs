@@ -18,9 +18,10 @@ namespace AlertMail
 
         public void SendEmailToJobSeekers(string schedule)
         {
+            SqlServerProvider dbProvider = null;
             try
             {
-                SqlServerProvider dbProvider = new SqlServerProvider();
+                dbProvider = new SqlServerProvider();
                 dbProvider.ParameterCollection = new string[] { "@Schedule" };
                 dbProvider.ValueCollection = new string[] { schedule };
                 dbProvider.CommandText = "select * from tblJSJobAlerts where Activate=1 and Schedule=@Schedule";
@@ -45,7 +46,7 @@ namespace AlertMail
                         DataTable jobs = GetJobs(keyword, location, category, industry);
 
                         string contentSend = "";
-                        if (jobs != null)
+                        if (jobs != null && jobs.Rows.Count > 0)
                             contentSend = CreateContentForJobSeeker(jobs);
 
                         if (contentSend != "")
@@ -53,12 +54,15 @@ namespace AlertMail
                     }
                 }
 
-                dbProvider.CloseConnection();
-
             }
             catch (Exception ex)
             {
                 throw new ApplicationException("JobSeeker::SendEmails", ex);
+            }
+            finally
+            {
+                if (dbProvider != null)
+                    dbProvider.CloseConnection();
             }
         }
 
@@ -109,6 +113,7 @@ namespace AlertMail
                 dbProvider.CommandText = "SPGetJobAlerts";
 
                 dataTable = dbProvider.GetDataTable();
+                dbProvider.CloseConnection();
 
             }
             catch (Exception ex)

@@ -17,9 +17,10 @@ namespace AlertMail
 
         public void SendEmailToUsers()
         {
+            SqlServerProvider dbProvider = null;
             try
             {
-                SqlServerProvider dbProvider = new SqlServerProvider();
+                dbProvider = new SqlServerProvider();
                 dbProvider.CommandText = "SPGetEmailsForNewsletter";
                 dbProvider.CommandType = CommandType.StoredProcedure;
                 DataTable dt = dbProvider.GetDataTable();
@@ -37,11 +38,15 @@ namespace AlertMail
                     }
                 }
 
-                dbProvider.CloseConnection();
             }
             catch (Exception ex)
             {
                 throw new ApplicationException("Newsletter::SendEmails", ex);
+            }
+            finally
+            {
+                if (dbProvider != null)
+                    dbProvider.CloseConnection();
             }
         }
 
@@ -57,7 +62,7 @@ namespace AlertMail
             string href = @"<a href=""http://www.obvovio.example/JobSeekers/jobdetails.aspx?";
 
             string content = "Dear \n";
-            content += "ObvoVio would like to announce new service open in Jan 1 2008 \n" + href;
+            content += "ObvoVio would like to announce new service open in Jan 1 2008 \n" + href + @""">ObvoVio</a>";
 
             return content;
         }

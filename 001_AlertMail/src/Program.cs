@@ -11,8 +11,6 @@ namespace AlertMail
 
             try
             {
-                string schedule = args[1];
-
                 switch (args[0])
                 {
                     case "B":
@@ -25,12 +23,12 @@ namespace AlertMail
                     case "J":
                         Console.WriteLine("to Jobseekers");
                         IJobSekeerAlert jobseeker = new JobSekeerAlert();
-                        jobseeker.SendEmailToJobSeekers(schedule);
+                        jobseeker.SendEmailToJobSeekers(args[1]);
                         break;
                     case "R":
                         Console.WriteLine("to Recruiters");
                         IRecruiterAlert recruiter = new RecruiterAlert();
-                        recruiter.SendEmailToRecruiters(schedule);
+                        recruiter.SendEmailToRecruiters(args[1]);
                         break;
                     case "N":
                         Console.WriteLine("to Users (Newsletter)");
@@ -39,13 +37,14 @@ namespace AlertMail
                         break;
                 }
 
+                Console.WriteLine("Successful.");
             }
             catch (Exception ex)
             {
                 WriteErrorToFile(ex);
+                Environment.ExitCode = 1;
             }
 
-            Console.WriteLine("Successful.");
             Console.ReadLine();
         }
 

@@ -18,9 +18,10 @@ namespace AlertMail
 
         public void SendEmailToRecruiters(string schedule)
         {
+            SqlServerProvider dbProvider = null;
             try
             {
-                SqlServerProvider dbProvider = new SqlServerProvider();
+                dbProvider = new SqlServerProvider();
                 dbProvider.ParameterCollection = new string[] { "@Schedule" };
                 dbProvider.ValueCollection = new string[] { schedule };
                 dbProvider.CommandText = "select * from tblResumeAlerts where Activate=1 and Schedule=@Schedule";
@@ -47,7 +48,7 @@ namespace AlertMail
                         DataTable resumes = GetResumes(keyword, location, category, industry, certificate);
 
                         string contentSend = "";
-                        if (resumes != null)
+                        if (resumes != null && resumes.Rows.Count > 0)
                             contentSend = CreateContentForRecruiter(resumes);
 
                         if (contentSend != "")
@@ -55,12 +56,15 @@ namespace AlertMail
                     }
                 }
 
-                dbProvider.CloseConnection();
-
             }
             catch (Exception ex)
             {
                 throw new ApplicationException("Recruiter::SendEmails", ex);
+            }
+            finally
+            {
+                if (dbProvider != null)
+                    dbProvider.CloseConnection();
             }
         }
 
@@ -111,6 +115,7 @@ namespace AlertMail
                 dbProvider.CommandText = "SPGetResumeAlerts";
 
                 dataTable = dbProvider.GetDataTable();
+                dbProvider.CloseConnection();
 
             }
             catch (Exception ex)

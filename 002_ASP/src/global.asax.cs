@@ -8,7 +8,7 @@ namespace ASP {
         private void Application_Start(Object sender, EventArgs e) {
 
             int SiteHitCounter =  100;
-            int CurrentUsers =  10;
+            int CurrentUsers =  0;
             RecruitVietnam Repository = new RecruitVietnam();
             Repository.ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["RecruitVietnam"].ConnectionString;
 
@@ -24,14 +24,16 @@ namespace ASP {
         }
         private void Application_Error(Object sender, EventArgs e) { }
         private void Session_Start(Object sender, EventArgs e) {
-
+            Application.Lock();
             Application["SiteHitCounter"] = (int)Application["SiteHitCounter"] + 1;
             Application["CurrentUsers"] = (int)Application["CurrentUsers"] + 1;
+            Application.UnLock();
         
         }
         private void Session_End(Object sender, EventArgs e) {
-
+            Application.Lock();
             Application["CurrentUsers"] = (int)Application["CurrentUsers"] - 1;
+            Application.UnLock();
 
         }
 

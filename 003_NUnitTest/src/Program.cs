@@ -24,6 +24,7 @@ namespace NUnitTest
             provider.ConnectionString = "server=(local);database=ObvoVio;Integrated Security=SSPI;";
             provider.CommandText = "select * from tblJSAccounts";
             DataTable dt = provider.GetDataTable();
+            provider.CloseConnection();
             Console.WriteLine("Rows: {0}", dt.Rows.Count);
         }
     }

@@ -67,8 +67,8 @@ public class DropDownListHelper
 			if (firstDisplayMember != "")
 			{
 				DataRow dr = dataTable.NewRow();
-				dr[0] = firstDisplayMember;
-				dr[1] = firstValueMember;
+				dr[displayMember] = firstDisplayMember;
+				dr[valueMember] = firstValueMember;
 
 				dataTable.Rows.InsertAt(dr, 0);
 			}

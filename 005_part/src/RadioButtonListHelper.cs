@@ -38,8 +38,8 @@ public class RadioButtonListHelper
             if (firstDisplayMember != "")
             {
                 DataRow dr = dataTable.NewRow();
-                dr[0] = firstValueMember;
-                dr[1] = firstDisplayMember;
+                dr[valueMember] = firstValueMember;
+                dr[displayMember] = firstDisplayMember;
 
                 dataTable.Rows.InsertAt(dr, 0);
             }

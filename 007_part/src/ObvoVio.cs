@@ -518,10 +518,10 @@ public class RecruitVietnam
 		bool result = false;
 		try
 		{
-			string text = "Hi, " + receiverName + "<br><br>[";
+			string text = "Hi, " + System.Web.HttpUtility.HtmlEncode(receiverName) + "<br><br>[";
 			MailProvider mailProvider;
-			text += senderName + "] has been sent email to intro [<a href=\"http://www.obvovio.example/JobSeekers/jobdetails.aspx?JobID=" + jobID + "&page=jobresult.aspx\">" + jobName + "</a>] job at ObvoVio.example of [" + jobCompany + "]to you.";
-			text += bodyContent;
+			text += System.Web.HttpUtility.HtmlEncode(senderName) + "] has been sent email to intro [<a href=\"http://www.obvovio.example/JobSeekers/jobdetails.aspx?JobID=" + jobID + "&page=jobresult.aspx\">" + jobName + "</a>] job at ObvoVio.example of [" + jobCompany + "]to you.";
+			text += System.Web.HttpUtility.HtmlEncode(bodyContent);
 			text += "<br>Thanks for using our services.<br>ObvoVio Marketing Team.";
 			mailProvider = new MailProvider();
 			result = mailProvider.SendMail(emailTo,subject,text);
@@ -948,7 +948,7 @@ public void WritePageHitCounterToDatabase(string pageHitCounter,string jobSeeker
 	public bool ChangePassword(string email, string OldPassword, string newPassword, string type)
 	{
 		errorMessage = "";
-		bool success = true;
+		bool success = false;
 		try
 		{
 			SecurityProvider securityProvider = new SecurityProvider();

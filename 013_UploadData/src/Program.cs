@@ -26,13 +26,13 @@ namespace UploadData
                     Console.WriteLine(fileName);
 
                     DataTable dataTable = excelProvider.GetDataFromExcel("JobPostings");
-                    if (dataTable != null)
-                        if (sqlServerProvider.UploadDataIntoTable(dataTable))
-                            Console.WriteLine("Uploading {0} records", sqlServerProvider.UploadedRecords);
+                    bool uploaded = dataTable != null && sqlServerProvider.UploadDataIntoTable(dataTable);
+                    if (uploaded)
+                        Console.WriteLine("Uploading {0} records", sqlServerProvider.UploadedRecords);
 
                     if (excelProvider.ErrorMessage != "")
                         Console.WriteLine("GetDataFromExcel::" + excelProvider.ErrorMessage);
-                    else
+                    else if (uploaded)
                     {
                         fileProvider.DeleteFile(fileName);
                         Console.WriteLine("Completed");

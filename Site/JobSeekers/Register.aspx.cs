@@ -131,8 +131,9 @@ public partial class JobSeekers_register : System.Web.UI.Page, System.Web.Sessio
             else
             {
                 literalError.Text = "Updated successfull";
-                recruit.UpdateJSAccount(Session["jsuserid"].ToString(), txtEmail.Text, txtFirstName.Text, txtLastName.Text,
-                    chkNewLetter.Checked ? "1" : "0", chkJobAlert.Checked ? "1" : "0", chkCompanyInfo.Checked ? "1" : "0");
+                if (!recruit.UpdateJSAccount(Session["jsuserid"].ToString(), txtEmail.Text, txtFirstName.Text, txtLastName.Text,
+                    chkNewLetter.Checked ? "1" : "0", chkJobAlert.Checked ? "1" : "0", chkCompanyInfo.Checked ? "1" : "0"))
+                    literalError.Text = "Error: " + recruit.ErrorMessage;
                 Session["jsfullname"] = txtFirstName.Text + " " + txtLastName.Text;
             }
             if (recruit.ErrorMessage == "") Response.Redirect("personal.aspx");

@@ -19,7 +19,7 @@
 <td valign="top">
 <h2>Copy Cover Letter</h2>
 <asp:Literal ID="literalError" runat="server" />
-<p>Cover letter: <asp:Literal ID="literalLetterTitle" runat="server" /></p>
+<p>Cover letter: <asp:Literal ID="literalLetterTitle" runat="server" Mode="Encode" /></p>
 <p>Subject of the copy: <asp:TextBox ID="txtTitle" runat="server" Columns="50" MaxLength="255" />
 <asp:Button ID="btnNew" runat="server" Text="Copy" OnClick="btnNew_Click" /></p>
 <p>You may keep at most five cover letters. <a href="coverletters.aspx">My cover letters</a></p>

@@ -68,19 +68,21 @@ public partial class JobSeekers_education : System.Web.UI.Page
     }
     protected void btnMore_Click(object sender, EventArgs e)
     {
-        Save("0");
-        Response.Redirect("education.aspx");
+        if (Save("0"))
+            Response.Redirect("education.aspx");
         
     }
 
-    private void Save(string id)
+    private bool Save(string id)
     {
         RecruitVietnam job = new RecruitVietnam();
         job.ConnectionString = connectionString;
 
         if (!job.AddNewOrUpdateEducation(id, Convert.ToString(Session.Contents["jsuserid"]), txtSchool.Text, ddlCountry.SelectedValue, txtFaculty.Text, ddlCertificate.SelectedValue, txtMajor.Text, rblMode.SelectedValue, txtFrom.Text, txtTo.Text, txtDescription.Text)) { 
             literalError.Text = "Error: " +  job.ErrorMessage;
+            return false;
         }
+        return true;
     }
     protected void btnSave_Click(object sender, EventArgs e)
     {
@@ -88,7 +90,8 @@ public partial class JobSeekers_education : System.Web.UI.Page
         string id="0";
         if (EducationID.Value != "")
             id = EducationID.Value;
-        Save(id);
+        if (!Save(id))
+            return;
         if (id != "0")
         {
             Response.Redirect("educations.aspx");

@@ -80,7 +80,7 @@ public partial class JobSeekers_experience : System.Web.UI.Page
     {
         Response.Redirect("skills.aspx");
     }
-    private void Save(string id)
+    private bool Save(string id)
     {
         RecruitVietnam beldavo=new RecruitVietnam();
         beldavo.ConnectionString=connectionString;
@@ -91,11 +91,12 @@ public partial class JobSeekers_experience : System.Web.UI.Page
         {
             this.literalError.Text="Error: "+beldavo.ErrorMessage;
         }
+        return isNew;
     }
     protected void btnMore_Click(object sender, System.EventArgs e)
     {
-        Save("0");
-        Response.Redirect("experience.aspx");
+        if(Save("0"))
+            Response.Redirect("experience.aspx");
     }
 
     protected void btnSave_Click(object sender, System.EventArgs e)
@@ -103,7 +104,8 @@ public partial class JobSeekers_experience : System.Web.UI.Page
         string id="0";
         if(this.ExperienceID.Value!="")
             id=this.ExperienceID.Value;
-        Save(id);
+        if(! Save(id))
+            return;
         if(this.ExperienceID.Value=="")
             Response.Redirect("experience.aspx");
         else 	

@@ -21,7 +21,8 @@
 <asp:RequiredFieldValidator ID="rfvPassword" runat="server" ControlToValidate="txtPassword" ErrorMessage="Enter your password." /></td></tr>
 <tr id="Restrict" runat="server"><td><asp:Image ID="imageRestrict" runat="server" AlternateText="word" /></td>
 <td>Type the word of the picture: <asp:TextBox ID="txtRestrict" runat="server" />
-<asp:CompareValidator ID="CompareValidator1" runat="server" ControlToValidate="txtRestrict" Operator="Equal" Type="String" ErrorMessage="The word does not match the picture." /></td></tr>
+<asp:RequiredFieldValidator ID="rfvRestrict" runat="server" ControlToValidate="txtRestrict" EnableClientScript="false" ErrorMessage="Type the word of the picture." />
+<asp:CompareValidator ID="CompareValidator1" runat="server" ControlToValidate="txtRestrict" Operator="Equal" Type="String" EnableClientScript="false" ErrorMessage="The word does not match the picture." /></td></tr>
 <tr><td></td><td><asp:CheckBox ID="CheckBoxRememberEmail" runat="server" Text="Remember my e-mail" /></td></tr>
 <tr><td></td><td><asp:Button ID="btnLogin" runat="server" Text="Login" OnClick="btnLogin_Click" /></td></tr>
 </table>

@@ -17,7 +17,7 @@ public partial class JobSeekers_login : System.Web.UI.Page
             Response.Redirect("myaccount.aspx");
         }
 
-        if (!IsPostBack && Request.Cookies["Remember"] != null)
+        if (!IsPostBack && Request.Cookies["Remember"] != null && Request.Cookies["EmailAndTime"] != null)
         {
             //Retrive value of cookie
             HttpCookie cookieEmail = Request.Cookies["EmailAndTime"];
@@ -38,13 +38,17 @@ public partial class JobSeekers_login : System.Web.UI.Page
         }
         if (Convert.ToInt32(Session["JSLogin"]) >= 3)
         {
+            // a postback answers the picture shown before it; a new picture is shown for the next try
+            string shown = IsPostBack ? Convert.ToString(Session["JSWord"]) : "";
             Session["JSLogin"] = Convert.ToInt32(Session["JSLogin"]) + 1;
             // generate image random
             Common com = new Common();
             string word = com.RandomWord(9000 + Convert.ToInt32(Session["JSLogin"]));
+            Session["JSWord"] = word;
            
             imageRestrict.ImageUrl = "~/RestrictLogin.ashx?word=" + word;
-            CompareValidator1.ValueToCompare = word;
+            CompareValidator1.ValueToCompare = shown;
+            rfvRestrict.Enabled = shown != "";
             Restrict.Visible = true;
         }
         else {
@@ -54,6 +58,7 @@ public partial class JobSeekers_login : System.Web.UI.Page
     }
     protected void btnLogin_Click(object sender, EventArgs e)
     {
+        if (!IsValid) return;
         try
         {
             if (Session["JSLogin"] != null)
@@ -112,12 +117,14 @@ public partial class JobSeekers_login : System.Web.UI.Page
         {
             //Create cookie
             HttpCookie htCookie = new HttpCookie("Remember", "Yes");
+            htCookie.Expires = DateTime.Now.AddDays(30);
             Response.Cookies.Add(htCookie);
 
             //Create cookie values
             htCookie = new HttpCookie("EmailAndTime");
             htCookie.Values.Add("Email",email);
             htCookie.Values.Add("Time", DateTime.Now.ToShortDateString());
+            htCookie.Expires = DateTime.Now.AddDays(30);
             Response.Cookies.Add(htCookie);
         }
     }

@@ -51,6 +51,6 @@ public partial class JobSeekers_viewletter : System.Web.UI.Page, System.Web.Sess
 		sqlProvider.ParameterCollection = new string[] { "@UserID", "@LetterID" };
 		sqlProvider.ValueCollection = new string[] { Convert.ToString(Session.Contents["jsuserid"]), letterID };
 		DataRow row = sqlProvider.GetDataRow();
-		literalBody.Text = row["Body"].ToString();
+		if (row != null) literalBody.Text = row["Body"].ToString();
 	}
 }

@@ -14,7 +14,8 @@
 <h2>Job Details</h2>
 <p><asp:Literal ID="litError" runat="server" /></p>
 <asp:DetailsView ID="DetailsView1" runat="server" />
-<p><asp:Button ID="btnPrint" runat="server" Text="Print" /> <asp:Button ID="btnBack" runat="server" Text="Back" /></p>
+<p><asp:Button ID="btnDelete" runat="server" Text="Delete" OnClick="btnDelete_Click" OnClientClick="return confirm('Delete this job?');" />
+<asp:Button ID="btnPrint" runat="server" Text="Print" /> <asp:Button ID="btnBack" runat="server" Text="Back" /></p>
 </td>
 <td valign="top"><uc1:rcRight ID="RcRight1" runat="server" /></td>
 </tr></table>

@@ -52,11 +52,11 @@ public partial class Management_JobDetails : System.Web.UI.Page
         try
         {
             String strSQL = "";
-            String strCondition = DetailsView1.Rows[0].Cells[1].Text;
+            String strCondition = DetailsView1.Rows[3].Cells[1].Text;
             long id;
             if (strCondition != "" && long.TryParse(strCondition, out id))
             {
-                strSQL = "delete from tblJSAccounts where UserID =" + id.ToString();
+                strSQL = "delete from tblRCJobPostings where JobID =" + id.ToString();
                 RecruitVietnam _obj = new RecruitVietnam();
                 _obj.ConnectionString = connectionString;
                 if (!_obj.ExecuteSQL(strSQL))
@@ -65,7 +65,7 @@ public partial class Management_JobDetails : System.Web.UI.Page
                 }
                 else
                 {
-                    Response.Redirect("JobSeekerAccounts.aspx");
+                    Response.Redirect("jobmanager.aspx");
                 }
             }
         }

@@ -201,10 +201,14 @@ public partial class Management_JobSeekerAccounts : System.Web.UI.Page
         sql.ValueCollection = new string[] { type, keyword, "0" };
         sql.CommandType = CommandType.StoredProcedure;
 
-        DataTable dt = sql.GetDataTable(firstRecord * itemPerPage, itemPerPage);
+        DataTable dt = sql.GetDataTable();
         DataView dv = new DataView(dt);
         dv.Sort = columnName + " " + sortType;
-        return dv;
+        // the current page of the whole sorted result
+        DataTable page = dt.Clone();
+        for (int i = firstRecord * itemPerPage; i < dv.Count && i < (firstRecord + 1) * itemPerPage; i++)
+            page.ImportRow(dv[i].Row);
+        return new DataView(page);
     }
     #endregion
 
@@ -350,7 +354,11 @@ public partial class Management_JobSeekerAccounts : System.Web.UI.Page
                 //process
                 RecruitVietnam rcvDb = new RecruitVietnam();
                 rcvDb.ConnectionString = connectionString;
-                rcvDb.ExecuteSQL(strSQL);
+                if (!rcvDb.ExecuteSQL(strSQL))
+                {
+                    litError.Text = rcvDb.ErrorMessage;
+                    return;
+                }
 
                 //show result
                 //get search text
@@ -403,15 +411,17 @@ public partial class Management_JobSeekerAccounts : System.Web.UI.Page
                 //process
                 RecruitVietnam rcvDb = new RecruitVietnam();
                 rcvDb.ConnectionString = connectionString;
-                rcvDb.ExecuteSQL(strSQL);
+                if (!rcvDb.ExecuteSQL(strSQL))
+                {
+                    litError.Text = rcvDb.ErrorMessage;
+                    return;
+                }
 
                 //show result
                 //get search text
                 string keyword = txtKeyword.Text;
                 if (keyword != "") keyword = "%" + keyword + "%";
                 ShowResult(0, ddlActivate.SelectedValue, keyword);
-
-                litError.Text = strSQL;
             }
         }
         catch (Exception ex)

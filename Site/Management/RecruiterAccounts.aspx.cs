@@ -205,12 +205,17 @@ public partial class Management_RecruiterAccounts : System.Web.UI.Page
 
         obj.CommandType = CommandType.StoredProcedure;
 
-        DataTable objData = obj.GetDataTable(firstRecord * itemPerPage, itemPerPage);
+        DataTable objData = obj.GetDataTable();
 
         DataView dView = new DataView(objData);
         dView.Sort = columnName + " " + sortType;
 
-        return dView;
+        // the current page of the whole sorted result
+        DataTable pageData = objData.Clone();
+        for (int i = firstRecord * itemPerPage; i < dView.Count && i < (firstRecord + 1) * itemPerPage; i++)
+            pageData.ImportRow(dView[i].Row);
+
+        return new DataView(pageData);
     }
 
     private void ShowTotalPages(int totalRecords)
@@ -350,7 +355,11 @@ public partial class Management_RecruiterAccounts : System.Web.UI.Page
                 strSQL = "delete from tblRCAccounts where RecruiterID in (" + strCondition + ");";
                 RecruitVietnam _obj = new RecruitVietnam();
                 _obj.ConnectionString = connectionString;
-                _obj.ExecuteSQL(strSQL);
+                if (!_obj.ExecuteSQL(strSQL))
+                {
+                    litError.Text = _obj.ErrorMessage;
+                    return;
+                }
 
                 string keyword = txtKeyword.Text;
                 if (keyword != "")
@@ -398,7 +407,11 @@ public partial class Management_RecruiterAccounts : System.Web.UI.Page
                 strSQL = "Update tblRCAccounts set Activate =" + (ddlActivate.SelectedValue == "1" ? "0" : "1") + " where RecruiterID in (" + strCondition + ");";
                 RecruitVietnam _obj = new RecruitVietnam();
                 _obj.ConnectionString = connectionString;
-                _obj.ExecuteSQL(strSQL);
+                if (!_obj.ExecuteSQL(strSQL))
+                {
+                    litError.Text = _obj.ErrorMessage;
+                    return;
+                }
 
                 string keyword = txtKeyword.Text;
                 if (keyword != "")

@@ -216,11 +216,15 @@ public partial class Recruiters_jobpurchases : System.Web.UI.Page
         };
         sqlServerProvider.CommandType = CommandType.StoredProcedure;
 
-        DataTable dataTable = sqlServerProvider.GetDataTable(firstRecord * itemPerPage, itemPerPage);
+        DataTable dataTable = sqlServerProvider.GetDataTable();
         DataView dataView = new DataView(dataTable);
         dataView.Sort = columnName + " " + sortType;
 
-        return dataView;
+        // the current page of the whole sorted result
+        DataTable page = dataTable.Clone();
+        for (int i = firstRecord * itemPerPage; i < dataView.Count && i < (firstRecord + 1) * itemPerPage; i++)
+            page.ImportRow(dataView[i].Row);
+        return new DataView(page);
     }
     private void ShowTotalPages(int totalRecords)
     {

@@ -18,7 +18,7 @@ public partial class Management_login : System.Web.UI.Page
         {
                 Response.Redirect("myaccount.aspx");
         }
-        if (Request.Cookies["Remember"] != null)
+        if (!IsPostBack && Request.Cookies["Remember"] != null && Request.Cookies["UserNameAndTime"] != null)
         {
             HttpCookie myCookie = Request.Cookies["UserNameAndTime"];
             txtUserName.Text = myCookie.Values["UserName"].ToString();
@@ -73,12 +73,14 @@ public partial class Management_login : System.Web.UI.Page
         {
 
             HttpCookie myCookie = new HttpCookie("Remember", "Yes");
+            myCookie.Expires = DateTime.Now.AddDays(30);
 
             //Add the new Cookie to the Response
             Response.Cookies.Add(myCookie);
             myCookie = new HttpCookie("UserNameAndTime");
             myCookie.Values.Add("UserName", userName);
             myCookie.Values.Add("Time", DateTime.Now.ToShortDateString());
+            myCookie.Expires = DateTime.Now.AddDays(30);
             Response.Cookies.Add(myCookie);
         }
     }

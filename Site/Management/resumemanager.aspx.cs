@@ -161,10 +161,14 @@ public partial class Management_resumemanager : System.Web.UI.Page
         sql.ParameterCollection = new String[] { "@ProvinceID", "@CategoryID", "@Availability", "@Total" };
         sql.ValueCollection = new String[] { province, category, availability, "0" };
         sql.CommandType = CommandType.StoredProcedure;
-        DataTable resume = sql.GetDataTable(firstRecord * itemPerPage, itemPerPage);
+        DataTable resume = sql.GetDataTable();
         DataView dv = new DataView(resume);
         dv.Sort = columnName + " " + sortType;
-        return dv;
+        // the current page of the whole sorted result
+        DataTable page = resume.Clone();
+        for (int i = firstRecord * itemPerPage; i < dv.Count && i < (firstRecord + 1) * itemPerPage; i++)
+            page.ImportRow(dv[i].Row);
+        return new DataView(page);
     }
     //Tinh tong so trang hien thi ra
     private void ShowTotalPages(int totalRecords)

@@ -42,9 +42,10 @@ namespace JobBoard.Tests
             Assert.Contains("Invalid password", b.Text());
             Assert.DoesNotContain("RestrictLogin.ashx", b.Html);
             b.Click("btnLogin", Browser.Fields("txtEmail", email, "txtPassword", "Wrong2"));
-            string word = Regex.Match(b.Html, "src=\"[^\"]*RestrictLogin\\.ashx\\?word=(\\w+)\"").Groups[1].Value;
+            Func<string> shownWord = () => Regex.Match(b.Html, "src=\"[^\"]*RestrictLogin\\.ashx\\?word=(\\w+)\"").Groups[1].Value;
+            string word = shownWord();
             Assert.NotEqual("", word);
-            Assert.Matches("valuetocompare\\s*=\\s*\"" + word + "\"", b.Html);
+            Assert.DoesNotContain("valuetocompare", b.Html);
             using (HttpClient http = new HttpClient())
             {
                 HttpResponseMessage picture = http.GetAsync(Browser.Root + "/RestrictLogin.ashx?word=" + word).Result;
@@ -53,7 +54,12 @@ namespace JobBoard.Tests
                 Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, new[] { png[0], png[1], png[2], png[3] });
             }
 
-            b.Click("btnLogin", Browser.Fields("txtEmail", email, "txtPassword", "First123", "txtRestrict", word));
+            b.Click("btnLogin", Browser.Fields("txtEmail", email, "txtPassword", "First123", "txtRestrict", ""));
+            Assert.Contains("Type the word of the picture.", b.Text());
+            b.Click("btnLogin", Browser.Fields("txtEmail", email, "txtPassword", "First123", "txtRestrict", shownWord() + "0"));
+            Assert.EndsWith("/JobSeekers/login.aspx", b.Url.AbsolutePath);
+            Assert.NotEqual(word, shownWord());
+            b.Click("btnLogin", Browser.Fields("txtEmail", email, "txtPassword", "First123", "txtRestrict", shownWord()));
             Assert.EndsWith("/JobSeekers/myaccount.aspx", b.Url.AbsolutePath);
 
             b.Get("/JobSeekers/changepassword.aspx");
@@ -120,6 +126,13 @@ namespace JobBoard.Tests
             Assert.Equal(email, b.FormFields()["txtEmail"]);
             // another person on the same browser logs in with an e-mail of their own
             Accounts.LogIn(b, Accounts.RegisterJobSeeker(new Browser(), "Other1234"), "Other1234");
+
+            // the administrator's remembered name on the same browser leaves the job seekers' login page working
+            Browser admin = new Browser();
+            admin.Get("/Management/login.aspx");
+            admin.Click("btnLogin", Browser.Fields("txtUserName", "admin", "txtPassword", "Admin@123", "CheckBoxRememberUserName", "on"));
+            admin.Get("/JobSeekers/login.aspx");
+            Assert.Equal("", admin.FormFields()["txtEmail"]);
         }
 
         [Fact]

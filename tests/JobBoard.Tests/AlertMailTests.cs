@@ -78,11 +78,12 @@ namespace JobBoard.Tests
             Data.Value(job, "@r", recruiter, "@t", token + " Accountant", "@c", "1", "@w", "District 1", "@p", "1", "@d", "2099-01-01");
             Data.Value(job, "@r", recruiter, "@t", token + " Ha Noi Developer", "@c", "11", "@w", "Hoan Kiem", "@p", "2", "@d", "2099-01-01");
             Data.Value(job, "@r", recruiter, "@t", token + " Closed Developer", "@c", "11", "@w", "District 1", "@p", "1", "@d", "2001-01-01");
-            string schedule = "T" + token, active = Data.UniqueEmail("jobalert"), off = Data.UniqueEmail("alertoff"), other = Data.UniqueEmail("alertweekly");
+            string schedule = "T" + token, active = Data.UniqueEmail("jobalert"), off = Data.UniqueEmail("alertoff"), other = Data.UniqueEmail("alertweekly"), none = Data.UniqueEmail("alertnone");
             const string alert = "insert into tblJSJobAlerts (UserID, KeyWord, CityName, JobCategoryID, JobIndustryID, Email, Schedule, Activate) values (0, @k, 'Ho Chi Minh', 11, 13, @e, @s, @a)";
             Data.Value(alert, "@k", token, "@e", active, "@s", schedule, "@a", "1");
             Data.Value(alert, "@k", token, "@e", off, "@s", schedule, "@a", "0");
             Data.Value(alert, "@k", token, "@e", other, "@s", "Weekly", "@a", "1");
+            Data.Value(alert, "@k", token + "None", "@e", none, "@s", schedule, "@a", "1");
             try
             {
                 ConsoleProgram.Run(Exe, "J " + schedule);
@@ -94,11 +95,11 @@ namespace JobBoard.Tests
                 Assert.DoesNotContain("Accountant", mail);
                 Assert.DoesNotContain("Ha Noi Developer", mail);
                 Assert.DoesNotContain("Closed Developer", mail);
-                Assert.Equal("", Data.MailTo(off) + Data.MailTo(other));
+                Assert.Equal("", Data.MailTo(off) + Data.MailTo(other) + Data.MailTo(none));
             }
             finally
             {
-                Data.Value("delete from tblJSJobAlerts where KeyWord = @k", "@k", token);
+                Data.Value("delete from tblJSJobAlerts where KeyWord like @k", "@k", token + "%");
                 Data.Value("delete from tblRCJobPostings where RecruiterID = @r", "@r", recruiter);
             }
         }
@@ -114,10 +115,11 @@ namespace JobBoard.Tests
             string hidden = Data.Value(resume, "@u", user, "@t", token + " engineer", "@q", "4", "@a", "0");
             foreach (string id in new[] { match, college, hidden })
                 Data.Value(details, "@r", id);
-            string schedule = "T" + token, active = Data.UniqueEmail("rcalert"), off = Data.UniqueEmail("rcalertoff");
+            string schedule = "T" + token, active = Data.UniqueEmail("rcalert"), off = Data.UniqueEmail("rcalertoff"), none = Data.UniqueEmail("rcalertnone");
             const string alert = "insert into tblResumeAlerts (RecruiterID, KeyWord, CityName, JobCategoryID, JobIndustryID, CertificateID, Email, Schedule, Activate) values (0, @k, 'Ho Chi Minh', 11, 13, 4, @e, @s, @a)";
             Data.Value(alert, "@k", token, "@e", active, "@s", schedule, "@a", "1");
             Data.Value(alert, "@k", token, "@e", off, "@s", schedule, "@a", "0");
+            Data.Value(alert, "@k", token + "None", "@e", none, "@s", schedule, "@a", "1");
             try
             {
                 ConsoleProgram.Run(Exe, "R " + schedule);
@@ -125,11 +127,11 @@ namespace JobBoard.Tests
                 Assert.Contains("ResumeDetails.aspx?ResumeID=" + match + " \">Dung " + token + "</a></td><td>Team Lead</td><td>IT - Software", mail);
                 Assert.DoesNotContain("ResumeID=" + college + " ", mail);
                 Assert.DoesNotContain("ResumeID=" + hidden + " ", mail);
-                Assert.Equal("", Data.MailTo(off));
+                Assert.Equal("", Data.MailTo(off) + Data.MailTo(none));
             }
             finally
             {
-                Data.Value("delete from tblResumeAlerts where KeyWord = @k", "@k", token);
+                Data.Value("delete from tblResumeAlerts where KeyWord like @k", "@k", token + "%");
             }
         }
 
@@ -144,7 +146,7 @@ namespace JobBoard.Tests
             Data.Value("insert into tblRCAccounts (Email, Newsletter) values (@e, 1)", "@e", recruiter);
             try
             {
-                ConsoleProgram.Run(Exe, "N Daily");
+                ConsoleProgram.Run(Exe, "N");
 
                 Assert.Contains("Subject: Newsletter", Data.MailTo(seeker));
                 Assert.Contains("::Search for Jobs", new Browser().Get(Data.MailedLink(Data.MailTo(seeker))));

@@ -99,7 +99,7 @@ namespace JobBoard.Tests
             string email = Accounts.RegisterJobSeeker(b);
             string id = Write(b, "Sales & Tax letter", "Dear Sir,\nI sell <well>.");
             b.Get("/JobSeekers/" + WebUtility.HtmlDecode(Regex.Match(Row(b, id), "href=\"(copyletter.aspx[^\"]*)\"").Groups[1].Value));
-            Assert.Contains("Cover letter: Sales & Tax letter", b.Text());
+            Assert.Contains("Cover letter: Sales &amp; Tax letter", b.Html);
             Assert.Equal("Copy of Sales & Tax letter", b.FormFields()["txtTitle"]);
             b.Click("btnNew", F("txtTitle", "Sales letter (shops)"));
             At(b, "coverletters.aspx");

@@ -71,6 +71,15 @@ namespace JobBoard.Tests
         }
 
         [Fact]
+        public void DropDownPlaceholderGoesIntoTheNamedColumns()
+        {
+            DataTable provinces = new Common(ConnectionString).GetDataTable("select ProvinceID, ProvinceName from tblProvinces");
+            System.Web.UI.WebControls.DropDownList list = new System.Web.UI.WebControls.DropDownList();
+            new DropDownListHelper().FillDataTableToDropDownList(provinces, list, "-- All --", "0", "ProvinceName", "ProvinceID", "");
+            Assert.Equal(new[] { "-- All --", "0" }, new[] { list.Items[0].Text, list.Items[0].Value });
+        }
+
+        [Fact]
         public void HitCounterIsReadAtStartCountsSessionsAndIsWrittenAtEnd()
         {
             new Browser().Get("/JobSeekers/HelpDesk.aspx");

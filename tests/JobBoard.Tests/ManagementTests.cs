@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -82,6 +84,29 @@ namespace JobBoard.Tests
             b.Get("/Management/myaccount.aspx");
             Assert.EndsWith("/Management/login.aspx", b.Url.AbsolutePath);
             Assert.Contains("value=\"admin\"", Regex.Match(b.Html, "<input[^>]*name=\"txtUserName\"[^>]*>").Value);
+            b.Click("btnLogin", F("txtUserName", Key(), "txtPassword", "Admin@123"));
+            Assert.Contains("User name is not existing", b.Text());
+        }
+
+        [Fact]
+        public void RememberedNameCookiesOutliveTheBrowserAndAJobSeekersRememberDoesNotBreakTheLogin()
+        {
+            using (HttpClient raw = new HttpClient(new HttpClientHandler { UseCookies = false, AllowAutoRedirect = false }))
+            {
+                HttpRequestMessage get = new HttpRequestMessage(HttpMethod.Get, Browser.Root + "/Management/login.aspx");
+                get.Headers.Add("Cookie", "Remember=Yes");
+                Assert.Equal(HttpStatusCode.OK, raw.SendAsync(get).Result.StatusCode);
+
+                Browser b = new Browser();
+                b.Get("/Management/login.aspx");
+                var form = b.FormFields();
+                foreach (var field in F("txtUserName", "admin", "txtPassword", "Admin@123", "CheckBoxRememberUserName", "on", "btnLogin", "Login"))
+                    form[field.Key] = field.Value;
+                HttpResponseMessage login = raw.PostAsync(b.Url, new FormUrlEncodedContent(form)).Result;
+                string[] kept = login.Headers.GetValues("Set-Cookie").Where(c => c.StartsWith("Remember=") || c.StartsWith("UserNameAndTime=")).ToArray();
+                Assert.Equal(2, kept.Length);
+                Assert.All(kept, c => Assert.Contains("expires=", c.ToLowerInvariant()));
+            }
         }
 
         [Fact]
@@ -135,11 +160,14 @@ namespace JobBoard.Tests
             Assert.DoesNotContain(emails[5], b.Html);
 
             b.Click("btnSearch");
-            Assert.Contains("Page 1 of 2 - Total: 6", b.Text());
+            Assert.Contains("Page 1 of 2 - Total: 6 - Display account: 1-5 of 6", b.Text());
+            Assert.Matches("Aqua[^>]*>1</a>", b.Html);
             b.Post(F(), "GridView1", "Sort$Email");
-            int[] at = emails.Skip(1).Select(e => b.Html.IndexOf(e)).ToArray();
+            string[] sorted = emails.OrderBy(e => e, StringComparer.Ordinal).ToArray();
+            int[] at = sorted.Take(5).Select(e => b.Html.IndexOf(e)).ToArray();
             Assert.DoesNotContain(-1, at);
-            Assert.Equal(emails.Skip(1).OrderBy(e => e, StringComparer.Ordinal).ToArray(), emails.Skip(1).OrderBy(e => b.Html.IndexOf(e)).ToArray());
+            Assert.Equal(at.OrderBy(i => i), at);
+            Assert.DoesNotContain(sorted[5], b.Html);
 
             b.Post(F("ddlActivate", "1"), "ddlActivate");
             b.Click("btnActivate", F(Row(b, "UserID=" + ids[5] + "\"", "chkID"), "on"));
@@ -165,11 +193,15 @@ namespace JobBoard.Tests
         public void RecruiterAccountsAreFoundDeactivatedAndDeleted()
         {
             string key = Key();
+            foreach (string n in new[] { "X1", "X2", "X3", "X4" }) Recruiter(key + " " + n);
             string first = Recruiter(key + " First"), second = Recruiter(key + " Second");
             Browser b = Admin();
             b.Get("/Management/RecruiterAccounts.aspx");
             b.Click("btnSearch", F("txtKeyword", key));
-            Assert.Contains("Total: 2", b.Text());
+            Assert.Contains("Total: 6", b.Text());
+            b.Post(F(), "GridView1", "Sort$CompanyName");
+            Assert.Contains(key + " X1", b.Text());
+            Assert.DoesNotContain(key + " X4", b.Text());
             b.Post(F("ddlActivate", "1"), "ddlActivate");
             b.Click("btnActivate", F(Row(b, "RecruiterID=" + first + "\"", "chkID"), "on"));
             Assert.Equal("False", Data.Value("select Activate from tblRCAccounts where RecruiterID = @id", "@id", first));
@@ -243,6 +275,9 @@ namespace JobBoard.Tests
             b.Get("/Management/JobDetails.aspx?JobID=" + off + "&RecruiterID=" + rc);
             Assert.Contains(key + " Co", b.Text());
             Assert.Contains(key + " Off", b.Text());
+            b.Click("btnDelete");
+            Assert.EndsWith("/Management/jobmanager.aspx", b.Url.AbsolutePath);
+            Assert.Equal(0, Count("tblRCJobPostings", "JobID", off));
         }
 
         [Fact]

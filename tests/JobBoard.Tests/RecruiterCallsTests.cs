@@ -5,8 +5,8 @@ using Xunit;
 
 namespace JobBoard.Tests
 {
-    /// <summary>RecruitVietnam's calls that no page makes yet, called as the site builds the class;
-    /// what they write is read back the way the site's pages and procedures read it.</summary>
+    /// <summary>RecruitVietnam's calls that no page makes yet, called as the site builds the class (and the
+    /// send-to-friend mail, sent through its page); what they write is read back the way the site's pages and procedures read it.</summary>
     public class RecruiterCallsTests
     {
         private const string Site = "server=(local);database=ObvoVio;Integrated Security=SSPI;";
@@ -108,6 +108,22 @@ namespace JobBoard.Tests
             Assert.Equal("P", rv.LoginAuthentication(email, "Wrong1", "1")[0]);
             Assert.True(rv.ChangePassword(email, "Secret1", "Secret2", "1"), rv.ErrorMessage);
             Assert.Equal("OK", rv.LoginAuthentication(email, "Secret2", "1")[0]);
+            Assert.False(new RecruitVietnam().ChangePassword(email, "Secret2", "Secret3", "1"));   // no database reached: not changed
+        }
+
+        [Fact]
+        public void SendToFriendMailsTheVisitorsTextAsText()
+        {
+            RecruitVietnam rv = Rv();
+            string rc = NewRecruiter(), friend = Data.UniqueEmail("friend");
+            Assert.True(PostJob(rv, "0", rc, "Web developer"), rv.ErrorMessage);
+            Browser b = new Browser();
+            b.Get("/JobSeekers/jobdetails.aspx?JobID=" + Data.Value("select JobID from tblRCJobPostings where RecruiterID=@r", "@r", rc));
+            b.Post(new System.Collections.Generic.Dictionary<string, string>(), "lbnSendToFriend");
+            b.Click("btnSend", Browser.Fields("txtFullName", "<b>Lan</b>", "txtEmail", friend, "txtBody", "Tom & Jerry"));
+            string mail = Data.MailTo(friend);
+            Assert.Contains("Hi, &lt;b&gt;Lan&lt;/b&gt;<br>", mail);
+            Assert.Contains("Tom &amp; Jerry<br>", mail);
         }
 
         [Fact]

@@ -64,6 +64,7 @@ namespace JobBoard.Tests
             string output = ConsoleProgram.Run(Exe, "");
 
             Assert.Contains("ExcelFile/" + Path.GetFileName(jobs), output);
+            Assert.Contains("Uploading 3 records", output);
             Assert.Contains("Uploading 1 records", output);
             Assert.False(File.Exists(jobs) || File.Exists(more), output);
             SqlServerProvider search = new SqlServerProvider();
@@ -89,6 +90,23 @@ namespace JobBoard.Tests
                 Assert.Contains("GetDataFromExcel::The Microsoft Jet database engine could not find the object 'JobPostings$'", output);
                 Assert.True(File.Exists(path), output);
                 Assert.Equal("0", Data.Value("select count(*) from tblRCJobPostings where JobTitle like @t", "@t", token + "%"));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void AFileWhoseJobsAreNotUploadedStays()
+        {
+            string path = WriteXls("unknown-" + token + ".xls", "JobPostings", Job("0", "No Recruiter"));
+            try
+            {
+                string output = ConsoleProgram.Run(Exe, "");
+
+                Assert.True(File.Exists(path), output);
+                Assert.DoesNotContain("Completed", output);
             }
             finally
             {
