@@ -11,7 +11,7 @@
 <body><form id="form1" runat="server">
 <uc1:jsTop ID="RcvTop1" runat="server" /> <uc1:jsBanner ID="JsBanner1" runat="server" /> <uc1:jsMenu ID="JsMenu1" runat="server" />
 <table><tr><td valign="top"><uc1:jsLeftSearch ID="RcvLeft1" runat="server" /></td><td valign="top">
-<h2><asp:Literal ID="litType" runat="server" />: <asp:Literal ID="litValue" runat="server" /></h2>
+<h2><asp:Literal ID="litType" runat="server" Mode="Encode" />: <asp:Literal ID="litValue" runat="server" Mode="Encode" /></h2>
 <asp:Literal ID="litID" runat="server" Visible="false" /><asp:Literal ID="litUrl" runat="server" Visible="false" />
 <p><asp:Literal ID="literalTotalText" runat="server" Visible="false" Text="Total: " /><asp:Literal ID="literalTotal" runat="server" Visible="false" Text="0" /><asp:Literal ID="literalRecords" runat="server" Visible="false" /><asp:Literal ID="literalPageText" runat="server" Visible="false" Text=" | Page " /><asp:Literal ID="literalCurrentPage" runat="server" Visible="false" Text="1" /><asp:Literal ID="literalOfText" runat="server" Visible="false" Text=" of " /><asp:Literal ID="literalPages" runat="server" Visible="false" Text="0" /></p>
 <asp:Literal ID="litError" runat="server" />

@@ -224,11 +224,15 @@ using System.Data.SqlClient;
             provider.CommandType = CommandType.StoredProcedure;
 
             
-            DataTable table = provider.GetDataTable(firstRecord * itemPerPage, itemPerPage);
+            // the whole list is sorted; the page shows its rows of it
+            DataTable table = provider.GetDataTable();
 
             DataView dataView = new DataView(table);
             dataView.Sort = columnName + " " + sortType;
-            return dataView;
+            DataTable page = table.Clone();
+            for (int i = firstRecord * itemPerPage; i < dataView.Count && i < (firstRecord + 1) * itemPerPage; i++)
+                page.ImportRow(dataView[i].Row);
+            return new DataView(page);
         }
         private void ShowHide(bool flag)
         {
@@ -313,7 +317,7 @@ using System.Data.SqlClient;
             foreach (GridViewRow gRow in GridView1.Rows)
             {
                 HyperLink hLink = (HyperLink)gRow.Cells[1].Controls[0];
-                hLink.NavigateUrl = hLink.NavigateUrl + "&page=" + backUrl;
+                hLink.NavigateUrl = hLink.NavigateUrl + "&page=" + HttpUtility.UrlEncode(backUrl);
             }
         }
         #endregion

@@ -28,6 +28,8 @@ public partial class JobSeekers_JobsList : System.Web.UI.Page
 
             startValue = Request.QueryString.Get("value");
             typeUrl = Request.QueryString.Get("page");
+            // only a relative address inside the site: no scheme, no other host, no backslash, space or control character
+            if (!System.Text.RegularExpressions.Regex.IsMatch(typeUrl ?? "", @"^(?!//)[^:\\\x00-\x20]*$")) typeUrl = "";
 
             if (typeName == null || typeName == "") typeName = "Time";
             if (startValue == null || startValue == "") startValue = "0";
@@ -233,11 +235,15 @@ public partial class JobSeekers_JobsList : System.Web.UI.Page
         sqlServerProvider1.ValueCollection = new string[] { startValue };
         sqlServerProvider1.CommandType = CommandType.StoredProcedure;
 
-        DataTable dt = sqlServerProvider1.GetDataTable(firstRecord * itemPerPage, itemPerPage);
+        // the whole list is sorted; the page shows its rows of it
+        DataTable dt = sqlServerProvider1.GetDataTable();
 
         DataView dv = new DataView(dt);
         dv.Sort = columnName + " " + sortType;
-        return dv;
+        DataTable page = dt.Clone();
+        for (int i = firstRecord * itemPerPage; i < dv.Count && i < (firstRecord + 1) * itemPerPage; i++)
+            page.ImportRow(dv[i].Row);
+        return new DataView(page);
     }
       
     private void ShowTotalPages(int totalRecords)
@@ -325,7 +331,7 @@ public partial class JobSeekers_JobsList : System.Web.UI.Page
         foreach (GridViewRow i in GridView1.Rows)
         {
             System.Web.UI.WebControls.HyperLink detailLink = (System.Web.UI.WebControls.HyperLink)i.Cells[1].Controls[0];
-            detailLink.NavigateUrl = detailLink.NavigateUrl + "&page=" + backUrl;
+            detailLink.NavigateUrl = detailLink.NavigateUrl + "&page=" + HttpUtility.UrlEncode(backUrl);
         }
     }
     protected void GridView1_Sorting(object sender, GridViewSortEventArgs e)

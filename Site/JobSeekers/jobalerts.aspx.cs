@@ -62,8 +62,8 @@ public partial class JobSeekers_jobalerts : System.Web.UI.Page
     }
     protected void GridView1_PageIndexChanging(object sender, GridViewPageEventArgs e)
     {
-        ShowData();
         this.GridView1.PageIndex=e.NewPageIndex;
+        ShowData();
     }
     private void ShowData()
     {

@@ -31,8 +31,8 @@ public partial class JobSeekers_jobapplied : System.Web.UI.Page
     #region ShowData
     protected void GridView1_PageIndexChanging(object sender, GridViewPageEventArgs e)
     {
-        ShowData(resumeID);
         GridView1.PageIndex = e.NewPageIndex;
+        ShowData(resumeID);
     }
     #region Show result 
     /// <summary>

@@ -95,6 +95,9 @@ public partial class JobSeekers_jobresult : System.Web.UI.Page
         
         }
         if (keyWord == "&nbsp;") keyWord = "";
+        // the cells hold HTML text: "R&D" is "R&amp;D"
+        keyWord = HttpUtility.HtmlDecode(keyWord);
+        location = HttpUtility.HtmlDecode(location);
         jobRange = "0";
         postedJob = "0";
         sortOrder = "JobTitle";
@@ -346,12 +349,16 @@ public partial class JobSeekers_jobresult : System.Web.UI.Page
         spl.CommandType = CommandType.StoredProcedure;
         spl.CommandText = "SPSearchJob";
 
-        DataTable dt = spl.GetDataTable(firstRecord * itemPerPage, itemPerPage);
+        // the whole result is sorted; the page shows its rows of it
+        DataTable dt = spl.GetDataTable();
 
         DataView dtview = new DataView(dt);
         dtview.Sort = columnName + " " + sortType;
+        DataTable page = dt.Clone();
+        for (int i = firstRecord * itemPerPage; i < dtview.Count && i < (firstRecord + 1) * itemPerPage; i++)
+            page.ImportRow(dtview[i].Row);
 
-        return dtview;
+        return new DataView(page);
     }
 
     private void ShowResult(string keyWord, string cityName, string jobCategory, string jobIndustry, string jobProvince, int viewable, int jobNoOfDate,int firstRecord)

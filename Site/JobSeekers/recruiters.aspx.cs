@@ -36,9 +36,9 @@ public partial class JobSeekers_recruiters : System.Web.UI.Page
     }
     protected void GridView1_PageIndexChanging(object sender, GridViewPageEventArgs e)
     {
-        ShowData(resumeID);
-
         GridView1.PageIndex = e.NewPageIndex;
+
+        ShowData(resumeID);
     }
     private void ShowData(string resumeID)
     {

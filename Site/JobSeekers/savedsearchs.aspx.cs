@@ -105,6 +105,7 @@ public partial class JobSeekers_savedsearchs : System.Web.UI.Page
     protected void GridView1_RowDataBound(object sender, GridViewRowEventArgs e)
     {
         GridViewRow row = e.Row;
+        if (row.RowType == DataControlRowType.EmptyDataRow || row.RowType == DataControlRowType.Pager) return;   // one cell only
         row.Cells[6].Visible = false;
         row.Cells[4].Visible = false;
     }

@@ -15,7 +15,7 @@
 <asp:Literal ID="literalError" runat="server" EnableViewState="false" />
 <asp:HiddenField ID="hiddenFieldPage" runat="server" /><asp:HiddenField ID="hiddenFieldFrom" runat="server" />
 <table>
-<tr><td>Your name:</td><td><asp:TextBox ID="txtYourFullName" runat="server" ReadOnly="true" /></td></tr>
+<tr><td>Your name:</td><td><asp:TextBox ID="txtYourFullName" runat="server" /></td></tr>
 <tr><td>Friend's name:</td><td><asp:TextBox ID="txtFullName" runat="server" /></td></tr>
 <tr><td>Friend's e-mail:</td><td><asp:TextBox ID="txtEmail" runat="server" /></td></tr>
 <tr><td>Subject:</td><td><asp:TextBox ID="txtSubject" runat="server" /></td></tr>

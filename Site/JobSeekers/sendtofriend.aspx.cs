@@ -19,7 +19,8 @@ public partial class JobSeekers_sendtofriend : System.Web.UI.Page
         try
         {
             hiddenFieldPage.Value = Convert.ToString(Request.QueryString.Get("page"));
-            if (hiddenFieldPage.Value == "")
+            // none, or not a relative address inside the site (a scheme, another host, a backslash, space or control character)
+            if (!System.Text.RegularExpressions.Regex.IsMatch(hiddenFieldPage.Value, @"^(?!//)[^:\\\x00-\x20]+$"))
             {
                 hiddenFieldPage.Value = "myaccount.aspx";
             }
@@ -45,7 +46,10 @@ public partial class JobSeekers_sendtofriend : System.Web.UI.Page
                 }
             }
             
-            txtYourFullName.Text = Session["jsfullname"] != null ? Session["jsfullname"].ToString() : "";
+            if (!IsPostBack)
+            {
+                txtYourFullName.Text = Session["jsfullname"] != null ? Session["jsfullname"].ToString() : "";
+            }
         }
         catch (Exception ex)
         {
@@ -63,14 +67,18 @@ public partial class JobSeekers_sendtofriend : System.Web.UI.Page
             {
                 case "Job":
                     RecruitVietnam rcv = new RecruitVietnam();
-                    rcv.SendJobToFriend(txtEmail.Text,
+                    if (!rcv.SendJobToFriend(txtEmail.Text,
                                         txtFullName.Text,
                                         txtYourFullName.Text,
                                         txtSubject.Text,
                                         txtBody.Text,
                                         jobID,
                                         jobName,
-                                        jobCompany);
+                                        jobCompany))
+                    {
+                        literalError.Text = "Sorry, the mail could not be sent.";
+                        return;
+                    }
                     break;
 
                 default:

@@ -182,19 +182,26 @@ namespace JobBoard.Tests
         {
             Browser b = new Browser();
             Accounts.RegisterJobSeeker(b);
-            b.Get("/JobSeekers/search.aspx");
-            b.Click("btnSearch", F("searchKeyword", token + " Tester", "jobCategory", "11"));
-            b.Click("btnSaveJobSearch");
+            data.Job("R&D Lead");
+            foreach (string keyword in new[] { token + " R&D", token + " Tester" })
+            {
+                b.Get("/JobSeekers/search.aspx");
+                b.Click("btnSearch", F("searchKeyword", keyword, "jobCategory", "11"));
+                b.Click("btnSaveJobSearch");
+            }
 
             b.Get("/JobSeekers/savedsearchs.aspx");
-            string row = Row(b, token);
+            Command(b, Row(b, token + " R&amp;D"));
+            Assert.Contains(token + " R&D Lead", b.Text());
+            b.Get("/JobSeekers/savedsearchs.aspx");
+            string row = Row(b, token + " Tester");
             Assert.Contains("IT - Software", row);
             Command(b, row);
             Assert.Contains("Total: 1 - Display job: 1-1 of 1", b.Text());
             Assert.Contains(token + " Tester", b.Text());
 
             b.Get("/JobSeekers/savedsearchs.aspx");
-            b.Click("btnDelete", F(Name(Row(b, token), "chkSearchID"), "on"));
+            b.Click("btnDelete", F(Name(Row(b, token + " Tester"), "chkSearchID"), "on", Name(Row(b, token + " R&amp;D"), "chkSearchID"), "on"));
             Assert.DoesNotContain(token, b.Text());
         }
 

@@ -156,7 +156,7 @@ namespace JobBoard.Tests
             b.Post(new Dictionary<string, string>(), "GridView1", "Sort$JobTitle");
             Assert.StartsWith(token + " Developer 01", Rows(b)[0][1]);
             b.Post(new Dictionary<string, string>(), "GridView1", "Sort$JobTitle");
-            Assert.StartsWith(token + " Developer 15", Rows(b)[0][1]);
+            Assert.StartsWith(token + " Developer 17", Rows(b)[0][1]);   // the whole result is sorted, not the page
 
             b.Click("btnSaveJobSearch");
             Assert.EndsWith("/JobSeekers/login.aspx", b.Url.AbsolutePath);
@@ -181,6 +181,18 @@ namespace JobBoard.Tests
             b.Post(new Dictionary<string, string>(), "2");
             Assert.Contains("Display job: 16-17 of 17 | Page 2 of 2", b.Text());
             Assert.Equal(2, Rows(b).Count);
+            b.Post(new Dictionary<string, string>(), "1");
+            b.Post(new Dictionary<string, string>(), "GridView1", "Sort$JobTitle");
+            Assert.StartsWith(token + " Developer 01", Rows(b)[0][1]);   // the whole list is sorted, not the page
+
+            // the name in the query is text; a back page with a query of its own reaches the details whole
+            b.Get("/JobSeekers/JobResults.aspx?ID=" + data.EmployerID + "&type=Company&value=" + token + "+%3Cb%3EAlpha&page=company.aspx");
+            Assert.Contains(": " + token + " &lt;b&gt;Alpha</h2>", b.Html);
+            b.Get("/JobSeekers/JobsList.aspx?type=Time&value=5&page=search.aspx%3Fa%3D1%26b%3D2");
+            Assert.Equal("search.aspx?a=1&b=2", System.Web.HttpUtility.ParseQueryString(new Uri(new Uri(Browser.Root), Rows(b)[0][0]).Query)["page"]);
+            // the back button opens no other site
+            b.Get("/JobSeekers/JobsList.aspx?type=Time&value=5&page=http://localhost:8080/JobSeekers/search.aspx");
+            Assert.Contains("window.open(&#39;&#39;", Regex.Match(b.Html, "<input[^>]*name=\"btnBack\"[^>]*>").Value);
 
             // the right-hand links of every page lead to the lists by time and by experience
             b.Get("/JobSeekers/search.aspx");
@@ -284,16 +296,23 @@ namespace JobBoard.Tests
             Assert.EndsWith("/JobSeekers/sendtofriend.aspx", b.Url.AbsolutePath);
             Assert.Contains("value=\"" + token + " Developer 17\"", Regex.Match(b.Html, "<input[^>]*name=\"txtSubject\"[^>]*>").Value);
 
+            b.Click("btnSend", Browser.Fields("txtFullName", "Lan", "txtEmail", "lan.example", "txtBody", "Have a look."));
+            Assert.Contains("Sorry, the mail could not be sent.", b.Text());   // not sent: the user stays with what was typed
             string friend = Data.UniqueEmail("friend");
-            b.Click("btnSend", Browser.Fields("txtFullName", "Lan", "txtEmail", friend, "txtBody", "Have a look."));
+            b.Click("btnSend", Browser.Fields("txtYourFullName", "Minh", "txtFullName", "Lan", "txtEmail", friend, "txtBody", "Have a look."));
             Assert.EndsWith("/JobSeekers/jobdetails.aspx", b.Url.AbsolutePath);
             Assert.Contains("JobID=" + data.JobID, b.Url.Query);
             string mail = Data.MailTo(friend);
             Assert.Contains("Subject: " + token + " Developer 17", mail);
-            Assert.Contains("Hi, Lan", mail);
+            Assert.Contains("Hi, Lan<br><br>[Minh]", mail);
             Assert.Contains("jobdetails.aspx?JobID=" + data.JobID + "&page=jobresult.aspx\">" + token + " Developer 17</a>", mail);
             Assert.Contains("of [" + token + " Alpha]", mail);
             Assert.Contains(token + " Developer 17", new Browser().Get(Data.MailedLink(mail)));
+
+            // Back stays inside the site
+            b.Get("/JobSeekers/sendtofriend.aspx?page=http://localhost:8080/JobSeekers/search.aspx");
+            b.Click("btnBack");
+            Assert.Equal("127.0.0.1", b.Url.Host);
         }
     }
 }
