@@ -8,6 +8,15 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 public class GridViewHelper
 {
+	/// <summary>The rows of a page of the whole sorted view: at most maxRecord from startRecord on.</summary>
+	public static DataView PageOf(DataView sortedView, int startRecord, int maxRecord)
+	{
+		DataTable page = sortedView.Table.Clone();
+		for (int i = startRecord; i < sortedView.Count && i < startRecord + maxRecord; i++)
+			page.ImportRow(sortedView[i].Row);
+		return new DataView(page);
+	}
+
 	public void FillDataTableToGridView(DataTable dataTable, GridView gridView)
 	{
 		if(dataTable != null)

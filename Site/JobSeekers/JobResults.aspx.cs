@@ -224,15 +224,11 @@ using System.Data.SqlClient;
             provider.CommandType = CommandType.StoredProcedure;
 
             
-            // the whole list is sorted; the page shows its rows of it
             DataTable table = provider.GetDataTable();
 
             DataView dataView = new DataView(table);
             dataView.Sort = columnName + " " + sortType;
-            DataTable page = table.Clone();
-            for (int i = firstRecord * itemPerPage; i < dataView.Count && i < (firstRecord + 1) * itemPerPage; i++)
-                page.ImportRow(dataView[i].Row);
-            return new DataView(page);
+            return GridViewHelper.PageOf(dataView, firstRecord * itemPerPage, itemPerPage);
         }
         private void ShowHide(bool flag)
         {

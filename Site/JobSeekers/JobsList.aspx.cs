@@ -235,15 +235,11 @@ public partial class JobSeekers_JobsList : System.Web.UI.Page
         sqlServerProvider1.ValueCollection = new string[] { startValue };
         sqlServerProvider1.CommandType = CommandType.StoredProcedure;
 
-        // the whole list is sorted; the page shows its rows of it
         DataTable dt = sqlServerProvider1.GetDataTable();
 
         DataView dv = new DataView(dt);
         dv.Sort = columnName + " " + sortType;
-        DataTable page = dt.Clone();
-        for (int i = firstRecord * itemPerPage; i < dv.Count && i < (firstRecord + 1) * itemPerPage; i++)
-            page.ImportRow(dv[i].Row);
-        return new DataView(page);
+        return GridViewHelper.PageOf(dv, firstRecord * itemPerPage, itemPerPage);
     }
       
     private void ShowTotalPages(int totalRecords)

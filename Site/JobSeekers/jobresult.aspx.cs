@@ -349,16 +349,11 @@ public partial class JobSeekers_jobresult : System.Web.UI.Page
         spl.CommandType = CommandType.StoredProcedure;
         spl.CommandText = "SPSearchJob";
 
-        // the whole result is sorted; the page shows its rows of it
         DataTable dt = spl.GetDataTable();
 
         DataView dtview = new DataView(dt);
         dtview.Sort = columnName + " " + sortType;
-        DataTable page = dt.Clone();
-        for (int i = firstRecord * itemPerPage; i < dtview.Count && i < (firstRecord + 1) * itemPerPage; i++)
-            page.ImportRow(dtview[i].Row);
-
-        return new DataView(page);
+        return GridViewHelper.PageOf(dtview, firstRecord * itemPerPage, itemPerPage);
     }
 
     private void ShowResult(string keyWord, string cityName, string jobCategory, string jobIndustry, string jobProvince, int viewable, int jobNoOfDate,int firstRecord)

@@ -204,11 +204,7 @@ public partial class Management_JobSeekerAccounts : System.Web.UI.Page
         DataTable dt = sql.GetDataTable();
         DataView dv = new DataView(dt);
         dv.Sort = columnName + " " + sortType;
-        // the current page of the whole sorted result
-        DataTable page = dt.Clone();
-        for (int i = firstRecord * itemPerPage; i < dv.Count && i < (firstRecord + 1) * itemPerPage; i++)
-            page.ImportRow(dv[i].Row);
-        return new DataView(page);
+        return GridViewHelper.PageOf(dv, firstRecord * itemPerPage, itemPerPage);
     }
     #endregion
 

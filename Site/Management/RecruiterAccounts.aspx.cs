@@ -210,12 +210,7 @@ public partial class Management_RecruiterAccounts : System.Web.UI.Page
         DataView dView = new DataView(objData);
         dView.Sort = columnName + " " + sortType;
 
-        // the current page of the whole sorted result
-        DataTable pageData = objData.Clone();
-        for (int i = firstRecord * itemPerPage; i < dView.Count && i < (firstRecord + 1) * itemPerPage; i++)
-            pageData.ImportRow(dView[i].Row);
-
-        return new DataView(pageData);
+        return GridViewHelper.PageOf(dView, firstRecord * itemPerPage, itemPerPage);
     }
 
     private void ShowTotalPages(int totalRecords)

@@ -220,11 +220,7 @@ public partial class Recruiters_jobpurchases : System.Web.UI.Page
         DataView dataView = new DataView(dataTable);
         dataView.Sort = columnName + " " + sortType;
 
-        // the current page of the whole sorted result
-        DataTable page = dataTable.Clone();
-        for (int i = firstRecord * itemPerPage; i < dataView.Count && i < (firstRecord + 1) * itemPerPage; i++)
-            page.ImportRow(dataView[i].Row);
-        return new DataView(page);
+        return GridViewHelper.PageOf(dataView, firstRecord * itemPerPage, itemPerPage);
     }
     private void ShowTotalPages(int totalRecords)
     {

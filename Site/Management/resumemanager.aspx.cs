@@ -164,11 +164,7 @@ public partial class Management_resumemanager : System.Web.UI.Page
         DataTable resume = sql.GetDataTable();
         DataView dv = new DataView(resume);
         dv.Sort = columnName + " " + sortType;
-        // the current page of the whole sorted result
-        DataTable page = resume.Clone();
-        for (int i = firstRecord * itemPerPage; i < dv.Count && i < (firstRecord + 1) * itemPerPage; i++)
-            page.ImportRow(dv[i].Row);
-        return new DataView(page);
+        return GridViewHelper.PageOf(dv, firstRecord * itemPerPage, itemPerPage);
     }
     //Tinh tong so trang hien thi ra
     private void ShowTotalPages(int totalRecords)
