@@ -1,4 +1,4 @@
--- The recruiters' side of RecruitVietnam (007_part/src/ObvoVio.cs) whose pages are not in the project:
+-- The recruiters' side of RecruitVietnam (Site/ObvoVio.cs) whose pages are not in the project:
 -- accounts and company, job postings and folders, applicants, sales packages and quotas, and the
 -- job seekers' calls that no page makes (delete account, choose the active resume, block a company).
 -- MariaDB SQL, loaded again at every start (CREATE OR REPLACE).

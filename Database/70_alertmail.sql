@@ -1,4 +1,4 @@
--- Procedures of the console program AlertMail (001_AlertMail): bulk mail (B), job alerts (J),
+-- Procedures of the console program AlertMail (AlertMail/): bulk mail (B), job alerts (J),
 -- resume alerts (R) and the newsletter (N). The alerts themselves are read by AlertMail's own SQL
 -- from tblJSJobAlerts / tblResumeAlerts (Activate = 1 and the schedule it is run with).
 USE ObvoVio;

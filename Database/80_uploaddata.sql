@@ -1,4 +1,4 @@
--- Procedure of the console program UploadData (013_UploadData): one row of an Excel file's sheet
+-- Procedure of the console program UploadData (UploadData/): one row of an Excel file's sheet
 -- "JobPostings" becomes one job posting. The values come as the text of the cells (numbers as
 -- "7" or "1000.5", date cells as the program's DateTime text, flags as 1/0, True/False or Yes/No).
 USE ObvoVio;

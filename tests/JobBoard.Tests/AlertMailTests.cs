@@ -39,7 +39,7 @@ namespace JobBoard.Tests
     /// <summary>AlertMail B/J/R/N run as a scheduled job would: the mails it leaves in the pickup folder.</summary>
     public class AlertMailTests
     {
-        private const string Exe = "001_AlertMail/bin/AlertMail.exe";
+        private const string Exe = "AlertMail/bin/AlertMail.exe";
         private readonly string token = "Zq" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
 
@@ -163,7 +163,7 @@ namespace JobBoard.Tests
         [Fact]
         public void AMissingScheduleIsWrittenToTheErrorLog()
         {
-            string log = Path.Combine(ConsoleProgram.Root, "001_AlertMail/bin/ErrorLog.txt");
+            string log = Path.Combine(ConsoleProgram.Root, "AlertMail/bin/ErrorLog.txt");
             long before = File.Exists(log) ? new FileInfo(log).Length : 0;
 
             string output = ConsoleProgram.Run(Exe, "J");

@@ -236,7 +236,7 @@ namespace JobBoard.Tests
             Assert.Equal("1", Data.Value("select count(*) from tblJSJobAlerts where Email=@e", "@e", to));
 
             // AlertMail runs with the schedule the page stores
-            ConsoleProgram.Run("001_AlertMail/bin/AlertMail.exe", "J Weekly");
+            ConsoleProgram.Run("AlertMail/bin/AlertMail.exe", "J Weekly");
             Assert.Contains("JobID=" + data.JobA + "&RecruiterID=" + data.RecruiterID, Data.MailTo(to));
 
             b.Get("/JobSeekers/jobalerts.aspx");

@@ -21,7 +21,7 @@ namespace JobBoard.Tests
             NewAccount(Data.UniqueEmail("count"));
             long count = Convert.ToInt64(Data.Scalar("select count(*) from tblJSAccounts"));
 
-            Assert.Contains("Rows: " + count, ConsoleProgram.Run("003_NUnitTest/bin/NUnitTest.exe", ""));
+            Assert.Contains("Rows: " + count, ConsoleProgram.Run("NUnitTest/bin/NUnitTest.exe", ""));
         }
 
         [Fact]

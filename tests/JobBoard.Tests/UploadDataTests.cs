@@ -11,8 +11,8 @@ namespace JobBoard.Tests
     /// <summary>UploadData run as the README says, on .xls files put in its configured ExcelFile folder.</summary>
     public class UploadDataTests
     {
-        private const string Exe = "013_UploadData/bin/UploadData.exe";
-        private static readonly string Folder = Path.Combine(ConsoleProgram.Root, "013_UploadData/bin/ExcelFile");
+        private const string Exe = "UploadData/bin/UploadData.exe";
+        private static readonly string Folder = Path.Combine(ConsoleProgram.Root, "UploadData/bin/ExcelFile");
         private static readonly string[] Columns = { "RecruiterID", "JobNo", "JobTitle", "JobIndustryID", "JobCategoryID",
             "CertificateID", "RangeOfAge", "RecruitmentType", "AdvName", "ContactEmail", "ContactPerson", "ContactTel",
             "ProvinceID", "WorkLocation", "ClosedDate", "JobSummary", "JobSkills", "RequiredNumber", "WorkingTypeID",
