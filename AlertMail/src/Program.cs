@@ -22,7 +22,7 @@ namespace AlertMail
                         break;
                     case "J":
                         Console.WriteLine("to Jobseekers");
-                        IJobSekeerAlert jobseeker = new JobSekeerAlert();
+                        IJobSeekerAlert jobseeker = new JobSeekerAlert();
                         jobseeker.SendEmailToJobSeekers(args[1]);
                         break;
                     case "R":

@@ -4,15 +4,15 @@ using System.Net;
 
 namespace AlertMail
 {
-    interface IJobSekeerAlert
+    interface IJobSeekerAlert
     {
         void SendEmailToJobSeekers(string schedule);
     }
 
-    public class JobSekeerAlert : IJobSekeerAlert
+    public class JobSeekerAlert : IJobSeekerAlert
     {
 
-        public JobSekeerAlert()
+        public JobSeekerAlert()
         {
         }
 
