@@ -7,14 +7,11 @@ namespace ASP {
     public class global_asax : System.Web.HttpApplication {
         private void Application_Start(Object sender, EventArgs e) {
 
-            int SiteHitCounter =  100;
-            int CurrentUsers =  0;
             RecruitVietnam Repository = new RecruitVietnam();
             Repository.ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["RecruitVietnam"].ConnectionString;
 
-            SiteHitCounter = Repository.ReadHitCounterFromDatabase();
-            Application["SiteHitCounter"] = SiteHitCounter;
-            Application["CurrentUsers"] = CurrentUsers; 
+            Application["SiteHitCounter"] = Repository.ReadHitCounterFromDatabase();
+            Application["CurrentUsers"] = 0;
         }
         private void Application_End(Object sender, EventArgs e) { 
             RecruitVietnam Repository = new RecruitVietnam();
