@@ -56,27 +56,27 @@ namespace XmlProvider
             string result = "";
             try
             {
-                bool tmp = false;
+                bool found = false;
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
                 doc.Load(xmlFilePath);
 
-                XmlNodeList child = doc.GetElementsByTagName(nodeName);
-                foreach (XmlNode node in child)
+                XmlNodeList nodes = doc.GetElementsByTagName(nodeName);
+                foreach (XmlNode node in nodes)
                 {
                     // Load all node child in parent nodeName (for)
-                    foreach (XmlNode node1 in node.ChildNodes)
+                    foreach (XmlNode childNode in node.ChildNodes)
                     {
                         // check result
-                        if (node1.LocalName == "add" && node1.Attributes["name"].Value == databaseName)
+                        if (childNode.LocalName == "add" && childNode.Attributes["name"].Value == databaseName)
                         {
-                            tmp = true;
-                            result = node1.Attributes["connectionString"].Value;
+                            found = true;
+                            result = childNode.Attributes["connectionString"].Value;
                             break;
                         }
                     }
                     // check result
-                    if (tmp)
+                    if (found)
                         break;
                 }
             }
@@ -94,27 +94,27 @@ namespace XmlProvider
         {
             try
             {
-                bool tmp = false;
+                bool found = false;
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
                 doc.Load(xmlFilePath);
 
-                XmlNodeList child = doc.GetElementsByTagName(nodeName);
-                foreach (XmlNode node in child)
+                XmlNodeList nodes = doc.GetElementsByTagName(nodeName);
+                foreach (XmlNode node in nodes)
                 {
                     // Load all node child in parent nodeName (for)
-                    foreach (XmlNode node1 in node.ChildNodes)
+                    foreach (XmlNode childNode in node.ChildNodes)
                     {
                         // check result
-                        if (node1.LocalName == "add" && node1.Attributes["name"].Value == databaseName)
+                        if (childNode.LocalName == "add" && childNode.Attributes["name"].Value == databaseName)
                         {
-                            tmp = true;
-                            node.RemoveChild(node1);
+                            found = true;
+                            node.RemoveChild(childNode);
                             break;
                         }
                     }
                     // check result
-                    if (tmp)
+                    if (found)
                         break;
                 }
                 // Save document
