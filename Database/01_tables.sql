@@ -378,7 +378,7 @@ CREATE TABLE IF NOT EXISTS tblRCAccounts (
   UNIQUE KEY UK_tblRCAccounts_Email (Email)
 );
 
--- Job postings (SPSavePostJob, SPInsertFromExcel). ViewedNo is raised by InreaseJobView.
+-- Job postings (SPSavePostJob, SPInsertFromExcel). ViewedNo is raised by IncreaseJobView.
 -- A job is open while Activate = 1 and ClosedDate is not past.
 -- SPInsertFromExcel's @JobSkills goes to JobSkill.
 CREATE TABLE IF NOT EXISTS tblRCJobPostings (

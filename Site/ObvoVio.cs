@@ -90,7 +90,7 @@ public class RecruitVietnam
 	public int AddNewJSAccount(string email,string password,string firstName,string lastName,string newsletter,string jobAlert,string companyInfo)
 	{
 		errorMessage = "";
-		int success = -1;
+		int userID = -1;
 		try
 		{
 			SqlServerProvider provider = new SqlServerProvider(connectionString);
@@ -106,7 +106,7 @@ public class RecruitVietnam
 			provider.ReturnValueParameter = "@ReturnValue";
 			provider.ExecuteNonQuery();
             provider.CloseConnection();
-			success = provider.ReturnValue;
+			userID = provider.ReturnValue;
 		}
 		catch(Exception ex)
 		{
@@ -114,7 +114,7 @@ public class RecruitVietnam
 			if (ex is System.Data.SqlClient.SqlException) errorCode = ((System.Data.SqlClient.SqlException)ex).Number;
 		}
 
-		return success;
+		return userID;
 	}
 	public bool UpdateJSAccount(string userID,string email,string firstName,string lastName,string newsletter,string jobAlert,string companyInfo)
 	{
@@ -123,7 +123,6 @@ public class RecruitVietnam
 		try
 		{
 			SqlServerProvider provider = new SqlServerProvider(connectionString);
-			SecurityProvider securityProvider = new SecurityProvider();
 			provider.CommandText = "SPJSAccount";
 			provider.CommandType = CommandType.StoredProcedure;
 			provider.ParameterCollection = new String[] {"@UserID","@Email","@Password","@FirstName",
@@ -184,7 +183,7 @@ public class RecruitVietnam
 															"@Major","@Certificate","@Mode","@FromMonthYear","@ToMonthYear","@Description"};
 			provider.ValueCollection = new String[] { userID,educationID,school,country,faculty,
 															major,certificate,mode,from,to,description};
-			success = provider.ExecuteNonQuery() > 0;
+			provider.ExecuteNonQuery();
 			provider.CloseConnection();
 			success = true;
 		}
@@ -210,7 +209,7 @@ public class RecruitVietnam
 															,"@JobPosition","@Salary","@FromMonthYear","@ToMonthYear","@Description"};
 			provider.ValueCollection = new String[] { userID,experienceID,company,address,country,province,category,summary,position,salary,
 														from,to,description};
-			success = provider.ExecuteNonQuery() > 0;
+			provider.ExecuteNonQuery();
 			provider.CloseConnection();
 			success = true;
 		}
@@ -236,7 +235,7 @@ public class RecruitVietnam
 															,"@ENSpeaking","@ENReading","@ENListening","@Description"};
 			provider.ValueCollection = new String[] { userID,skillID,speed,software,vnspeaking,
 														vnreading,vnlistening,enspeaking,enreading,enlistening,description};
-			success = provider.ExecuteNonQuery() > 0;
+			provider.ExecuteNonQuery();
 			provider.CloseConnection();
 			success = true;
 		}
@@ -247,7 +246,7 @@ public class RecruitVietnam
 
 		return success;
 	}
-	public bool AddNewOrUpdateOthers(bool flag,string userID,string strength,string weekness,string hobbies,string family,
+	public bool AddNewOrUpdateOthers(bool isNew,string userID,string strength,string weekness,string hobbies,string family,
 										string reference)
 	{
 		errorMessage = "";
@@ -258,7 +257,7 @@ public class RecruitVietnam
 			provider.CommandText = "SPJSOthers";
 			provider.CommandType = CommandType.StoredProcedure; 
 			provider.ParameterCollection = new String[] {"@Flag","@UserID","@Strength","@Weekness","@Hobbies","@Family","@Reference"};
-			provider.ValueCollection = new String[] { flag?"0":"1",userID,strength,weekness,hobbies,
+			provider.ValueCollection = new String[] { isNew?"0":"1",userID,strength,weekness,hobbies,
 														family,reference};
 			provider.ExecuteNonQuery();
 			provider.CloseConnection();
@@ -518,13 +517,12 @@ public class RecruitVietnam
 		bool result = false;
 		try
 		{
-			string text = "Hi, " + System.Web.HttpUtility.HtmlEncode(receiverName) + "<br><br>[";
-			MailProvider mailProvider;
-			text += System.Web.HttpUtility.HtmlEncode(senderName) + "] has been sent email to intro [<a href=\"http://www.obvovio.example/JobSeekers/jobdetails.aspx?JobID=" + jobID + "&page=jobresult.aspx\">" + jobName + "</a>] job at ObvoVio.example of [" + jobCompany + "]to you.";
-			text += System.Web.HttpUtility.HtmlEncode(bodyContent);
-			text += "<br>Thanks for using our services.<br>ObvoVio Marketing Team.";
-			mailProvider = new MailProvider();
-			result = mailProvider.SendMail(emailTo,subject,text);
+			string body = "Hi, " + System.Web.HttpUtility.HtmlEncode(receiverName) + "<br><br>[";
+			body += System.Web.HttpUtility.HtmlEncode(senderName) + "] has been sent email to intro [<a href=\"http://www.obvovio.example/JobSeekers/jobdetails.aspx?JobID=" + jobID + "&page=jobresult.aspx\">" + jobName + "</a>] job at ObvoVio.example of [" + jobCompany + "]to you.";
+			body += System.Web.HttpUtility.HtmlEncode(bodyContent);
+			body += "<br>Thanks for using our services.<br>ObvoVio Marketing Team.";
+			MailProvider mailProvider = new MailProvider();
+			result = mailProvider.SendMail(emailTo,subject,body);
 		}
 		catch(System.Exception err)
 		{
@@ -552,20 +550,20 @@ public void WriteHitCounterToDatabase(long hitCounter)
 
 public int ReadHitCounterFromDatabase()
 {
-	int data = 0;
+	int hitCounter = 0;
 	try
 	{
 		SqlServerProvider provider = new SqlServerProvider(connectionString);
 		provider.CommandText = "select HitCounter from   tblHitCounter  where Name='Site'"; 
-		data = Convert.ToInt32(provider.ExecuteScalar());
+		hitCounter = Convert.ToInt32(provider.ExecuteScalar());
 		provider.CloseConnection();
 	}
 	catch(System.Exception err)
 	{
-		data = 1000;
+		hitCounter = 1000;
 		errorMessage = err.Message; 
 	}
-	return data;
+	return hitCounter;
 }
 
 public void WritePageHitCounterToDatabase(string pageHitCounter,string jobSeekerModule)
@@ -676,11 +674,11 @@ public void WritePageHitCounterToDatabase(string pageHitCounter,string jobSeeker
 
 
 	// Recruiter
-	public int AddNewRCAccount(string email,string passWord,string companyName,string englishName,string accountType,
+	public int AddNewRCAccount(string email,string password,string companyName,string englishName,string accountType,
 										string newsletter,string promotion,string resumeAlert)
 	{
 		errorMessage = "";
-		int success = -1;
+		int recruiterID = -1;
 		try 
 		{
 			SqlServerProvider provider = new SqlServerProvider(connectionString);
@@ -693,18 +691,18 @@ public void WritePageHitCounterToDatabase(string pageHitCounter,string jobSeeker
 															"@Newsletter","@ResumeAlert",
 															"@Promotion"};
 
-			provider.ValueCollection = new String[] { "0",email,securityProvider.RCVEncPwd(passWord),companyName,
+			provider.ValueCollection = new String[] { "0",email,securityProvider.RCVEncPwd(password),companyName,
 														englishName,accountType,newsletter,resumeAlert,promotion};
 			provider.ReturnValueParameter="@ReturnValue";
 			provider.ExecuteNonQuery();
 			provider.CloseConnection();
-			success=provider.ReturnValue;
+			recruiterID=provider.ReturnValue;
 		}
 		catch(Exception ex)
 		{
 			errorMessage = ex.Message;
 		}
-		return success;
+		return recruiterID;
 	}
 	public bool UpdateRCAccount(string userID,string email,string companyName,string englishName,string accountType,
 									string newsletter,string promotion,string resumeAlert)
@@ -714,7 +712,6 @@ public void WritePageHitCounterToDatabase(string pageHitCounter,string jobSeeker
 		try
 		{
 			SqlServerProvider provider = new SqlServerProvider(connectionString);
-			SecurityProvider securityProvider = new SecurityProvider();
 			provider.CommandText = "SPRCAccount";
 			provider.CommandType = CommandType.StoredProcedure;
 			provider.ParameterCollection = new String[] {"@UserID","@Email",
@@ -801,7 +798,7 @@ public void WritePageHitCounterToDatabase(string pageHitCounter,string jobSeeker
 										string experienceYear,string highestQualification,string currentCompany,string viewable,string template,bool confidential)
 	{
 		errorMessage = "";
-		int success = -1;
+		int savedResumeID = -1;
 		try
 		{
 			SqlServerProvider provider = new SqlServerProvider(connectionString);
@@ -813,7 +810,7 @@ public void WritePageHitCounterToDatabase(string pageHitCounter,string jobSeeker
 														currentCompany,viewable,template,confidential? "1" : "0",highestQualification};
 			provider.ReturnValueParameter = "@ReturnValue";
 			provider.ExecuteNonQuery();
-			success = provider.ReturnValue;
+			savedResumeID = provider.ReturnValue;
 			provider.CloseConnection();
 		}
 		catch(Exception ex)
@@ -821,11 +818,11 @@ public void WritePageHitCounterToDatabase(string pageHitCounter,string jobSeeker
 			errorMessage = ex.Message;
 		}
 
-		return success;
+		return savedResumeID;
 	}
 
 	public bool AddNewOrUpdateResume(
-										bool flag
+										bool isNew
 										,string resumeID
 										,string jobPosition
 										,string jobCategoryID
@@ -852,7 +849,7 @@ public void WritePageHitCounterToDatabase(string pageHitCounter,string jobSeeker
 			provider.ParameterCollection = new String[] {"@Flag","@ResumeID","@JobPosition","@JobCategoryID","@JobIndustryID","@ProvinceID","@City","@SalaryFrom",
 															"@SalaryTo","@Currency","@SalaryNegotive","@Relocate","@WorkType","@ExperienceLevel",
 															"@Available","@Description"};
-			provider.ValueCollection = new String[] { flag? "0" : "1",resumeID,jobPosition,jobCategoryID,jobIndustryID,provinceID,city,salaryFrom,
+			provider.ValueCollection = new String[] { isNew? "0" : "1",resumeID,jobPosition,jobCategoryID,jobIndustryID,provinceID,city,salaryFrom,
 															salaryTo,currency,salaryNegotive?"0":"1",relocate?"0":"1",workType,experienceLevel,
 															available,description};
 			provider.ExecuteNonQuery();
@@ -962,7 +959,7 @@ public void WritePageHitCounterToDatabase(string pageHitCounter,string jobSeeker
 													};
 			provider.ReturnValueParameter = "@ReturnValue";
 			provider.ExecuteNonQuery();
-			success = (Convert.ToString(provider.ReturnValue) == "1");
+			success = provider.ReturnValue == 1;
 			provider.CloseConnection();
 		}
 		catch (Exception ex)
@@ -1046,7 +1043,7 @@ public void WritePageHitCounterToDatabase(string pageHitCounter,string jobSeeker
 
 	public bool AddNewOrUpdateJobPosting(
 											string jobID,
-											string recuiterID,
+											string recruiterID,
 											string jobNo,
 											string closeDate,
 											string jobTitle,
@@ -1124,7 +1121,7 @@ public void WritePageHitCounterToDatabase(string pageHitCounter,string jobSeeker
 			provider.ValueCollection = new String[]
 			{
 				jobID
-				,recuiterID
+				,recruiterID
 				,jobTitle
 				,jobNo
 				,jobQuantity
@@ -1167,7 +1164,7 @@ public void WritePageHitCounterToDatabase(string pageHitCounter,string jobSeeker
 		
 		return success;
 	}
-	public void InreaseJobView(string jobID)
+	public void IncreaseJobView(string jobID)
 	{
 		errorMessage = "";
 		try
@@ -1188,7 +1185,7 @@ public void WritePageHitCounterToDatabase(string pageHitCounter,string jobSeeker
 	public int SaveSalesPackage(string recruiterID,string contactName,string paymentBy,string paymentCurrency)
 	{
 		errorMessage = "";
-		int data = -1;
+		int salesPackageID = -1;
 		try
 		{
 			SqlServerProvider provider = new SqlServerProvider(connectionString);			
@@ -1199,13 +1196,13 @@ public void WritePageHitCounterToDatabase(string pageHitCounter,string jobSeeker
 			provider.ReturnValueParameter="@ReturnValue";
 			provider.ExecuteNonQuery();
 			provider.CloseConnection();
-			data = provider.ReturnValue;
+			salesPackageID = provider.ReturnValue;
 		}
 		catch(Exception ex)
 		{
 			errorMessage = ex.Message;			
 		}	
-		return data;
+		return salesPackageID;
 	}
 	public bool UpdateJobViewBalance(string recruiterID,string jobs,string views)
 	{

@@ -135,7 +135,7 @@ public partial class JobSeekers_jobdetails : System.Web.UI.Page
     { 
         RecruitVietnam rcv = new RecruitVietnam();
         rcv.ConnectionString = connectionString;
-        rcv.InreaseJobView(jobID);
+        rcv.IncreaseJobView(jobID);
     
     }
 

@@ -146,8 +146,8 @@ namespace JobBoard.Tests
             Assert.Equal(job, found["JobID"].ToString());
             Assert.Equal(title + " senior", found["JobTitle"]);
 
-            rv.InreaseJobView(job);
-            rv.InreaseJobView(job);
+            rv.IncreaseJobView(job);
+            rv.IncreaseJobView(job);
             Assert.Equal("", rv.ErrorMessage);
             Assert.Equal("2", Data.Value("select ViewedNo from tblRCJobPostings where JobID=@j", "@j", job));
         }
