@@ -18,7 +18,7 @@ using System.Data.SqlClient;
         private string typeUrl = "";
         private string connectionString = "";
         private int itemPerPage = 15;
-        private int pagePerSeggment = 5;
+        private int pagePerSegment = 5;
         protected void Page_Load(object sender, EventArgs e)
         {
             connectionString = System.Web.Configuration.WebConfigurationManager.ConnectionStrings["RecruitVietnam"].ConnectionString;
@@ -60,7 +60,7 @@ using System.Data.SqlClient;
                 Response.Redirect("search.aspx");
             }
             
-            CreateNavigation(Convert.ToInt32(literalPages.Text),Convert.ToInt32(literalCurrentPage.Text),itemPerPage,pagePerSeggment,panelNavigation);
+            CreateNavigation(Convert.ToInt32(literalPages.Text),Convert.ToInt32(literalCurrentPage.Text),itemPerPage,pagePerSegment,panelNavigation);
         }
         private static bool IsWebUrl(string url)
         {
@@ -82,7 +82,7 @@ using System.Data.SqlClient;
             return Uri.TryCreate(url, UriKind.Absolute, out uri)
                 && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps);
         }
-        private void CreateNavigation(int totalPages,int currentPage,int itemPerPage,int pagePerSeggent,Panel panelLinks)
+        private void CreateNavigation(int totalPages,int currentPage,int itemPerPage,int pagePerSegment,Panel panelLinks)
         {
             panelLinks.Controls.Clear();
             int startPage = 0;
@@ -90,91 +90,90 @@ using System.Data.SqlClient;
             int segmentIndex = 0;
             if (totalPages > 1)
             {
-                segmentIndex =  currentPage / pagePerSeggent;
-                if (currentPage % pagePerSeggent > 0)
+                segmentIndex =  currentPage / pagePerSegment;
+                if (currentPage % pagePerSegment > 0)
                 {
                     segmentIndex++;
                 }
-                startPage = pagePerSeggent * (segmentIndex - 1) + 1;
-                if (segmentIndex * pagePerSeggent > totalPages)
+                startPage = pagePerSegment * (segmentIndex - 1) + 1;
+                if (segmentIndex * pagePerSegment > totalPages)
                 {
                     endPage = totalPages;
                 }
                 else
                 {
-                    endPage = segmentIndex * pagePerSeggent;
+                    endPage = segmentIndex * pagePerSegment;
                 }
                 
                 if (segmentIndex > 1)
                 {
-                    LinkButton lbt1 = new LinkButton();
-                    lbt1.Text = "First";
-                    lbt1.Click += new EventHandler(linkButton_Click);
-                    lbt1.ID = ((int)1).ToString();
-                    Label lb1 = new Label();
-                    lb1.Text = "&nbsp; ";
-                    panelLinks.Controls.Add(lbt1);
-                    panelLinks.Controls.Add(lb1);
+                    LinkButton link = new LinkButton();
+                    link.Text = "First";
+                    link.Click += new EventHandler(linkButton_Click);
+                    link.ID = (1).ToString();
+                    Label spacer = new Label();
+                    spacer.Text = "&nbsp; ";
+                    panelLinks.Controls.Add(link);
+                    panelLinks.Controls.Add(spacer);
                 }
-                if (currentPage > pagePerSeggent)
+                if (currentPage > pagePerSegment)
                 {
-                    LinkButton lbt2 = new LinkButton();
-                    lbt2.Text = "Previous";
-                    lbt2.Click += new EventHandler(linkButton_Click);
-                    lbt2.ID = ((int)(startPage - 1)).ToString();
-                    Label lb2 = new Label();
-                    lb2.Text = "&nbsp; ";
-                    panelLinks.Controls.Add(lbt2);
-                    panelLinks.Controls.Add(lb2);
+                    LinkButton link = new LinkButton();
+                    link.Text = "Previous";
+                    link.Click += new EventHandler(linkButton_Click);
+                    link.ID = (startPage - 1).ToString();
+                    Label spacer = new Label();
+                    spacer.Text = "&nbsp; ";
+                    panelLinks.Controls.Add(link);
+                    panelLinks.Controls.Add(spacer);
                 }
                 int i = 0;
                 for (i = startPage; i <= endPage; i++)
                 {
-                    LinkButton lbt3 = new LinkButton();
-                    lbt3.Text = i.ToString();
-                    lbt3.ID = i.ToString();
+                    LinkButton link = new LinkButton();
+                    link.Text = i.ToString();
+                    link.ID = i.ToString();
                     if (i == currentPage)
                     {
-                        lbt3.BackColor = System.Drawing.Color.Aqua;
+                        link.BackColor = System.Drawing.Color.Aqua;
                     }
-                    lbt3.Click += new EventHandler(linkButton_Click);                    
+                    link.Click += new EventHandler(linkButton_Click);                    
 
-                    Label lb3 = new Label();
-                    lb3.Text = "&nbsp; ";
-                    panelLinks.Controls.Add(lbt3);
-                    panelLinks.Controls.Add(lb3);
+                    Label spacer = new Label();
+                    spacer.Text = "&nbsp; ";
+                    panelLinks.Controls.Add(link);
+                    panelLinks.Controls.Add(spacer);
                 }
-                if (segmentIndex * pagePerSeggent < totalPages)
+                if (segmentIndex * pagePerSegment < totalPages)
                 {
-                    LinkButton lbt4 = new LinkButton();
-                    lbt4.Text = "Next";
-                    lbt4.ID = i.ToString();
-                    lbt4.Click += new EventHandler(linkButton_Click);
-                    Label lb4 = new Label();
-                    lb4.Text = "&nbsp; ";
-                    panelLinks.Controls.Add(lbt4);
-                    panelLinks.Controls.Add(lb4);
+                    LinkButton link = new LinkButton();
+                    link.Text = "Next";
+                    link.ID = i.ToString();
+                    link.Click += new EventHandler(linkButton_Click);
+                    Label spacer = new Label();
+                    spacer.Text = "&nbsp; ";
+                    panelLinks.Controls.Add(link);
+                    panelLinks.Controls.Add(spacer);
                 }
-                if (segmentIndex * pagePerSeggent + 1 < totalPages)
+                if (segmentIndex * pagePerSegment + 1 < totalPages)
                 {
-                    LinkButton lbt5 = new LinkButton();
-                    lbt5.Text = "Last";
-                    lbt5.ID = totalPages.ToString();
-                    lbt5.Click += new EventHandler(linkButton_Click);
-                    Label lb5 = new Label();
-                    lb5.Text = "&nbsp;";
-                    panelLinks.Controls.Add(lbt5);
-                    panelLinks.Controls.Add(lb5);
+                    LinkButton link = new LinkButton();
+                    link.Text = "Last";
+                    link.ID = totalPages.ToString();
+                    link.Click += new EventHandler(linkButton_Click);
+                    Label spacer = new Label();
+                    spacer.Text = "&nbsp;";
+                    panelLinks.Controls.Add(link);
+                    panelLinks.Controls.Add(spacer);
                 }
             }
         }
         private void linkButton_Click(object sender, EventArgs e)
         {
          LinkButton lbtClick = (LinkButton)sender;
-            int currentPage = 0;
-         currentPage = Convert.ToInt32(lbtClick.ID) ;
+            int currentPage = Convert.ToInt32(lbtClick.ID) ;
             literalCurrentPage.Text = currentPage.ToString();    
-         int lastRecord = currentPage * Convert.ToInt32(itemPerPage);
+         int lastRecord = currentPage * itemPerPage;
          if (lastRecord > Convert.ToInt32(literalTotal.Text))
          {
              lastRecord = Convert.ToInt32(literalTotal.Text);
@@ -199,10 +198,7 @@ using System.Data.SqlClient;
             }
             // Get List of Job
             provider.CommandText = "SPJobList";
-            DataTable table = provider.GetDataTable(firstRecord * itemPerPage, itemPerPage);
-
-            
-            return table;
+            return provider.GetDataTable(firstRecord * itemPerPage, itemPerPage);
         }
         private void ShowTotalPages(int totalRecords)
         {
@@ -230,15 +226,15 @@ using System.Data.SqlClient;
             dataView.Sort = columnName + " " + sortType;
             return GridViewHelper.PageOf(dataView, firstRecord * itemPerPage, itemPerPage);
         }
-        private void ShowHide(bool flag)
+        private void ShowHide(bool visible)
         {
-            literalTotal.Visible = flag;
-            literalCurrentPage.Visible = flag;
-            literalOfText.Visible = flag;
-            literalPageText.Visible = flag;
-            literalTotalText.Visible = flag;
-            literalRecords.Visible = flag;
-            literalPages.Visible = flag;
+            literalTotal.Visible = visible;
+            literalCurrentPage.Visible = visible;
+            literalOfText.Visible = visible;
+            literalPageText.Visible = visible;
+            literalTotalText.Visible = visible;
+            literalRecords.Visible = visible;
+            literalPages.Visible = visible;
         }
         private void ShowResult(string typeID, string typeName,int firstRecord)
         {
@@ -276,7 +272,7 @@ using System.Data.SqlClient;
                     }
                     literalRecords.Text = literalRecords.Text + " of " + literalTotal.Text;
                 }       
-                CreateNavigation(Convert.ToInt32(literalPages.Text), Convert.ToInt32(literalCurrentPage.Text), itemPerPage, pagePerSeggment, panelNavigation);     
+                CreateNavigation(Convert.ToInt32(literalPages.Text), Convert.ToInt32(literalCurrentPage.Text), itemPerPage, pagePerSegment, panelNavigation);     
             }
             catch(Exception ex)
             {
@@ -334,9 +330,9 @@ using System.Data.SqlClient;
         #endregion  
         private void RegisterJavaScript()
         {
-            Common cls = new Common();
+            Common common = new Common();
             ClientScript.RegisterClientScriptBlock(GetType(), "openWindow" + GridView1.ID,
-                   cls.CreateScriptForPrint(GridView1.ID));
-            btnPrint.Attributes.Add("onclick", "openWindow" + GridView1.ID + "('" + GridView1.ID.ToString() + "',400,700);return false;");
+                   common.CreateScriptForPrint(GridView1.ID));
+            btnPrint.Attributes.Add("onclick", "openWindow" + GridView1.ID + "('" + GridView1.ID + "',400,700);return false;");
         }
 }

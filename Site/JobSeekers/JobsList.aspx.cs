@@ -16,7 +16,7 @@ public partial class JobSeekers_JobsList : System.Web.UI.Page
     string typeUrl = "";    
     string connectionString = "";
     int itemPerPage = 15;
-    int pagePerSeggment = 5;
+    int pagePerSegment = 5;
     protected void Page_Load(object sender, EventArgs e)
     {        
         connectionString = System.Configuration.ConfigurationManager.ConnectionStrings["RecruitVietnam"].ConnectionString;
@@ -51,7 +51,7 @@ public partial class JobSeekers_JobsList : System.Web.UI.Page
         if (typeName.ToLower() == "time") PostDate(startValue);
         else ExperienceYear(startValue);
 
-        CreateNavigation(Convert.ToInt32(literalPages.Text), Convert.ToInt32(literalCurrentPage.Text) , itemPerPage, pagePerSeggment, panelNavigation);    
+        CreateNavigation(Convert.ToInt32(literalPages.Text), Convert.ToInt32(literalCurrentPage.Text) , itemPerPage, pagePerSegment, panelNavigation);    
     }
 
     private void ExperienceYear(string startValue)
@@ -105,7 +105,7 @@ public partial class JobSeekers_JobsList : System.Web.UI.Page
              default: break;
          }
     }
-    private void CreateNavigation(int totalPages,int currentPage,int itemPerPage,int pagePerSeggent, Panel panelLinks)
+    private void CreateNavigation(int totalPages,int currentPage,int itemPerPage,int pagePerSegment, Panel panelLinks)
     {
         panelLinks.Controls.Clear();
         int startPage = 0;
@@ -113,14 +113,14 @@ public partial class JobSeekers_JobsList : System.Web.UI.Page
         int segment = 0;
         if (totalPages > 1)
         {
-            segment = currentPage / pagePerSeggent;
-            if ((currentPage % pagePerSeggent) > 0)
+            segment = currentPage / pagePerSegment;
+            if ((currentPage % pagePerSegment) > 0)
                 segment++;
-            startPage = pagePerSeggent * (segment - 1) + 1;
-            if ((segment * pagePerSeggent) > totalPages)
+            startPage = pagePerSegment * (segment - 1) + 1;
+            if ((segment * pagePerSegment) > totalPages)
                 endPage = totalPages;
             else
-                endPage = segment * pagePerSeggent;
+                endPage = segment * pagePerSegment;
 
             if (segment > 1)
             {
@@ -133,7 +133,7 @@ public partial class JobSeekers_JobsList : System.Web.UI.Page
                 panelLinks.Controls.Add(linkButton1);
                 panelLinks.Controls.Add(la);
             }
-            if (currentPage > pagePerSeggent)
+            if (currentPage > pagePerSegment)
             {
                 LinkButton linkButton1 = new LinkButton();
                 linkButton1.Text = "Previous";
@@ -159,7 +159,7 @@ public partial class JobSeekers_JobsList : System.Web.UI.Page
                 panelLinks.Controls.Add(la); 
                 
             }
-            if ((segment * pagePerSeggment) < totalPages)
+            if ((segment * pagePerSegment) < totalPages)
             {
                 LinkButton linkButton1 = new LinkButton();
                 linkButton1.Text = "Next";
@@ -171,7 +171,7 @@ public partial class JobSeekers_JobsList : System.Web.UI.Page
                 panelLinks.Controls.Add(la); 
                 
             }
-            if ((segment * pagePerSeggment + 1) < totalPages)
+            if ((segment * pagePerSegment + 1) < totalPages)
             {
                 LinkButton linkButton1 = new LinkButton();
                 linkButton1.Text = "Last";
@@ -187,18 +187,17 @@ public partial class JobSeekers_JobsList : System.Web.UI.Page
     private void linkButton_Click(object sender, EventArgs e)
     {
         LinkButton linkButton1 = (LinkButton)sender;
-        int pageIndex = 0;
-        pageIndex = Convert.ToInt32(linkButton1.ID);
+        int pageIndex = Convert.ToInt32(linkButton1.ID);
 
         literalCurrentPage.Text = pageIndex.ToString();
 
-        int i = pageIndex * Convert.ToInt32(itemPerPage);
-        if (i > Convert.ToInt32(literalTotal.Text))
+        int lastRecord = pageIndex * itemPerPage;
+        if (lastRecord > Convert.ToInt32(literalTotal.Text))
         {
-            i = Convert.ToInt32(literalTotal.Text);
+            lastRecord = Convert.ToInt32(literalTotal.Text);
         }
         literalRecords.Text = " - Display job: " + ((pageIndex - 1) * itemPerPage).ToString() + " -> " +
-                   i.ToString();
+                   lastRecord.ToString();
 
         ShowResult(startValue, typeName, pageIndex - 1);
     }
@@ -208,7 +207,7 @@ public partial class JobSeekers_JobsList : System.Web.UI.Page
         sqlServerProvider1.ConnectionString = connectionString;
         sqlServerProvider1.ParameterCollection = new string[] { "@Value" };
         sqlServerProvider1.ValueCollection = new string[] { startValue };
-        sqlServerProvider1.CommandType = CommandType.StoredProcedure; ;
+        sqlServerProvider1.CommandType = CommandType.StoredProcedure;
         if (firstRecord == 0)
         {
             if (typeName.ToLower() == "time") sqlServerProvider1.CommandText = "SPTotalJobListByTime";
@@ -220,8 +219,7 @@ public partial class JobSeekers_JobsList : System.Web.UI.Page
         if (typeName.ToLower() == "time") sqlServerProvider1.CommandText = "SPJobListByTime";
         else sqlServerProvider1.CommandText = "SPJobListByExperience";
 
-        DataTable dt = sqlServerProvider1.GetDataTable(firstRecord * itemPerPage, itemPerPage);        
-        return dt;
+        return sqlServerProvider1.GetDataTable(firstRecord * itemPerPage, itemPerPage);
     }
     private DataView GetDataView(string startValue, string typeName, string columnName,string sortType, int firstRecord)
     {
@@ -249,15 +247,15 @@ public partial class JobSeekers_JobsList : System.Web.UI.Page
         literalPages.Text = totalPage.ToString();
     }
 
-    private void ShowHide(bool flag)
+    private void ShowHide(bool visible)
     {
-        literalTotal.Visible = flag;
-        literalCurrentPage.Visible = flag;
-        literalOfText.Visible = flag;
-        literalPageText.Visible = flag;
-        literalTotalText.Visible = flag;
-        literalRecords.Visible = flag;
-        literalPages.Visible = flag;
+        literalTotal.Visible = visible;
+        literalCurrentPage.Visible = visible;
+        literalOfText.Visible = visible;
+        literalPageText.Visible = visible;
+        literalTotalText.Visible = visible;
+        literalRecords.Visible = visible;
+        literalPages.Visible = visible;
     }
 
     private void ShowResult(string startValue, string typeName, int firstRecord)
@@ -278,12 +276,12 @@ public partial class JobSeekers_JobsList : System.Web.UI.Page
             {
                 ShowHide(true);
                 litError.Text = "";
-                int i = Convert.ToInt32(literalCurrentPage.Text);
+                int currentPage = Convert.ToInt32(literalCurrentPage.Text);
                 litError.Text = "";
-                literalRecords.Text = " - Display job: " + ((i - 1) * itemPerPage + 1).ToString() + "-";
-                if ((i - 1) * itemPerPage + itemPerPage < Convert.ToInt32(literalTotal.Text))
+                literalRecords.Text = " - Display job: " + ((currentPage - 1) * itemPerPage + 1).ToString() + "-";
+                if ((currentPage - 1) * itemPerPage + itemPerPage < Convert.ToInt32(literalTotal.Text))
                 {
-                    literalRecords.Text = literalRecords.Text + ((i - 1) * itemPerPage + itemPerPage).ToString();
+                    literalRecords.Text = literalRecords.Text + ((currentPage - 1) * itemPerPage + itemPerPage).ToString();
                 }
                 else
                 {
@@ -291,7 +289,7 @@ public partial class JobSeekers_JobsList : System.Web.UI.Page
                 }
                 literalRecords.Text += " of " + literalTotal.Text;
             }
-            CreateNavigation(Convert.ToInt32(literalPages.Text), Convert.ToInt32(literalCurrentPage.Text), itemPerPage, pagePerSeggment, panelNavigation);
+            CreateNavigation(Convert.ToInt32(literalPages.Text), Convert.ToInt32(literalCurrentPage.Text), itemPerPage, pagePerSegment, panelNavigation);
         }
         catch (Exception ex)
         {
@@ -324,9 +322,9 @@ public partial class JobSeekers_JobsList : System.Web.UI.Page
 
     private void FillUrl(GridView GridView1, string backUrl)
     {
-        foreach (GridViewRow i in GridView1.Rows)
+        foreach (GridViewRow row in GridView1.Rows)
         {
-            System.Web.UI.WebControls.HyperLink detailLink = (System.Web.UI.WebControls.HyperLink)i.Cells[1].Controls[0];
+            System.Web.UI.WebControls.HyperLink detailLink = (System.Web.UI.WebControls.HyperLink)row.Cells[1].Controls[0];
             detailLink.NavigateUrl = detailLink.NavigateUrl + "&page=" + HttpUtility.UrlEncode(backUrl);
         }
     }
@@ -347,6 +345,6 @@ public partial class JobSeekers_JobsList : System.Web.UI.Page
         Common common1 = new Common();
          ClientScript.RegisterClientScriptBlock(GetType(), "openWindow" + GridView1.ID,
               common1.CreateScriptForPrint(GridView1.ID));
-         btnPrint.Attributes.Add("onclick", "openWindow" + GridView1.ID + "('" + GridView1.ID.ToString() + "',400,700);return false;");
+         btnPrint.Attributes.Add("onclick", "openWindow" + GridView1.ID + "('" + GridView1.ID + "',400,700);return false;");
      }
 }

@@ -35,8 +35,7 @@ public partial class JobSeekers_blocksearch : System.Web.UI.Page
         else
             sql.ValueCollection = new string[] { alphabet };
         sql.CommandType = CommandType.StoredProcedure;
-        DataTable dt = sql.GetDataTable();
-        return dt;
+        return sql.GetDataTable();
     }
     protected void GridView1_PageIndexChanging(object sender, GridViewPageEventArgs e)
     {
@@ -69,17 +68,17 @@ public partial class JobSeekers_blocksearch : System.Web.UI.Page
                    parameterNames.Add(recruiterParameter);
                    parameterValues.Add(recruiterID);
                }
-               catch (Exception b) {
-                   literalError.Text = b.Message;
+               catch (Exception ex) {
+                   literalError.Text = ex.Message;
                }
              }
         }    
         if (sql != "") { 
-                SqlServerProvider sql1= new SqlServerProvider(connectionString);
-                sql1.CommandText = sql;
-                sql1.ParameterCollection = parameterNames.ToArray();
-                sql1.ValueCollection = parameterValues.ToArray();
-                if (sql1.ExecuteNonQuery() > 0)
+                SqlServerProvider provider= new SqlServerProvider(connectionString);
+                provider.CommandText = sql;
+                provider.ParameterCollection = parameterNames.ToArray();
+                provider.ValueCollection = parameterValues.ToArray();
+                if (provider.ExecuteNonQuery() > 0)
                 {
                     Response.Redirect("BlockSearchs.aspx");
                 }

@@ -60,8 +60,7 @@ public partial class JobSeekers_copyresume : System.Web.UI.Page
             sqlServerProvider.CommandType = System.Data.CommandType.StoredProcedure;
             sqlServerProvider.ParameterCollection = new string[] { "@UserID", "@ResumeID", "@Title" };
             sqlServerProvider.ValueCollection = new string[] { Convert.ToString(Session.Contents["jsuserid"]), resumeID, txtTitle.Text };
-            int returnBit = sqlServerProvider.ExecuteNonQuery();
-            if (returnBit > 0)
+            if (sqlServerProvider.ExecuteNonQuery() > 0)
             {
                 Response.Redirect("resumes.aspx");
             }

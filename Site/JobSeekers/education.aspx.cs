@@ -75,11 +75,11 @@ public partial class JobSeekers_education : System.Web.UI.Page
 
     private bool Save(string id)
     {
-        RecruitVietnam job = new RecruitVietnam();
-        job.ConnectionString = connectionString;
+        RecruitVietnam recruit = new RecruitVietnam();
+        recruit.ConnectionString = connectionString;
 
-        if (!job.AddNewOrUpdateEducation(id, Convert.ToString(Session.Contents["jsuserid"]), txtSchool.Text, ddlCountry.SelectedValue, txtFaculty.Text, ddlCertificate.SelectedValue, txtMajor.Text, rblMode.SelectedValue, txtFrom.Text, txtTo.Text, txtDescription.Text)) { 
-            literalError.Text = "Error: " +  job.ErrorMessage;
+        if (!recruit.AddNewOrUpdateEducation(id, Convert.ToString(Session.Contents["jsuserid"]), txtSchool.Text, ddlCountry.SelectedValue, txtFaculty.Text, ddlCertificate.SelectedValue, txtMajor.Text, rblMode.SelectedValue, txtFrom.Text, txtTo.Text, txtDescription.Text)) { 
+            literalError.Text = "Error: " +  recruit.ErrorMessage;
             return false;
         }
         return true;

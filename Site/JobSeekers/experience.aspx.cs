@@ -84,14 +84,14 @@ public partial class JobSeekers_experience : System.Web.UI.Page
     {
         RecruitVietnam beldavo=new RecruitVietnam();
         beldavo.ConnectionString=connectionString;
-        bool isNew=beldavo.AddNewOrUpdateExperience(id,Convert.ToString(Session.Contents["jsuserid"]),txtCompany.Text,txtAddress.Text,ddlProvince.SelectedValue,
+        bool saved=beldavo.AddNewOrUpdateExperience(id,Convert.ToString(Session.Contents["jsuserid"]),txtCompany.Text,txtAddress.Text,ddlProvince.SelectedValue,
             ddlCountry.SelectedValue,ddlDepartment.SelectedValue,txtSummary.Text,
             txtPosition.Text,txtSalary.Text,txtFrom.Text,txtTo.Text,txtDescription.Text);
-        if(! isNew)
+        if(! saved)
         {
             this.literalError.Text="Error: "+beldavo.ErrorMessage;
         }
-        return isNew;
+        return saved;
     }
     protected void btnMore_Click(object sender, System.EventArgs e)
     {

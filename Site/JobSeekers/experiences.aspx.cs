@@ -53,19 +53,19 @@ public partial class JobSeekers_experiences : System.Web.UI.Page
     {
        
         //Loop gridview get experienceid checkkbox  value for delete
-        string sql = "";
+        string selectedIDs = "";
         foreach (GridViewRow gridViewRow in GridView1.Rows)
         {
             CheckBox cb = (CheckBox) gridViewRow.Cells[0].FindControl("chkExperienceID");
             if(cb.Checked == true)
             {
-                sql = sql + gridViewRow.Cells[0].Text + ",";
+                selectedIDs = selectedIDs + gridViewRow.Cells[0].Text + ",";
             }
         }
 
-        if (sql != "")
+        if (selectedIDs != "")
         {
-            string[] experienceIDs = sql.TrimEnd(',').Split(',');
+            string[] experienceIDs = selectedIDs.TrimEnd(',').Split(',');
             string[] parameters = new string[experienceIDs.Length + 1];
             string[] values = new string[experienceIDs.Length + 1];
             parameters[0] = "@UserID";

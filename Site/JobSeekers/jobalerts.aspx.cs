@@ -120,16 +120,16 @@ public partial class JobSeekers_jobalerts : System.Web.UI.Page
         ImageButton ibnActviate;
         foreach(GridViewRow row in GridView1.Rows)
         {
-            string alertID=row.Cells[9].Text;
+            string status=row.Cells[9].Text;
             ibnActviate=(ImageButton)row.Cells[8].FindControl("ibnActviate");
-            if(row.Cells[9].Text=="False")//Not Activating
+            if(status=="False")//Not Activating
                 ibnActviate.ImageUrl="/icons/lock.gif";
             row.Cells[9].Visible=false;
         }
     }
     private bool ActivateAlert(string alertID,string status)
     {
-        bool bl=false;
+        bool result=false;
         try
         {
             SqlServerProvider sqlpr=new SqlServerProvider(connectionString);
@@ -146,12 +146,12 @@ public partial class JobSeekers_jobalerts : System.Web.UI.Page
                 Convert.ToString(Session.Contents["jsuserid"]),
                 alertID
             };
-            bl=sqlpr.ExecuteNonQuery()>0;
+            result=sqlpr.ExecuteNonQuery()>0;
         }
         catch(Exception ex)
         {
             this.literalError.Text=ex.Message;
         }
-        return bl;
+        return result;
     }
 }

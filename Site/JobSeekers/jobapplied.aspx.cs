@@ -71,14 +71,14 @@ public partial class JobSeekers_jobapplied : System.Web.UI.Page
     }
     private bool ShowDelete(GridView gridView, int indexColumn)
     {
-        bool flag = false;
+        bool canDelete = false;
         foreach (GridViewRow gRow in gridView.Rows)
         {
             CheckBox chk = (CheckBox)gRow.FindControl("chkJobID");
             if (gRow.Cells[indexColumn].Text == "Reject" || gRow.Cells[indexColumn].Text == "Waiting"
                 || gRow.Cells[indexColumn].Text == "New")
             {
-                flag = true;
+                canDelete = true;
             }
             else
             {
@@ -89,14 +89,14 @@ public partial class JobSeekers_jobapplied : System.Web.UI.Page
                 gRow.Cells[5].Text = "";
             }
         }
-        return flag;
+        return canDelete;
     }
     #endregion
     #endregion
     #region Button Event
     protected void btnDelete_Click(object sender, EventArgs e)
     {
-        string jobID = "";
+        string deleteSql = "";
         foreach (GridViewRow gRow in GridView1.Rows)
         {
             CheckBox chk = (CheckBox)gRow.FindControl("chkJobID");
@@ -112,7 +112,7 @@ public partial class JobSeekers_jobapplied : System.Web.UI.Page
                         if (long.TryParse(gRow.Cells[1].Text, out jobNumber)
                             && long.TryParse(gRow.Cells[2].Text, out resumeNumber))
                         {
-                            jobID += "delete from tblJSAppliedJobs where JobID=" + jobNumber.ToString()
+                            deleteSql += "delete from tblJSAppliedJobs where JobID=" + jobNumber.ToString()
                                      + " and ResumeID = " + resumeNumber.ToString() + ";";
                         }
                     }
@@ -123,11 +123,11 @@ public partial class JobSeekers_jobapplied : System.Web.UI.Page
                 }
             }
         }
-        if (jobID != "")
+        if (deleteSql != "")
         {
             RecruitVietnam recruitVietnam = new RecruitVietnam();
             recruitVietnam.ConnectionString = connectionString;
-            recruitVietnam.DeleteAppliedJob(jobID);
+            recruitVietnam.DeleteAppliedJob(deleteSql);
             ShowData(resumeID);
         }
     }

@@ -98,7 +98,7 @@ public partial class JobSeekers_jobdetails : System.Web.UI.Page
         hyperLinkPrint.Attributes.Add(
             "onclick", "openWindow" +
             DetailsView1.ID + "('" +
-            DetailsView1.ID.ToString() +
+            DetailsView1.ID +
             "', 500, 500);return false;");
         
     }

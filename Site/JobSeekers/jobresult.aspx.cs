@@ -17,7 +17,7 @@ public partial class JobSeekers_jobresult : System.Web.UI.Page
     private string province = "0";
     private string jobRange = "0";
     private int itemPerPage = 15;
-    private int pagePerSeggment = 5;
+    private int pagePerSegment = 5;
     private string postedJob = "0";
     private string sortOrder = "JobTitle";
 
@@ -68,7 +68,7 @@ public partial class JobSeekers_jobresult : System.Web.UI.Page
         // event handle
         else
         {
-            CreateNavigation(Convert.ToInt32(literalPages.Text),Convert.ToInt32(literalCurrentPage.Text),itemPerPage,pagePerSeggment,panelNavigation);
+            CreateNavigation(Convert.ToInt32(literalPages.Text),Convert.ToInt32(literalCurrentPage.Text),itemPerPage,pagePerSegment,panelNavigation);
         }
     }
 
@@ -188,9 +188,7 @@ public partial class JobSeekers_jobresult : System.Web.UI.Page
             ShowTotalPages(Convert.ToInt32(literalTotal.Text));
         }
         spl.CommandText = "SPSearchJob";
-        DataTable dt = spl.GetDataTable(firstRecord * itemPerPage, itemPerPage);
-
-        return dt;
+        return spl.GetDataTable(firstRecord * itemPerPage, itemPerPage);
     }
 
     private void ShowTotalPages(int totalRecords)
@@ -204,59 +202,59 @@ public partial class JobSeekers_jobresult : System.Web.UI.Page
     
     }
 
-    private void CreateNavigation(int totalPages, int currentPage,int itemPerPage,int pagePerSeggent, Panel panelLinks)
+    private void CreateNavigation(int totalPages, int currentPage,int itemPerPage,int pagePerSegment, Panel panelLinks)
     {
         panelLinks.Controls.Clear();
         int startIndex = 0;
         int endIndex = 0;
-        int currentSeggment = 0;
+        int currentSegment = 0;
         if (totalPages > 1)
         {
-            currentSeggment = currentPage / pagePerSeggent;
-            if ((currentPage % pagePerSeggent)>0)
+            currentSegment = currentPage / pagePerSegment;
+            if ((currentPage % pagePerSegment)>0)
             {
-                currentSeggment++;
+                currentSegment++;
             }
 
-            startIndex = (pagePerSeggent*(currentSeggment-1))+1;
-            if (currentSeggment*pagePerSeggent>totalPages)
+            startIndex = (pagePerSegment*(currentSegment-1))+1;
+            if (currentSegment*pagePerSegment>totalPages)
             {
                 endIndex = totalPages;
             }
             else
             {
-                endIndex = currentSeggment * pagePerSeggent;
+                endIndex = currentSegment * pagePerSegment;
             }
 
             LinkButton lb;
-            Label lb1;
+            Label spacer;
             // first and previous
-            if (currentSeggment > 1)
+            if (currentSegment > 1)
             {
                 lb = new LinkButton();
 				lb.Text = "First";
 				lb.Click+=new EventHandler(linkButton_Click);
-                lb.ID = 1.ToString();
+                lb.ID = "1";
 
-				lb1 = new Label();
-				lb1.Text = "&nbsp; ";
+				spacer = new Label();
+				spacer.Text = "&nbsp; ";
 
 				panelLinks.Controls.Add(lb);
-				panelLinks.Controls.Add(lb1);
+				panelLinks.Controls.Add(spacer);
             }
 
-			if (currentPage > pagePerSeggment)
+			if (currentPage > pagePerSegment)
             {
 				lb = new LinkButton();
 				lb.Text = "Previous";
 				lb.Click+=new EventHandler(linkButton_Click);
                 lb.ID = (startIndex - 1).ToString();
 
-				lb1 = new Label();
-				lb1.Text = "&nbsp; ";
+				spacer = new Label();
+				spacer.Text = "&nbsp; ";
 
 				panelLinks.Controls.Add(lb);
-				panelLinks.Controls.Add(lb1);
+				panelLinks.Controls.Add(spacer);
 
             
             }
@@ -270,36 +268,36 @@ public partial class JobSeekers_jobresult : System.Web.UI.Page
 				if (count == currentPage)
 					lb.BackColor = System.Drawing.Color.Aqua; 
 				lb.Click+=new EventHandler(linkButton_Click);
-				lb1 = new Label();
-				lb1.Text = "&nbsp; ";
+				spacer = new Label();
+				spacer.Text = "&nbsp; ";
 				panelLinks.Controls.Add(lb);
-				panelLinks.Controls.Add(lb1);
+				panelLinks.Controls.Add(spacer);
 			}
 			
             // next and last
-            if ((currentSeggment*pagePerSeggment)<totalPages)
+            if ((currentSegment*pagePerSegment)<totalPages)
 			{
 				lb = new LinkButton();
 				lb.Text = "Next";
                 lb.ID = count.ToString();
 				lb.Click+=new EventHandler(linkButton_Click);
 
-				lb1 = new Label();
-				lb1.Text = "&nbsp; ";
+				spacer = new Label();
+				spacer.Text = "&nbsp; ";
 
 				panelLinks.Controls.Add(lb);
-				panelLinks.Controls.Add(lb1);
+				panelLinks.Controls.Add(spacer);
             }
-			if ((currentSeggment*pagePerSeggment+1)<totalPages)
+			if ((currentSegment*pagePerSegment+1)<totalPages)
 			{
 				lb = new LinkButton();
 				lb.Text = "Last";
                 lb.ID = totalPages.ToString();
 				lb.Click+=new EventHandler(linkButton_Click);
-				lb1 = new Label();
-				lb1.Text = "&nbsp;";
+				spacer = new Label();
+				spacer.Text = "&nbsp;";
 				panelLinks.Controls.Add(lb);
-				panelLinks.Controls.Add(lb1);
+				panelLinks.Controls.Add(spacer);
 			}
 
 		}
@@ -320,12 +318,11 @@ public partial class JobSeekers_jobresult : System.Web.UI.Page
 
         // link process
         LinkButton lb = (LinkButton)sender;
-        int currentPage = 0;
-        currentPage = Convert.ToInt32(lb.ID);
+        int currentPage = Convert.ToInt32(lb.ID);
 
         literalCurrentPage.Text = currentPage.ToString();
 
-        int lastRecord = currentPage * Convert.ToInt32(itemPerPage);
+        int lastRecord = currentPage * itemPerPage;
         if (lastRecord > Convert.ToInt32(literalTotal.Text))
         {
             lastRecord = Convert.ToInt32(literalTotal.Text);
@@ -388,7 +385,7 @@ public partial class JobSeekers_jobresult : System.Web.UI.Page
                  literalRecords.Text+=" of "+ literalTotal.Text;
             }
             // Create navigation for grid
-            this.CreateNavigation(Convert.ToInt32(literalPages.Text), Convert.ToInt32(literalCurrentPage.Text), this.itemPerPage, this.pagePerSeggment, this.panelNavigation);
+            this.CreateNavigation(Convert.ToInt32(literalPages.Text), Convert.ToInt32(literalCurrentPage.Text), this.itemPerPage, this.pagePerSegment, this.panelNavigation);
         }
         catch (Exception ex)
         {
@@ -396,15 +393,15 @@ public partial class JobSeekers_jobresult : System.Web.UI.Page
         }
     }
 
-    private void ShowHide(bool flag)
+    private void ShowHide(bool visible)
     {
-        this.literalTotal.Visible = flag;
-        this.literalCurrentPage.Visible = flag;
-        this.literalOfText.Visible = flag;
-        this.literalPageText.Visible = flag;
-        this.literalTotalText.Visible = flag;
-        this.literalRecords.Visible = flag;
-        this.literalPages.Visible = flag;
+        this.literalTotal.Visible = visible;
+        this.literalCurrentPage.Visible = visible;
+        this.literalOfText.Visible = visible;
+        this.literalPageText.Visible = visible;
+        this.literalTotalText.Visible = visible;
+        this.literalRecords.Visible = visible;
+        this.literalPages.Visible = visible;
     }
 
     private void ShowResult(string keyWord, string cityName, string jobCategory, string jobIndustry, string jobProvince, int viewable, int jobNoOfDate, string columnName, string sortType,int firstRecord)
@@ -495,7 +492,7 @@ public partial class JobSeekers_jobresult : System.Web.UI.Page
     { 
         Common com = new Common();
         ClientScript.RegisterClientScriptBlock(this.GetType(), "openWindow" + GridView1.ID, com.CreateScriptForPrint(GridView1.ID));
-        btnPrint.Attributes.Add("onclick", "openWindow" + GridView1.ID + "('" + GridView1.ID.ToString() + "',400,700);return false;");
+        btnPrint.Attributes.Add("onclick", "openWindow" + GridView1.ID + "('" + GridView1.ID + "',400,700);return false;");
     
     }
 

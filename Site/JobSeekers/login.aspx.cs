@@ -75,11 +75,10 @@ public partial class JobSeekers_login : System.Web.UI.Page
 
     private void Login(string email, string password)
     {
-        string[] data =  new string[] { "", "", "","" };         
         RecruitVietnam recruit = new RecruitVietnam();
         recruit.ConnectionString = System.Web.Configuration.WebConfigurationManager.ConnectionStrings["RecruitVietnam"].ConnectionString;
 
-        data= recruit.LoginAuthentication(email, password,"0");
+        string[] data = recruit.LoginAuthentication(email, password,"0");
         if (data[0]=="OK")
         {
             Session.Add("jsuserid", data[1]);

@@ -159,7 +159,7 @@ public partial class JobSeekers_resumes : System.Web.UI.Page
     }
     private bool ActivateResume(string resumeID)
     {
-        bool bl=false;
+        bool activated=false;
         try
         {
             SqlServerProvider sqlpr=new SqlServerProvider(connectionString);
@@ -173,12 +173,12 @@ public partial class JobSeekers_resumes : System.Web.UI.Page
             {
                 Convert.ToString(Session.Contents["jsuserid"]),resumeID
             };
-            bl=(sqlpr.ExecuteNonQuery()>0);
+            activated=(sqlpr.ExecuteNonQuery()>0);
         }
         catch(Exception ex)
         {
             this.literalError.Text=ex.Message;
         }
-        return bl;
+        return activated;
     }
 }

@@ -53,8 +53,8 @@ public partial class JobSeekers_resumesearch : System.Web.UI.Page
         foreach (GridViewRow grv in GridView1.Rows)
         {
             string status = grv.Cells[3].Text;
-            DropDownList dtr = (DropDownList)grv.Cells[2].FindControl("ddlViewable");
-            dtr.SelectedValue = status;           
+            DropDownList ddlViewable = (DropDownList)grv.Cells[2].FindControl("ddlViewable");
+            ddlViewable.SelectedValue = status;           
            
             if(grv.Cells[0].Text==Session["jsresume"].ToString())
             {
@@ -70,7 +70,7 @@ public partial class JobSeekers_resumesearch : System.Web.UI.Page
     #region Set ResumeUpdate
     private bool SetResumeSearch()
     {
-        bool flag = false;
+        bool updated = false;
         try
         {
             string updateString = "";
@@ -99,14 +99,14 @@ public partial class JobSeekers_resumesearch : System.Web.UI.Page
                 provider.CommandText = updateString;
                 provider.ParameterCollection = parameters.ToArray();
                 provider.ValueCollection = values.ToArray();
-                flag = (provider.ExecuteNonQuery() > 0);
+                updated = (provider.ExecuteNonQuery() > 0);
             }
         }
         catch (Exception ex)
         {
             literalError.Text = ex.Message;
         }
-        return flag;
+        return updated;
     }
     #endregion   
     #region Event Button

@@ -66,7 +66,7 @@ public partial class JobSeekers_savedsearchs : System.Web.UI.Page
     {
         try
         {
-            string sql = "";
+            string ids = "";
             CheckBox chk;
             foreach (GridViewRow row in GridView1.Rows)
             {
@@ -75,7 +75,7 @@ public partial class JobSeekers_savedsearchs : System.Web.UI.Page
                 {
                     try
                     {
-                        sql = sql + row.Cells[1].Text+",";
+                        ids = ids + row.Cells[1].Text+",";
                     }
                     catch (Exception ex) 
                     {
@@ -84,12 +84,12 @@ public partial class JobSeekers_savedsearchs : System.Web.UI.Page
                 }
             }
            
-            if (sql != "")
+            if (ids != "")
             {
-                sql = sql.Substring(0,sql.Length -1);
+                ids = ids.Substring(0,ids.Length -1);
                 RecruitVietnam recruit = new RecruitVietnam();
                 recruit.ConnectionString = connectionString;
-                foreach (string id in sql.Split(','))
+                foreach (string id in ids.Split(','))
                 {
                     recruit.DeleteSavedSearch(Convert.ToString(Session["jsuserid"]), id);
                 }

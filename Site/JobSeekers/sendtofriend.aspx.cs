@@ -25,14 +25,14 @@ public partial class JobSeekers_sendtofriend : System.Web.UI.Page
                 hiddenFieldPage.Value = "myaccount.aspx";
             }
 
-            Page provPage = PreviousPage;
-            if (provPage != null)
+            Page previousPage = PreviousPage;
+            if (previousPage != null)
             {
-                switch (provPage.Title)
+                switch (previousPage.Title)
                 {
                     case "::Job Details":
                         //Get detail employer
-                        DetailsView dvwEmailer = (DetailsView)provPage.FindControl("DetailsView1");
+                        DetailsView dvwEmailer = (DetailsView)previousPage.FindControl("DetailsView1");
 
                         //Get some parameter to show data on form
                         txtSubject.Text = dvwEmailer.Rows[3].Cells[1].Text;

@@ -58,9 +58,9 @@ public partial class JobSeekers_skills : System.Web.UI.Page
     }
     protected void btnSave_Click(object sender, EventArgs e)
     {
-        RecruitVietnam job = new RecruitVietnam();
-        job.ConnectionString = connectionString;
-        if (job.AddNewOrUpdateSkill(SkillID.Value!="" ? SkillID.Value : "0", Convert.ToString(Session.Contents["jsuserid"]), txtSpeed.Text, txtSoftware.Text, rblVNSpeaking.SelectedValue, rblVNReading.SelectedValue, rblVNListening.SelectedValue, rblENSpeaking.SelectedValue, rblENReading.SelectedValue, rblENListening.SelectedValue, txtDescription.Text)) { 
+        RecruitVietnam rcv = new RecruitVietnam();
+        rcv.ConnectionString = connectionString;
+        if (rcv.AddNewOrUpdateSkill(SkillID.Value!="" ? SkillID.Value : "0", Convert.ToString(Session.Contents["jsuserid"]), txtSpeed.Text, txtSoftware.Text, rblVNSpeaking.SelectedValue, rblVNReading.SelectedValue, rblVNListening.SelectedValue, rblENSpeaking.SelectedValue, rblENReading.SelectedValue, rblENListening.SelectedValue, txtDescription.Text)) { 
             if (SkillID.Value != "")
             {
                 Response.Redirect("resumes.aspx");
@@ -69,7 +69,7 @@ public partial class JobSeekers_skills : System.Web.UI.Page
             Response.Redirect("resume.aspx");
         }
         else {
-            literalError.Text = "Error: " + job.ErrorMessage;
+            literalError.Text = "Error: " + rcv.ErrorMessage;
         }
     }
 }

@@ -30,8 +30,7 @@ public partial class JobSeekers_viewletter : System.Web.UI.Page, System.Web.Sess
 			}
 			else
 			{
-				string letterID = "";
-				letterID = Request.QueryString.Get("letterid");
+				string letterID = Request.QueryString.Get("letterid");
 				if (!IsPostBack)
 				{
 					ShowLetter(letterID);

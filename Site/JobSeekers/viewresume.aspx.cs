@@ -20,8 +20,7 @@ public partial class JobSeekers_viewresume : System.Web.UI.Page
             Response.Redirect("login.aspx");
             return;
         }
-        string resumeID = "";
-        resumeID = Request.QueryString.Get("resumeid");
+        string resumeID = Request.QueryString.Get("resumeid");
         if (!IsPostBack)
         {
             ShowResume(resumeID);
@@ -138,7 +137,7 @@ public partial class JobSeekers_viewresume : System.Web.UI.Page
 
         TableRow tableRow = new TableRow();
         tableRow.BackColor = System.Drawing.Color.White;
-        TableCell tableCell = new TableCell();
+        TableCell tableCell;
 
         tableCell = new TableCell();
         tableCell.Text = "Company";
@@ -189,24 +188,24 @@ public partial class JobSeekers_viewresume : System.Web.UI.Page
             string JobDescription="";
             tableRow = new TableRow();
             tableRow.BackColor = System.Drawing.Color.White;
-            foreach (object obj in dataRow.ItemArray)
+            foreach (object value in dataRow.ItemArray)
             {
                 if (i >= dataRow.ItemArray.Length - 2)
                 {
                     if (i == dataRow.ItemArray.Length - 2)
                     {
-                        JobSummary = obj.ToString();
+                        JobSummary = value.ToString();
                     }
                     if (i == dataRow.ItemArray.Length - 1)
                     {
-                        JobDescription = obj.ToString();
+                        JobDescription = value.ToString();
                         break;
                     }
                 }
                 else
                 {
                     tableCell = new TableCell();
-                    tableCell.Text = Server.HtmlEncode(obj.ToString());
+                    tableCell.Text = Server.HtmlEncode(value.ToString());
                     tableRow.Cells.Add(tableCell);
                 }
                 i++;
@@ -246,7 +245,7 @@ public partial class JobSeekers_viewresume : System.Web.UI.Page
 
         TableRow tableRow = new TableRow();
         tableRow.BackColor = System.Drawing.Color.White;
-        TableCell tableCell = new TableCell();
+        TableCell tableCell;
 
         tableCell = new TableCell();
         tableCell.Text = "School";
@@ -281,7 +280,7 @@ public partial class JobSeekers_viewresume : System.Web.UI.Page
 
         table.Rows.Add(tableRow);
 
-        return table; ;
+        return table;
     }
     private void ShowEducation(DataTable dataTable, Table table)
     {
@@ -292,10 +291,10 @@ public partial class JobSeekers_viewresume : System.Web.UI.Page
             tableRow = new TableRow();
             tableRow.BackColor = System.Drawing.Color.White;
 
-            foreach (object obj in dataRow.ItemArray)
+            foreach (object value in dataRow.ItemArray)
             {
                 tableCell = new TableCell();
-                tableCell.Text = Server.HtmlEncode(obj.ToString());
+                tableCell.Text = Server.HtmlEncode(value.ToString());
                 tableRow.Cells.Add(tableCell);
             }
             table.Rows.Add(tableRow);
