@@ -48,14 +48,11 @@ public class Common
     /// <returns>This method will return the number of resumes of the user. It shows whether the user has a resume or not. </returns>
     public int CheckResume(string userID)
     {
-        int result =0;
         SqlServerProvider sqlPrv = new SqlServerProvider(connectionString);
         sqlPrv.CommandText = "select  count(*) from vwJSResumes where UserID=@UserID";
         sqlPrv.ParameterCollection = new string[] { "@UserID" };
         sqlPrv.ValueCollection = new string[] { userID };
-        result = Convert.ToInt32(sqlPrv.ExecuteScalar());
-        
-        return result;
+        return Convert.ToInt32(sqlPrv.ExecuteScalar());
     }
     /// <summary>
     /// This method will use for executing the stored procedure. If stored procedure has any parameter that would be passed. 
@@ -73,8 +70,7 @@ public class Common
         sqlPrv.ParameterCollection=new string[]{parameterName};
         sqlPrv.ValueCollection =new string[]{valueOfParameter};
         sqlPrv.CommandType = CommandType.StoredProcedure;
-        DataSet ds =sqlPrv.GetDataSet() ;
-        return ds;
+        return sqlPrv.GetDataSet();
     }
     /// <summary>
     /// GetDataTable: This method will take the name of stored procedure as a string parameter. This parameter will be passed with the given value.
@@ -91,8 +87,7 @@ public class Common
         sqlPrv.ParameterCollection = new string[] { parameterName };
         sqlPrv.ValueCollection = new string[] { valueOfParameter };
         sqlPrv.CommandType = CommandType.StoredProcedure;
-        DataTable dtbl = sqlPrv.GetDataTable();
-        return dtbl;
+        return sqlPrv.GetDataTable();
     }
 
     public DataTable GetDataTable(string selectQuery)
@@ -100,8 +95,7 @@ public class Common
         SqlServerProvider sqlPrv = new SqlServerProvider();
         sqlPrv.ConnectionString = connectionString;
         sqlPrv.CommandText = selectQuery;
-        DataTable dtbl = sqlPrv.GetDataTable();
-        return dtbl;
+        return sqlPrv.GetDataTable();
     }
 
     public DataSet GetDataSet(string selectQuery)
@@ -109,8 +103,7 @@ public class Common
          SqlServerProvider sqlPrv = new SqlServerProvider();
         sqlPrv.ConnectionString = connectionString;
         sqlPrv.CommandText = selectQuery;
-        DataSet ds = sqlPrv.GetDataSet();
-        return ds;
+        return sqlPrv.GetDataSet();
     }
     /// <summary>
     /// This method will generate the script which will print the contain of the div.
