@@ -41,7 +41,7 @@ public partial class Management_JobDetails : System.Web.UI.Page
         Common common = new Common();
         ClientScript.RegisterClientScriptBlock(GetType(), "openWindow" + DetailsView1.ID, common.CreateScriptForPrint(DetailsView1.ID));
 
-        btnPrint.Attributes.Add("onclick", "openWindow" + DetailsView1.ID + "('" + DetailsView1.ID.ToString() + "',400,700);return false;");
+        btnPrint.Attributes.Add("onclick", "openWindow" + DetailsView1.ID + "('" + DetailsView1.ID + "',400,700);return false;");
 
         btnBack.Attributes.Add("onclick", "window.history.go(-1);return false;");
 

@@ -14,7 +14,7 @@ public partial class Management_JobSeekerAccounts : System.Web.UI.Page
 {
     string connectionString = "";
     int itemPerPage = 5;
-    int pagePerSeggment = 10;
+    int pagePerSegment = 10;
 
     private void RegisterJavaScript()
     {
@@ -24,7 +24,7 @@ public partial class Management_JobSeekerAccounts : System.Web.UI.Page
             cm.CreateScriptForPrint(GridView1.ID));
 
         btnPrint.Attributes.Add("onclick",
-            "openWindow" + GridView1.ID + "('" + GridView1.ID.ToString() + "',400,700);return false;");
+            "openWindow" + GridView1.ID + "('" + GridView1.ID + "',400,700);return false;");
     }
 
     protected void Page_Load(object sender, EventArgs e)
@@ -44,7 +44,7 @@ public partial class Management_JobSeekerAccounts : System.Web.UI.Page
 
         CreateNavigation(Convert.ToInt32(literalPages.Text),
                         Convert.ToInt32(literalCurrentPage.Text),
-                        itemPerPage, pagePerSeggment, panelNavigation);
+                        itemPerPage, pagePerSegment, panelNavigation);
     }
 
     #region " Navigation "
@@ -52,7 +52,7 @@ public partial class Management_JobSeekerAccounts : System.Web.UI.Page
     /// <summary>
     /// Create Navigation Links
     /// </summary>
-    private void CreateNavigation(int totalPages, int currentPage, int itemPerPage, int pagePerSeggent, Panel panelLinks)
+    private void CreateNavigation(int totalPages, int currentPage, int itemPerPage, int pagePerSegment, Panel panelLinks)
     {
         panelLinks.Controls.Clear();
 
@@ -62,14 +62,14 @@ public partial class Management_JobSeekerAccounts : System.Web.UI.Page
 
         if (totalPages > 1)
         {
-            arrangeNum = currentPage / pagePerSeggent;
-            if ((currentPage % pagePerSeggent) > 0) arrangeNum++;
-            firstPage = pagePerSeggent * (arrangeNum - 1) + 1;
+            arrangeNum = currentPage / pagePerSegment;
+            if ((currentPage % pagePerSegment) > 0) arrangeNum++;
+            firstPage = pagePerSegment * (arrangeNum - 1) + 1;
 
-            if ((arrangeNum * pagePerSeggent) > totalPages)
+            if ((arrangeNum * pagePerSegment) > totalPages)
                 lastPage = totalPages;
             else
-                lastPage = arrangeNum * pagePerSeggent;
+                lastPage = arrangeNum * pagePerSegment;
 
             if (arrangeNum > 1)
             {
@@ -84,7 +84,7 @@ public partial class Management_JobSeekerAccounts : System.Web.UI.Page
                 panelLinks.Controls.Add(linkButton);
                 panelLinks.Controls.Add(label);
             }
-            if (currentPage > pagePerSeggent)
+            if (currentPage > pagePerSegment)
             {
                 LinkButton linkButton = new LinkButton();
                 linkButton.Text = "Previous";
@@ -114,7 +114,7 @@ public partial class Management_JobSeekerAccounts : System.Web.UI.Page
 
             }
 
-            if ((arrangeNum * pagePerSeggent) < totalPages)
+            if ((arrangeNum * pagePerSegment) < totalPages)
             {
                 LinkButton linkButton = new LinkButton();
                 linkButton.Text = "Next";
@@ -128,7 +128,7 @@ public partial class Management_JobSeekerAccounts : System.Web.UI.Page
                 panelLinks.Controls.Add(label);
             }
 
-            if ((arrangeNum * pagePerSeggent) + 1 < totalPages)
+            if ((arrangeNum * pagePerSegment) + 1 < totalPages)
             {
                 LinkButton linkButton = new LinkButton();
                 linkButton.Text = "Last";
@@ -150,7 +150,7 @@ public partial class Management_JobSeekerAccounts : System.Web.UI.Page
         int pageNum = 0;
         pageNum = Convert.ToInt32(linkButton.ID);
         literalCurrentPage.Text = pageNum.ToString();
-        int ToRecord = pageNum * Convert.ToInt32(itemPerPage);
+        int ToRecord = pageNum * itemPerPage;
         if (ToRecord > Convert.ToInt32(literalTotal.Text))
             ToRecord = Convert.ToInt32(literalTotal.Text);
         literalRecords.Text = " - Display account: "
@@ -258,7 +258,7 @@ public partial class Management_JobSeekerAccounts : System.Web.UI.Page
             }
             CreateNavigation(Convert.ToInt32(literalPages.Text),
                             Convert.ToInt32(literalCurrentPage.Text),
-                            itemPerPage, pagePerSeggment, panelNavigation);
+                            itemPerPage, pagePerSegment, panelNavigation);
         }
         catch (Exception e)
         {

@@ -16,14 +16,14 @@ public partial class Management_RecruiterAccounts : System.Web.UI.Page
 {
     private string connectionString = "";
     private int itemPerPage = 5;
-    private int pagePerSeggment = 10;
+    private int pagePerSegment = 10;
 
     private void RegisterJavaScript()
     {
         Common common = new Common();
         ClientScript.RegisterClientScriptBlock(GetType(), "openWindow" + GridView1.ID, common.CreateScriptForPrint(GridView1.ID));
 
-        btnPrint.Attributes.Add("onclick", "openWindow" + GridView1.ID + "('" + GridView1.ID.ToString() + "',400,700);return false;");
+        btnPrint.Attributes.Add("onclick", "openWindow" + GridView1.ID + "('" + GridView1.ID + "',400,700);return false;");
     }
 
     protected void Page_Load(object sender, EventArgs e)
@@ -39,34 +39,34 @@ public partial class Management_RecruiterAccounts : System.Web.UI.Page
             ShowResult(0, "2", "");
         }
         
-        CreateNavigation(Convert.ToInt32(literalPages.Text), Convert.ToInt32(literalCurrentPage.Text), itemPerPage, pagePerSeggment, panelNavigation);
+        CreateNavigation(Convert.ToInt32(literalPages.Text), Convert.ToInt32(literalCurrentPage.Text), itemPerPage, pagePerSegment, panelNavigation);
     }
 
     // End page load
     // Create link button
-    private void CreateNavigation(int totalPages, int currentPage, int itemPerPage, int pagePerSeggent, Panel panelLinks)
+    private void CreateNavigation(int totalPages, int currentPage, int itemPerPage, int pagePerSegment, Panel panelLinks)
     {
         panelLinks.Controls.Clear();
         int firstValue = 0;
-        int lastValue = 0;;
+        int lastValue = 0;
         int currentSegment = 0;
 
         if (totalPages > 1)
         {
-            currentSegment = currentPage / pagePerSeggent;
+            currentSegment = currentPage / pagePerSegment;
 
-            if (currentPage % pagePerSeggent > 0)
+            if (currentPage % pagePerSegment > 0)
                 currentSegment++;
 
-            firstValue = pagePerSeggent * (currentSegment - 1) + 1;
+            firstValue = pagePerSegment * (currentSegment - 1) + 1;
 
-            if ((currentSegment * pagePerSeggent) > totalPages)
+            if ((currentSegment * pagePerSegment) > totalPages)
             {
                 lastValue = totalPages;
             }
             else
             {
-                lastValue = currentSegment * pagePerSeggent;
+                lastValue = currentSegment * pagePerSegment;
             }
 
             if (currentSegment > 1)
@@ -74,14 +74,14 @@ public partial class Management_RecruiterAccounts : System.Web.UI.Page
                 LinkButton newLink = new LinkButton();
                 newLink.Text = "First";
                 newLink.Click += new EventHandler(linkButton_Click);
-                newLink.ID = 1.ToString();
+                newLink.ID = "1";
                 Label newLabel = new Label();
                 newLabel.Text = "&nbsp; ";
                 panelLinks.Controls.Add(newLink);
                 panelLinks.Controls.Add(newLabel);
             }
 
-            if (currentPage > pagePerSeggent)
+            if (currentPage > pagePerSegment)
             {
                 LinkButton newLink = new LinkButton();
                 newLink.Text = "Previous";
@@ -109,7 +109,7 @@ public partial class Management_RecruiterAccounts : System.Web.UI.Page
                 panelLinks.Controls.Add(newLabel);
             }
 
-            if ((currentSegment * pagePerSeggent) < totalPages)
+            if ((currentSegment * pagePerSegment) < totalPages)
             {
                 LinkButton newLink = new LinkButton();
                 newLink.Text = "Next";
@@ -121,7 +121,7 @@ public partial class Management_RecruiterAccounts : System.Web.UI.Page
                 panelLinks.Controls.Add(newLabel);
             }
 
-            if ((currentSegment * pagePerSeggent + 1) < totalPages)
+            if ((currentSegment * pagePerSegment + 1) < totalPages)
             {
                 LinkButton newLink = new LinkButton();
                 newLink.Text = "Last";
@@ -150,7 +150,7 @@ public partial class Management_RecruiterAccounts : System.Web.UI.Page
         //Display the page being visited using the Label control
         literalCurrentPage.Text = currentPage.ToString();
 
-        int itemOfLastPage = currentPage * Convert.ToInt32(itemPerPage);
+        int itemOfLastPage = currentPage * itemPerPage;
 
         if (itemOfLastPage > Convert.ToInt32(literalTotal.Text))
         {
@@ -269,7 +269,7 @@ public partial class Management_RecruiterAccounts : System.Web.UI.Page
                 literalRecords.Text += " of " + literalTotal.Text;
 
             }
-            CreateNavigation(Convert.ToInt32(literalPages.Text), Convert.ToInt32(literalCurrentPage.Text), itemPerPage, pagePerSeggment, panelNavigation);
+            CreateNavigation(Convert.ToInt32(literalPages.Text), Convert.ToInt32(literalCurrentPage.Text), itemPerPage, pagePerSegment, panelNavigation);
         }
         catch (Exception ex)
         {

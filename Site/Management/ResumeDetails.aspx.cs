@@ -45,7 +45,7 @@ public partial class Management_ResumeDetails : System.Web.UI.Page
             this.GetType(), "openWindow" + DetailsView1.ID,
             cm.CreateScriptForPrint(DetailsView1.ID));
         btnPrint.Attributes.Add("onclick",
-            "openWindow" + DetailsView1.ID + "('" + DetailsView1.ID.ToString() + "',400,700);return false;");
+            "openWindow" + DetailsView1.ID + "('" + DetailsView1.ID + "',400,700);return false;");
 
         btnBack.Attributes.Add("onclick", "window.history.go(-1);return false;");
     }

@@ -15,7 +15,7 @@ public partial class Recruiters_jobmanager : System.Web.UI.Page
 {
     private string connectionString = "";
     private int itemPerPage = 10;
-    private int pagePerSeggment = 10;
+    private int pagePerSegment = 10;
     protected void Page_Load(object sender, EventArgs e)
     {
         if (Session["aduserid"] == null)
@@ -31,47 +31,47 @@ public partial class Recruiters_jobmanager : System.Web.UI.Page
             this.ShowResult(0, "1");
         }
 
-        this.CreateNavigation(Convert.ToInt32(literalPages.Text), Convert.ToInt32(literalCurrentPage.Text), itemPerPage, pagePerSeggment, panelNavigation);
+        this.CreateNavigation(Convert.ToInt32(literalPages.Text), Convert.ToInt32(literalCurrentPage.Text), itemPerPage, pagePerSegment, panelNavigation);
     }
 
     private void RegisterJavaScript()
     {
         Common common = new Common();
         this.ClientScript.RegisterClientScriptBlock(this.GetType(), "openWindow" + GridView1.ID, common.CreateScriptForPrint(GridView1.ID));
-        btnPrint.Attributes.Add("onclick", "openWindow" + GridView1.ID + "('" + GridView1.ID.ToString() + "',400,700);return false;");
+        btnPrint.Attributes.Add("onclick", "openWindow" + GridView1.ID + "('" + GridView1.ID + "',400,700);return false;");
     }
-    private void CreateNavigation(int totalPages, int currentPage, int itemPerPage, int pagePerSeggent, Panel panelLinks)
+    private void CreateNavigation(int totalPages, int currentPage, int itemPerPage, int pagePerSegment, Panel panelLinks)
     {
         panelLinks.Controls.Clear();
 
         int firstIndex = 0;
         int lastIndex = 0;
-        int i = 0;
-        i = currentPage / pagePerSeggent;
+        int segment = 0;
+        segment = currentPage / pagePerSegment;
 
         if (totalPages > 1)
         {
-            if (currentPage % pagePerSeggent > 0)
+            if (currentPage % pagePerSegment > 0)
             {
-                i = i + 1;
+                segment = segment + 1;
             }
 
-            firstIndex = pagePerSeggent * (i - 1) + 1;
-            if ((i * pagePerSeggent) > totalPages)
+            firstIndex = pagePerSegment * (segment - 1) + 1;
+            if ((segment * pagePerSegment) > totalPages)
             {
                 lastIndex = totalPages;
             }
             else
             {
-                lastIndex = i * pagePerSeggent;
+                lastIndex = segment * pagePerSegment;
             }
 
-            if (i > 1)
+            if (segment > 1)
             {
                 LinkButton linkFirstPage = new LinkButton();
                 linkFirstPage.Text = "First";
                 linkFirstPage.Click += new EventHandler(linkButton_Click);
-                linkFirstPage.ID = (1).ToString();
+                linkFirstPage.ID = "1";
 
                 Label lbl = new Label();
                 lbl.Text = "&nbsp; ";
@@ -80,7 +80,7 @@ public partial class Recruiters_jobmanager : System.Web.UI.Page
                 panelLinks.Controls.Add(lbl);
             }
 
-            if (currentPage > pagePerSeggent)
+            if (currentPage > pagePerSegment)
             {
                 LinkButton linkPreviousPage = new LinkButton();
                 linkPreviousPage.Text = "Previous";
@@ -114,7 +114,7 @@ public partial class Recruiters_jobmanager : System.Web.UI.Page
                 panelLinks.Controls.Add(lbl);
             }
 
-            if (i * pagePerSeggent < totalPages)
+            if (segment * pagePerSegment < totalPages)
             {
                 LinkButton linkNextPage = new LinkButton();
                 linkNextPage.Text = "Next";
@@ -128,7 +128,7 @@ public partial class Recruiters_jobmanager : System.Web.UI.Page
                 panelLinks.Controls.Add(lbl);
             }
 
-            if (i * pagePerSeggent + 1 < totalPages)
+            if (segment * pagePerSegment + 1 < totalPages)
             {
                 LinkButton linkLastPage = new LinkButton();
                 linkLastPage.Text = "Last";
@@ -152,7 +152,7 @@ public partial class Recruiters_jobmanager : System.Web.UI.Page
         pageNumber = Convert.ToInt32(linkButton.ID);
 
         literalCurrentPage.Text = pageNumber.ToString();
-        int toPage = pageNumber * Convert.ToInt32(itemPerPage);
+        int toPage = pageNumber * itemPerPage;
 
         if (toPage > Convert.ToInt32(literalTotal.Text))
         {
@@ -259,7 +259,7 @@ public partial class Recruiters_jobmanager : System.Web.UI.Page
                 }
                 literalRecords.Text += " of " + literalTotal.Text;
             }
-            this.CreateNavigation(Convert.ToInt32(literalPages.Text), Convert.ToInt32(literalCurrentPage.Text), itemPerPage, pagePerSeggment, panelNavigation);
+            this.CreateNavigation(Convert.ToInt32(literalPages.Text), Convert.ToInt32(literalCurrentPage.Text), itemPerPage, pagePerSegment, panelNavigation);
         }
         catch (Exception exc)
         {
@@ -322,16 +322,16 @@ public partial class Recruiters_jobmanager : System.Web.UI.Page
     {
         try
         {
-            string update = "";
+            string strSQL = "";
 
-            string id = GetSelectItem();
-            if (id != "")
+            string idList = GetSelectItem();
+            if (idList != "")
             {
-                id = id.Substring(0, id.Length - 1);
-                update = "delete from tblRCJobPostings where JobID in (" + id + ");";
+                idList = idList.Substring(0, idList.Length - 1);
+                strSQL = "delete from tblRCJobPostings where JobID in (" + idList + ");";
                 RecruitVietnam obvoVio = new RecruitVietnam();
                 obvoVio.ConnectionString = connectionString;
-                obvoVio.ExecuteSQL(update);
+                obvoVio.ExecuteSQL(strSQL);
                 this.ShowResult(0, ddlStatus.SelectedValue);
             }
         }

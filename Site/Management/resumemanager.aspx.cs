@@ -12,12 +12,12 @@ public partial class Management_resumemanager : System.Web.UI.Page
 {
     private string connectionString = "";
     private int itemPerPage = 15;
-    private int pagePerSeggment = 5;
+    private int pagePerSegment = 5;
     private void RegisterJavaScript()
     {
         Common cm = new Common();
         ClientScript.RegisterClientScriptBlock(this.GetType(), "openWindow" + GridView1.ID, cm.CreateScriptForPrint(GridView1.ID));
-        btnPrint.Attributes.Add("onclick", "openWindow" + GridView1.ID + "('" + GridView1.ID.ToString() + "',400,700);return false;");
+        btnPrint.Attributes.Add("onclick", "openWindow" + GridView1.ID + "('" + GridView1.ID + "',400,700);return false;");
     }
     private void LoadDataForDropDownList()
     {
@@ -43,35 +43,35 @@ public partial class Management_resumemanager : System.Web.UI.Page
             this.ViewState["SortDirection"] = "ASC";
             ShowResult(0, ddlProvince.SelectedValue, ddlCategory.SelectedValue, ddlAvailability.SelectedValue);
         }
-        CreateNavigation(Convert.ToInt32(literalPages.Text), Convert.ToInt32(literalCurrentPage.Text), itemPerPage, pagePerSeggment, panelNavigation);
+        CreateNavigation(Convert.ToInt32(literalPages.Text), Convert.ToInt32(literalCurrentPage.Text), itemPerPage, pagePerSegment, panelNavigation);
     }
     //Tao phan phan trang
-    private void CreateNavigation(int totalPages, int currentPage, int itemPerPage, int pagePerSeggent, Panel panelLinks)
+    private void CreateNavigation(int totalPages, int currentPage, int itemPerPage, int pagePerSegment, Panel panelLinks)
     {
         panelLinks.Controls.Clear();
         int start = 0;
         int end = 0;
-        int seggment = 0;
+        int segment = 0;
         if (totalPages > 1)
         {
-            seggment = currentPage / pagePerSeggent;
-            if (currentPage % pagePerSeggent > 0)
-                seggment++;
-            start = pagePerSeggent * (seggment - 1) + 1;
-            if (seggment * pagePerSeggent > totalPages) end = totalPages;
-            else end = seggment * pagePerSeggent;
-            if (seggment > 1)
+            segment = currentPage / pagePerSegment;
+            if (currentPage % pagePerSegment > 0)
+                segment++;
+            start = pagePerSegment * (segment - 1) + 1;
+            if (segment * pagePerSegment > totalPages) end = totalPages;
+            else end = segment * pagePerSegment;
+            if (segment > 1)
             {
                 LinkButton l = new LinkButton();
                 l.Text = "First";
                 l.Click += new EventHandler(linkButton_Click);
-                l.ID = 1.ToString();
+                l.ID = "1";
                 Label lbl = new Label();
                 lbl.Text = "&nbsp; ";
                 panelLinks.Controls.Add(l);
                 panelLinks.Controls.Add(lbl);
             }
-            if (currentPage > pagePerSeggent)
+            if (currentPage > pagePerSegment)
             {
                 LinkButton l = new LinkButton();
                 l.Text = "Previous";
@@ -95,7 +95,7 @@ public partial class Management_resumemanager : System.Web.UI.Page
                 panelLinks.Controls.Add(l);
                 panelLinks.Controls.Add(lbl);
             }
-            if (seggment * pagePerSeggent < totalPages)
+            if (segment * pagePerSegment < totalPages)
             {
                 LinkButton l = new LinkButton();
                 l.Text = "Next";
@@ -106,7 +106,7 @@ public partial class Management_resumemanager : System.Web.UI.Page
                 panelLinks.Controls.Add(l);
                 panelLinks.Controls.Add(lbl);
             }
-            if (seggment * pagePerSeggent + 1 < totalPages)
+            if (segment * pagePerSegment + 1 < totalPages)
             {
                 LinkButton l = new LinkButton();
                 l.Text = "Last";
@@ -125,7 +125,7 @@ public partial class Management_resumemanager : System.Web.UI.Page
         int currentPage = 0;
         currentPage = Convert.ToInt32(l.ID);
         literalCurrentPage.Text = currentPage.ToString();
-        int end = currentPage * Convert.ToInt32(itemPerPage);
+        int end = currentPage * itemPerPage;
         if (end > Convert.ToInt32(literalTotal.Text)) end = Convert.ToInt32(literalTotal.Text);
         literalRecords.Text = " - Display account: " + (currentPage - 1) * itemPerPage + " -> " + end.ToString();
         ShowResult(currentPage - 1, ddlProvince.SelectedValue, ddlCategory.SelectedValue, ddlAvailability.SelectedValue);
@@ -211,7 +211,7 @@ public partial class Management_resumemanager : System.Web.UI.Page
                 else literalRecords.Text += literalTotal.Text;
                 literalRecords.Text += " of " + literalTotal.Text;
             }
-            CreateNavigation(Convert.ToInt32(literalPages.Text), Convert.ToInt32(literalCurrentPage.Text), itemPerPage, pagePerSeggment, panelNavigation);
+            CreateNavigation(Convert.ToInt32(literalPages.Text), Convert.ToInt32(literalCurrentPage.Text), itemPerPage, pagePerSegment, panelNavigation);
         }
         catch (Exception o)
         {
@@ -301,15 +301,15 @@ public partial class Management_resumemanager : System.Web.UI.Page
         try
         {
             String strSQL = "";
-            String party = GetSelectItem();
-            if (party != "")
+            String strIDList = GetSelectItem();
+            if (strIDList != "")
             {
-                party = party.Substring(0, party.Length - 1);
-                String[] idList = party.Split(',');
+                strIDList = strIDList.Substring(0, strIDList.Length - 1);
+                String[] idList = strIDList.Split(',');
                 for (int k = 0; k < idList.Length; k++)
                     idList[k] = Convert.ToInt32(idList[k].Trim()).ToString();
-                party = String.Join(",", idList);
-                strSQL = "delete from tblJSResumes where ResumeID in (" + party + ");";
+                strIDList = String.Join(",", idList);
+                strSQL = "delete from tblJSResumes where ResumeID in (" + strIDList + ");";
                 RecruitVietnam rc = new RecruitVietnam();
                 rc.ConnectionString = connectionString;
                 rc.ExecuteSQL(strSQL);
