@@ -20,8 +20,7 @@ namespace UploadData
 
         internal string[] GetFileNames()
         {
-            string[] strReturn = Directory.GetFiles(folderPath);
-            return strReturn;
+            return Directory.GetFiles(folderPath);
         }
 
         internal void DeleteFile(string fileName)
