@@ -106,6 +106,13 @@ public class Common
         return sqlPrv.GetDataSet();
     }
     /// <summary>
+    /// Whether the address is a relative address inside the site: not empty, no scheme, no other host, no backslash, space or control character.
+    /// </summary>
+    public static bool IsSiteAddress(string address)
+    {
+        return System.Text.RegularExpressions.Regex.IsMatch(address, @"^(?!//)[^:\\\x00-\x20]+$");
+    }
+    /// <summary>
     /// This method will generate the script which will print the contain of the div.
     /// </summary>
     /// <param name="zoneName">Id of the div</param>

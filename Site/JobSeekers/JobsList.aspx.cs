@@ -28,8 +28,7 @@ public partial class JobSeekers_JobsList : System.Web.UI.Page
 
             startValue = Request.QueryString.Get("value");
             typeUrl = Request.QueryString.Get("page");
-            // only a relative address inside the site: no scheme, no other host, no backslash, space or control character
-            if (!System.Text.RegularExpressions.Regex.IsMatch(typeUrl ?? "", @"^(?!//)[^:\\\x00-\x20]*$")) typeUrl = "";
+            if (!Common.IsSiteAddress(typeUrl ?? "")) typeUrl = "";
 
             if (typeName == null || typeName == "") typeName = "Time";
             if (startValue == null || startValue == "") startValue = "0";

@@ -19,8 +19,7 @@ public partial class JobSeekers_sendtofriend : System.Web.UI.Page
         try
         {
             hiddenFieldPage.Value = Convert.ToString(Request.QueryString.Get("page"));
-            // none, or not a relative address inside the site (a scheme, another host, a backslash, space or control character)
-            if (!System.Text.RegularExpressions.Regex.IsMatch(hiddenFieldPage.Value, @"^(?!//)[^:\\\x00-\x20]+$"))
+            if (!Common.IsSiteAddress(hiddenFieldPage.Value))
             {
                 hiddenFieldPage.Value = "myaccount.aspx";
             }
